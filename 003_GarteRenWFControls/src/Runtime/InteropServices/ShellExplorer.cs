@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+
+namespace GarteRen.WF.Controls.Runtime.InteropServices
+{
+    static class ShellExplorer
+    {
+        static ShellItem _shellDesktop = null;
+
+        static ShellExplorer()
+        {
+            ShellProvider.IShellFolder pShellFolder;
+            if (ShellProvider.Shell32.SHGetDesktopFolder(out pShellFolder) != 0)
+            {
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                return;
+            }
+
+            //Get Desktop PIDL - Must be release by CoTaskMemFree();
+            IntPtr pidlDesktop = IntPtr.Zero;
+            if (ShellProvider.Shell32.SHGetSpecialFolderLocation(IntPtr.Zero, 0, ref pidlDesktop) != 0)
+            {
+                Marshal.ReleaseComObject(pShellFolder);
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                return;
+            }
+
+            _shellDesktop = new ShellItem();
+            _shellDesktop.PIDL = pidlDesktop;
+            _shellDesktop.ShellFolder = pShellFolder;
+            _shellDesktop.CSIDL = EnvironmentEx.SpecialFolder.Desktop;
+            _shellDesktop.FillProperties(pShellFolder, IntPtr.Zero, SFGAO.NONE, true, false, false);
+
+            pShellFolder = null;
+
+            //I don't release the pidlDesktop  as it will be used by other shell items
+
+        }
+
+        static void EnumSubFoldersSimpleInfo(ShellProvider.IShellFolder parentShellFolder, List<SimpleInfoHasSubFolder> infoSubFolders)
+        {
+            ShellProvider.IEnumIDList pEnumIDList = null;
+            try
+            {
+                SHCONTF shcontf = SHCONTF.FOLDERS | SHCONTF.INCLUDEHIDDEN | SHCONTF.INCLUDESUPERHIDDEN;
+                if (parentShellFolder.EnumObjects(IntPtr.Zero, shcontf, out pEnumIDList) != 0)
+                {
+                    try
+                    {
+                        Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    return;
+                }
+
+                //get information
+                IntPtr pidlFetched = IntPtr.Zero;
+                Int32 fetched = 0;
+                pEnumIDList.Next(1, out pidlFetched, out fetched);
+                if (pidlFetched != IntPtr.Zero && fetched == 1)
+                {
+                    do
+                    {
+                        string fullPath;
+                        bool hasSubFolder;
+                        GetSimpleInfo(parentShellFolder, pidlFetched, out fullPath, out hasSubFolder);
+                        infoSubFolders.Add(new SimpleInfoHasSubFolder(fullPath, hasSubFolder));
+
+                        Marshal.FreeCoTaskMem(pidlFetched);
+                        pidlFetched = IntPtr.Zero;
+                        fetched = 0;
+                        pEnumIDList.Next(1, out pidlFetched, out fetched);
+                    } while (pidlFetched != IntPtr.Zero && fetched == 1);
+                }
+            }
+            finally
+            {
+                if (pEnumIDList != null)
+                {
+                    Marshal.ReleaseComObject(pEnumIDList);
+                }
+            }
+        }
+
+        static void GetSimpleInfo(ShellProvider.IShellFolder parentShellFolder, IntPtr pidlFetched, out string fullPath, out bool hasSubFolder)
+        {
+            fullPath = "";
+            hasSubFolder = false;
+
+            SFGAO sfgao = unchecked((SFGAO)0xA0400100);
+            parentShellFolder.GetAttributesOf(1, ref pidlFetched, ref sfgao);
+
+            if ((sfgao & SFGAO.FOLDER) == 0)
+            {
+                return;
+            }
+
+            if ((sfgao & SFGAO.STREAM) != 0 && (sfgao & SFGAO.HASSUBFOLDER) != 0)
+            {
+                return;
+            }
+
+            hasSubFolder = (sfgao & SFGAO.HASSUBFOLDER) != 0;
+
+            ShellProvider.STRRET strret;
+            parentShellFolder.GetDisplayNameOf(pidlFetched, SHGDN.FORPARSING, out strret);
+            ShellProvider.Shell32.StrRetToBSTR(ref strret, IntPtr.Zero, out fullPath);
+        }
+
+        public static ShellItem GetShell(EnvironmentEx.SpecialFolder specialFolder, bool loadIconIndex)
+        {
+            if (specialFolder == EnvironmentEx.SpecialFolder.Desktop)
+            {
+                return _shellDesktop;
+            }
+
+            //Get requested PIDL - Must be release by ILFree();
+            IntPtr pidlSpecialFolder = IntPtr.Zero;
+            if (ShellProvider.Shell32.SHGetSpecialFolderLocation(IntPtr.Zero, (int)specialFolder, ref pidlSpecialFolder) != 0)
+            {
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                return null;
+            }
+
+            Object specialFolderObj;
+            if (_shellDesktop.ShellFolder.BindToObject(pidlSpecialFolder, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out specialFolderObj) != 0)
+            {
+                ShellProvider.Shell32.ILFree(pidlSpecialFolder);
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                return null;
+            }
+
+            ShellProvider.IShellFolder pShellFolder = (ShellProvider.IShellFolder)specialFolderObj;
+
+            ShellItem shell = new ShellItem();
+            shell.PIDL = ShellProvider.Shell32.ILCombine(_shellDesktop.PIDL, pidlSpecialFolder); //this must be freed
+            shell.ShellFolder = pShellFolder;
+            shell.CSIDL = specialFolder;
+            shell.FillProperties(_shellDesktop.ShellFolder, pidlSpecialFolder, SFGAO.NONE, loadIconIndex, false, false);
+
+            pShellFolder = null;
+
+            ShellProvider.Shell32.ILFree(pidlSpecialFolder);
+
+            return shell;
+        }
+
+        public static ShellItem GetShell(EnvironmentEx.SpecialFolder specialFolder)
+        {
+            return (GetShell(specialFolder, true));
+        }
+
+        public static ShellItem GetShellDesktop()
+        {
+            return _shellDesktop;
+        }
+
+        public static ShellItem GetShellMyComputer()
+        {
+            return GetShell(EnvironmentEx.SpecialFolder.MyComputer, true);
+        }
+
+        public static ShellItem GetShellMyComputer(bool loadIconIndex)
+        {
+            return GetShell(EnvironmentEx.SpecialFolder.MyComputer, loadIconIndex);
+        }
+
+        public static ShellItem GetShellNetworkFolder()
+        {
+            return GetShell(EnvironmentEx.SpecialFolder.NetworkFolder, true);
+        }
+
+        public static ShellItem GetShellNetworkFolder(bool loadIconIndex)
+        {
+            return GetShell(EnvironmentEx.SpecialFolder.NetworkFolder, loadIconIndex);
+        }
+
+        internal static void GetSubFoldersSimpleInfo(string path, out List<SimpleInfoHasSubFolder> infoSubFolders)
+        {
+            infoSubFolders = new List<SimpleInfoHasSubFolder>();
+
+            uint charsEaten;
+            uint attributes=0;
+            IntPtr pidl2;
+
+            if (_shellDesktop.ShellFolder.ParseDisplayName(IntPtr.Zero, IntPtr.Zero, path, out charsEaten, out pidl2, ref attributes) != 0) //pidl is returned from the function and this must be freed
+            {
+                return;
+            }
+
+            Object specialFolderObj;
+            if (_shellDesktop.ShellFolder.BindToObject(pidl2, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out specialFolderObj) != 0)
+            {
+                ShellProvider.Shell32.ILFree(pidl2);
+                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                return;
+            }
+
+            ShellProvider.IShellFolder pShellFolder = (ShellProvider.IShellFolder)specialFolderObj;
+            ShellProvider.Shell32.ILFree(pidl2);
+
+
+            EnumSubFoldersSimpleInfo(pShellFolder, infoSubFolders);
+
+            Marshal.ReleaseComObject(pShellFolder);
+
+        }
+    }
+}
