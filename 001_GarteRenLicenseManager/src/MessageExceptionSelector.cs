@@ -17,7 +17,7 @@ namespace GarteRen.LicenseManager
 {
     internal static class MessageExceptionSelector
     {
-        internal static void Show(Exception ex, Form owner, IBaseControler controler, MethodBase method)
+        internal static void Show(Exception ex, Form owner, IBaseControler controler, MethodBase method = null)
         {
             if (ex == null || (owner != null && owner.IsDisposed)) return;
             if (ex is FaultException)
