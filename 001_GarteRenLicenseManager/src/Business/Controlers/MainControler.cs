@@ -13,6 +13,7 @@ using GarteRen.LicenseManager.Properties;
 using GarteRen.WF.Controls;
 using GarteRen.WF.Controls.Collections.Generic;
 using GarteRen.WF.Globalization;
+using License = GarteRen.LicenseManager.Business.LicenseManagerService.License;
 
 namespace GarteRen.LicenseManager.Business.Controlers
 {
