@@ -224,18 +224,19 @@ namespace GarteRen.LicenseManager.Business.Controlers
         public async Task Download(DownloadEventArgs e)
         {
             Guid productId = new Guid(e.DownloaderData.ApplicationId);
+            CancellationToken cancellation = e.CancellationToken != null ? e.CancellationToken.Token : CancellationToken.None;
             DownloadClient client = Attach(Configuration.Instance().CreateDownloadClient(AccountName, AccountPassword));
             Interlocked.Increment(ref _downloads);
             try
             {
-                using (e.CancellationToken.Token.Register(client.Abort))
+                using (cancellation.Register(client.Abort))
                 using (Stream source = await RequestAsync(() => client.DownloadApplication(productId)))
                 using (Stream destination = File.Create(e.DownloaderData.DestinationFilePath))
                 {
                     await e.CopyData(source, destination);
                 }
             }
-            catch (Exception) when (e.CancellationToken.IsCancellationRequested)
+            catch (Exception) when (cancellation.IsCancellationRequested)
             {
             }
             finally
