@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 
-namespace GarteRen.WF.Controls {
+namespace GarteRen.WF {
     internal static class BitConverterEx {
 
         // P/Invoke convenience functions:

@@ -508,8 +508,7 @@ namespace GarteRen.WF.Configuration
         {
             get
             {
-                // Pointer size in bytes times eight: 4 gives 32 and 8 gives 64.
-                return IntPtr.Size * 8;
+                return EnvironmentEx.BitProcess;
             }
         }
 
@@ -528,7 +527,7 @@ namespace GarteRen.WF.Configuration
         /// </summary>
         private static bool Is64BitProcess
         {
-            get { return (IntPtr.Size == 8); }
+            get { return EnvironmentEx.Is64BitProcess; }
         }
 
         /// <summary>

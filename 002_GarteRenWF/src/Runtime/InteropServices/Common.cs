@@ -1,4 +1,6 @@
 using GarteRen.WF.Win32;
+using GarteRen.WF.Controls.IO.Packaging;
+using GarteRen.WF.Controls.Runtime.InteropServices;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using GarteRen.WF.Runtime.InteropServices;
 using System.Drawing.Imaging;
 
 namespace GarteRen.WF.Controls.Runtime.InteropServices

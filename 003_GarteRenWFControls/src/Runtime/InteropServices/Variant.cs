@@ -10,6 +10,7 @@
 using System;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
+using GarteRen.WF.Runtime.InteropServices;
 using System.Security.Permissions;
 
 namespace GarteRen.WF.Controls.Runtime.InteropServices

@@ -15,7 +15,7 @@ namespace GarteRen.WF.Controls.Runtime.Interop.WshShell
 	[ComImport, TypeLibType(4160)]
 	[Guid("F935DC27-1CF0-11D0-ADB9-00C04FD58A0B")]
 	[DefaultMember("Item")]
-	internal interface IWshCollection : IEnumerable
+	public interface IWshCollection : IEnumerable
 	{
 		/// <summary>
 		/// Index goes by reference as a VARIANT, so callers pass a boxed number or string held in a
@@ -47,7 +47,7 @@ namespace GarteRen.WF.Controls.Runtime.Interop.WshShell
 	}
 	[ComImport, TypeLibType(4160)]
 	[Guid("F935DC29-1CF0-11D0-ADB9-00C04FD58A0B")]
-	internal interface IWshEnvironment : IEnumerable
+	public interface IWshEnvironment : IEnumerable
 	{
 		/// <summary>
 		/// Reading or assigning through the indexer passes both the name and the value as BSTRs.
