@@ -4,8 +4,9 @@ using System;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using GarteRen.WF.Controls.Globalization;
+using GarteRen.WF.Globalization;
 
-namespace GarteRen.WF.Controls {
+namespace GarteRen.WF {
 #endregion
 	[Serializable]
 	internal class ArgumentEmptyException : ArgumentException {

@@ -17,6 +17,7 @@ using GarteRen.WF.Controls.Data.Common;
 using GarteRen.WF.Controls.Data.SqlClient;
 using GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
 
 namespace GarteRen.WF.Controls
 {

@@ -19,6 +19,7 @@ using GarteRen.WF.Controls.Runtime.Serialization;
 using GarteRen.WF.Controls.Security.Cryptography;
 using GarteRen.WF.Controls.Windows.Forms;
 using GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement;
+using GarteRen.WF.Windows.Forms;
 
 namespace GarteRen.WF.Controls
 {

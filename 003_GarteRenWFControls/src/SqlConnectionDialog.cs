@@ -17,6 +17,7 @@ using GarteRen.WF.Controls.Data.SqlClient;
 using GarteRen.WF.Controls.SMO;
 using GarteRen.WF.Controls.SMO.Utils;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
 
 namespace GarteRen.WF.Controls
 {

@@ -12,6 +12,7 @@ using GarteRen.WF.Controls.Dialogs;
 using GarteRen.WF.Controls.Reflection;
 using GarteRen.WF.Controls.SMO;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
 using SMO = GarteRen.WF.Controls.SMO;
 
 namespace GarteRen.WF.Controls

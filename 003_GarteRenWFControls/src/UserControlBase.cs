@@ -15,6 +15,7 @@ namespace GarteRen.WF.Controls
     using System.Globalization;
     using System.Collections.Generic;
     using GarteRen.WF.Controls.Properties;
+    using GarteRen.WF.Windows.Forms;
     using SW = System.Windows;
 
     [DesignTimeVisible(false)]

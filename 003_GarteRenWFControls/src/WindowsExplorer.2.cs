@@ -14,6 +14,8 @@ namespace GarteRen.WF.Controls
     using System.Reflection;
     using System.Threading;
     using System.Windows.Forms;
+    using GarteRen.WF.Windows.Forms;
+    using GarteRen.WF.Runtime.InteropServices;
 
     public partial class WindowsExplorer : UserControlBase, GarteRen.WF.Controls.IWindowsExplorer, GarteRen.WF.Controls.IWindowsExplorerLanguage, GarteRen.WF.Controls.IWindowsExplorerMenuImage, GarteRen.WF.Controls.IWindowsExplorerVisible
     {

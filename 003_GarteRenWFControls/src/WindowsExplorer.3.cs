@@ -8,6 +8,8 @@ using GarteRen.WF.Controls.IO;
 using GarteRen.WF.Controls.Windows.Forms;
 using GarteRen.WF.Controls.Runtime.InteropServices;
 using GarteRen.WF.Controls.Runtime.InteropServices.ComTypes;
+using GarteRen.WF.Windows.Forms;
+using GarteRen.WF.Runtime.InteropServices;
 
 namespace GarteRen.WF.Controls
 {

@@ -11,6 +11,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
+using GarteRen.WF.Globalization;
 
 namespace GarteRen.WF.Controls
 {

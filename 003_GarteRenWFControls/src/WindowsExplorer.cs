@@ -16,6 +16,8 @@ namespace GarteRen.WF.Controls {
     using GarteRen.WF.Controls.IO;
     using GarteRen.WF.Controls.Properties;
     using GarteRen.WF.Controls.Runtime.InteropServices;
+    using GarteRen.WF.Globalization;
+    using GarteRen.WF.Runtime.InteropServices;
 
     [ToolboxItem(true)]
     [DesignTimeVisible(true)]

@@ -9,6 +9,7 @@
 using System;
 using System.IO;
 using GarteRen.WF.Win32;
+using GarteRen.WF.Controls.IO;
 
 namespace GarteRen.WF.IO
 {

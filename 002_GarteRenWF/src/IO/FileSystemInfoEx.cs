@@ -12,6 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using GarteRen.WF.Controls.IO;
 using GarteRen.WF.Drawing;
 using GarteRen.WF.Runtime.Interop.Shell32;
 using GarteRen.WF.Runtime.InteropServices;

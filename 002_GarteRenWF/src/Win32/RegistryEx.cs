@@ -10,6 +10,7 @@
  */
 using Microsoft.Win32;
 using GarteRen.WF.Runtime.Serialization;
+using GarteRen.WF.Controls.Runtime.Serialization;
 using GarteRen.WF.Windows.Forms;
 using System;
 using System.Collections.Generic;

@@ -9,10 +9,10 @@
 using System;
 using System.Resources;
 using System.Globalization;
-using GarteRen.WF.Controls.Properties;
+using GarteRen.WF.Properties;
 using GarteRen.WF.Controls.Globalization;
 
-namespace GarteRen.WF.Controls.Globalization
+namespace GarteRen.WF.Globalization
 {
     /// <summary>
     /// Odpowiada za zwracanie treści dla poszczególnych języków z plików zasobów.

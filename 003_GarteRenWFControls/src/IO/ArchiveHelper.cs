@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Threading;
 using System.Threading.Tasks;
 using GarteRen.WF.Controls.Collections.Generic;
+using GarteRen.WF.IO;
 #endregion usings
 
 namespace GarteRen.WF.Controls.IO

@@ -1,5 +1,5 @@
 using GarteRen.WF.Controls.Win32;
-using GarteRen.WF.Controls.Win32.SafeHandles;
+using GarteRen.WF.Win32.SafeHandles;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +8,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
+using GarteRen.WF.IO;
 
 namespace GarteRen.WF.Controls.IO
 {

@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using GarteRen.WF.IO;
 
 namespace GarteRen.WF.Controls.IO
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace GarteRen.WF.Controls.IO
 {
-    internal enum AttributeOperations
+    public enum AttributeOperations
     {
         Add = 1,
         Remove = 2,

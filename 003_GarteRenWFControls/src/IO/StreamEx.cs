@@ -11,6 +11,7 @@ using System.ServiceModel.Channels;
 using GarteRen.WF.Controls.Reflection;
 using GarteRen.WF.Controls.Security.Cryptography;
 using GarteRen.WF.Controls.Text;
+using GarteRen.WF.Reflection;
 
 namespace GarteRen.WF.Controls.IO
 {

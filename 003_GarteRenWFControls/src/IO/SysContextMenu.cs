@@ -5,9 +5,10 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using GarteRen.WF.Controls.Runtime.InteropServices.ShellProvider;
+using GarteRen.WF.Runtime.InteropServices.ShellProvider;
 using GarteRen.WF.Controls.Win32;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Controls.IO.Packaging;
 using NM = GarteRen.WF.Controls.Win32.NativeMethods;
 
 

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Reflection;
 using System.Linq.Expressions;
 using GarteRen.WF.Controls.Globalization;
+using GarteRen.WF.Globalization;
 
 namespace GarteRen.WF.Controls.Reflection
 {

@@ -1,6 +1,7 @@
 using GarteRen.WF.Data;
 using GarteRen.WF.Drawing;
 using GarteRen.WF.Reflection;
+using GarteRen.WF.Controls.Reflection;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using GarteRen.WF.Controls.Globalization;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
+using GarteRen.WF.Globalization;
 
 namespace GarteRen.WF.Controls.Drawing.Printing
 {

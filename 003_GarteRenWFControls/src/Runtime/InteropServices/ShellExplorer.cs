@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
+using GarteRen.WF.Runtime.InteropServices;
+using GarteRen.WF.Controls.IO.Packaging;
+using ShellProvider = GarteRen.WF.Runtime.InteropServices.ShellProvider;
 
 namespace GarteRen.WF.Controls.Runtime.InteropServices
 {

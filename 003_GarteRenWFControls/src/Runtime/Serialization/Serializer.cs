@@ -8,6 +8,7 @@ using System.Runtime.Serialization.Json;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
+using GarteRen.WF.Runtime.Serialization;
 
 namespace GarteRen.WF.Controls.Runtime.Serialization
 {
@@ -274,87 +275,6 @@ namespace GarteRen.WF.Controls.Runtime.Serialization
             }
 
             return false;
-        }
-    }
-
-    class SerializerHelper
-    {
-        public static void RenameNamespace(IEnumerable<XElement> elements, string sourceClassName, string sourceClassNamespace, string destinationClassName, string destinationClassNamespace)
-        {
-            string currentNamespace = "";
-            string currentName = "";
-            foreach (XElement element in elements)
-            {
-
-                if (element.Name.NamespaceName.Length > 0)
-                {
-                    int index = element.Name.NamespaceName.LastIndexOf("/");
-                    if (index > -1)
-                    {
-                        currentNamespace = element.Name.NamespaceName.Substring(0, index + 1) + destinationClassNamespace;
-                        if (element.Name.LocalName.StartsWith("ArrayOf" + sourceClassName))
-                        {
-                            currentName = String.Format("{{{0}}}ArrayOf{1}",
-                                currentNamespace,
-                                destinationClassName);
-                        }
-                        else if (element.Name.LocalName == sourceClassName)
-                        {
-                            currentName = String.Format("{{{0}}}{1}",
-                                currentNamespace,
-                                destinationClassName);
-                        }
-                        else
-                        {
-                            currentName = String.Format("{{{0}}}{1}",
-                                currentNamespace,
-                                element.Name.LocalName);
-                        }
-                        element.Name = currentName;
-                    }
-                }
-                else
-                {
-                    if (element.Name.LocalName.StartsWith("ArrayOf" + sourceClassName))
-                    {
-                        currentName = String.Format("ArrayOf{0}",
-                             destinationClassName);
-                        element.Name = currentName;
-                    }
-                    else if (element.Name.LocalName == sourceClassName)
-                    {
-                        currentName = String.Format("{0}",
-                                destinationClassName);
-                        element.Name = currentName;
-                    }
-                }
-
-                if (element.HasAttributes)
-                {
-                    foreach (XAttribute attribute in element.Attributes())
-                    {
-                        if (element.Name.NamespaceName.ToLower().EndsWith(sourceClassNamespace))
-                        {
-                            int index = element.Name.NamespaceName.LastIndexOf("/");
-                            if (index > -1)
-                            {
-                                currentNamespace = element.Name.NamespaceName.Substring(0, index + 1) + destinationClassNamespace;
-                            }
-                            else
-                            {
-                                currentNamespace = destinationClassNamespace;
-                            }
-                            attribute.Value = currentNamespace;
-                        }
-                    }
-                }
-
-                if (element.HasElements)
-                {
-                    RenameNamespace(element.Elements(), sourceClassName, sourceClassNamespace, destinationClassName, destinationClassNamespace);
-                }
-
-            }
         }
     }
 

@@ -10,11 +10,12 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using GarteRen.WF.Controls.Globalization;
+using GarteRen.WF.Globalization;
 using GarteRen.WF.Controls.Win32;
 
-namespace GarteRen.WF.Controls.Windows.Forms
+namespace GarteRen.WF.Windows.Forms
 {
-    internal class MessageArgs : EventArgs
+    public class MessageArgs : EventArgs
     {
         public MessageArgs(IWin32Window owner, String text,
             String caption,
@@ -69,7 +70,7 @@ namespace GarteRen.WF.Controls.Windows.Forms
         /// </summary>
         public UInt32 AutoCloseInterval { get; set; }
     }
-    internal static class MessageService
+    public static class MessageService
     {
         #region Fields
 

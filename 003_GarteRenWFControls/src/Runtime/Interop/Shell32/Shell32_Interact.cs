@@ -9,6 +9,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using GarteRen.WF.Runtime.Interop.Shell32;
 namespace GarteRen.WF.Controls.Runtime.Interop.Shell32
 {
 	/// <summary>

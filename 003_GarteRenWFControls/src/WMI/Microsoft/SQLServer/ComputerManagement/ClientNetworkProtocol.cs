@@ -1,6 +1,7 @@
 namespace GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement
 {
-    using GarteRen.WF.Controls.Data.SqlClient;
+    using GarteRen.WF.Data.SqlClient;
+    using GarteRen.WF.Win32;
     using GarteRen.WF.Controls.Win32;
     using System;
     using System.Linq;

@@ -1,6 +1,6 @@
 namespace GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement
 {
-    using GarteRen.WF.Controls.Data.SqlClient;
+    using GarteRen.WF.Data.SqlClient;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
