@@ -1,6 +1,7 @@
 /*
  * A BindingList that sorts: by a column through IBindingList (a bound grid's header click), by
- * the items' own comparison through Sort(), and through its public Items list.
+ * the items' own comparison through Sort(), and through its public Items list. It also finds an
+ * item by a property value through IBindingList (a BindingSource's Find).
  */
 using System;
 using System.Collections;
@@ -56,6 +57,21 @@ namespace GarteRen.WF.Controls.Collections.Generic {
             });
             _isSorted = true;
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
+        }
+
+        protected override bool SupportsSearchingCore {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// The index of the first item whose property equals the key (a BindingSource's Find), or -1.
+        /// </summary>
+        protected override int FindCore(PropertyDescriptor prop, object key) {
+            for (int index = 0; index < Count; index++) {
+                if (Equals(prop.GetValue(Items[index]), key))
+                    return index;
+            }
+            return -1;
         }
 
         protected override void RemoveSortCore() {
