@@ -9,6 +9,7 @@ namespace GarteRen.WF.Data
 {
     using System;
     using System.Data;
+    using GarteRen.WF.Controls.Data;
     using System.Globalization;
 
     public static class DataRowEx

@@ -10,6 +10,7 @@ namespace GarteRen.WF.Data
 {
     using System;
     using System.Data;
+    using GarteRen.WF.Controls.Data;
     using System.Linq;
 
     public static class DataTableEx

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace GarteRen.WF.Controls.Data
 {
     #region TypesEx
-    internal class TypesEx
+    internal static class TypesEx
     {
         #region CSharp Type
         private readonly static Type TypeSystemBoolean;
@@ -366,7 +366,7 @@ namespace GarteRen.WF.Controls.Data
         }
         #endregion
         #region Get
-        internal static CSharpTypes GetCSharpType(Type typ)
+        internal static CSharpTypes GetCSharpType(this Type typ)
         {
             if (_csharpTypesKeyType.ContainsKey(typ)) { return _csharpTypesKeyType[typ]; }
             if (typ.IsEnum) { return CSharpTypes.OtherEnum; }
