@@ -40,7 +40,7 @@ namespace GarteRen.WF.Data
                 return SqlDbType.Decimal;
             else if (sqlValue.GetType() == typeof(SqlDouble))
                 return SqlDbType.Float;
-            else if (sqlValue.GetType() == typeof(SqlFileStream))
+            else if (sqlValue.GetType().FullName == "System.Data.SqlTypes.SqlFileStream")
                 return SqlDbType.VarBinary;
             else if (sqlValue.GetType() == typeof(SqlBytes))
                 return SqlDbType.VarBinary;

@@ -2,7 +2,9 @@
  * Measures elapsed milliseconds between start and stop calls in debug builds, using
  * Environment.TickCount. The parameterless Start stamps one shared start time, while Start(int)
  * records a separate start per integer key in a concurrent dictionary. Stop(int, string, bool)
- * looks the key up and measures from it, or from the shared start when the key is absent. Every
+ * looks the key up and measures from it, or from the shared start when the key is absent; the other
+ * Stop overloads end in it or, without a key, measure from the shared start. Each Stop writes one
+ * line "SPEED_RECORDER[n] ms ..." to the debug output, and can remove its key afterwards. Every
  * member carries Conditional("DEBUG"), so calls to them are dropped from builds compiled without
  * that symbol.
  */
@@ -64,25 +66,35 @@ namespace GarteRen.WF.Diagnostics
         [Conditional("DEBUG")]
         public static void Stop()
         {
+            Stop(string.Empty);
         }
 
         [Conditional("DEBUG")]
         public static void Stop(int tickPoint)
         {
+            Stop(tickPoint, string.Empty, false);
         }
 
         [Conditional("DEBUG")]
         public static void Stop(string message)
-        { }
+        {
+            lock (_sync)
+            {
+                // Without a time point, the interval runs from the last parameterless Start.
+                Debug.WriteLine(string.Format("SPEED_RECORDER[{0}] {1} ms. {2}", _counter++, Environment.TickCount - _start, message));
+            }
+        }
 
         [Conditional("DEBUG")]
         public static void Stop(int tickPoint, bool removeTimePoint)
         {
+            Stop(tickPoint, string.Empty, removeTimePoint);
         }
 
         [Conditional("DEBUG")]
         public static void Stop(int tickPoint, string message)
         {
+            Stop(tickPoint, message, false);
         }
 
         [Conditional("DEBUG")]
@@ -98,13 +110,19 @@ namespace GarteRen.WF.Diagnostics
                     // of -2147483296 give 1000.
                     interval = Environment.TickCount - _ids[tickPoint];
                     string output = string.Format("SPEED_RECORDER[{0}] {1} ms. [TickPoint={2}] {3}", _counter++, interval, tickPoint, message);
+                    Debug.WriteLine(output);
                 }
                 else
                 {
                     // For an unknown key, the interval runs from the last parameterless Start.
                     interval = Environment.TickCount - _start;
                     string output = string.Format("SPEED_RECORDER[{0}] {1} ms. {2}", _counter++, interval, message);
+                    Debug.WriteLine(output);
                 }
+            }
+            if (removeTimePoint)
+            {
+                RemoveTimePoint(tickPoint);
             }
         }
 

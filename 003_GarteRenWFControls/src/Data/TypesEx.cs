@@ -205,7 +205,9 @@ namespace GarteRen.WF.Controls.Data
             TypeSqlDateTime = typeof(System.Data.SqlTypes.SqlDateTime);
             TypeSqlDecimal = typeof(System.Data.SqlTypes.SqlDecimal);
             TypeSqlDouble = typeof(System.Data.SqlTypes.SqlDouble);
-            TypeSqlFileStream = typeof(System.Data.SqlTypes.SqlFileStream);
+            // Looked up by name: a System.Data without SqlFileStream (Mono's) leaves it null, and
+            // it stays out of the maps below.
+            TypeSqlFileStream = typeof(System.Data.SqlTypes.SqlBinary).Assembly.GetType("System.Data.SqlTypes.SqlFileStream");
             TypeSqlGuid = typeof(System.Data.SqlTypes.SqlGuid);
             TypeSqlInt16 = typeof(System.Data.SqlTypes.SqlInt16);
             TypeSqlInt32 = typeof(System.Data.SqlTypes.SqlInt32);
@@ -222,7 +224,7 @@ namespace GarteRen.WF.Controls.Data
             TypeSqlArrayDateTime = typeof(System.Data.SqlTypes.SqlDateTime[]);
             TypeSqlArrayDecimal = typeof(System.Data.SqlTypes.SqlDecimal[]);
             TypeSqlArrayDouble = typeof(System.Data.SqlTypes.SqlDouble[]);
-            TypeSqlArrayFileStream = typeof(System.Data.SqlTypes.SqlFileStream[]);
+            TypeSqlArrayFileStream = TypeSqlFileStream?.MakeArrayType();
             TypeSqlArrayGuid = typeof(System.Data.SqlTypes.SqlGuid[]);
             TypeSqlArrayInt16 = typeof(System.Data.SqlTypes.SqlInt16[]);
             TypeSqlArrayInt32 = typeof(System.Data.SqlTypes.SqlInt32[]);
@@ -317,7 +319,7 @@ namespace GarteRen.WF.Controls.Data
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlDateTime, TypeSqlDateTime);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlDecimal, TypeSqlDecimal);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlDouble, TypeSqlDouble);
-            _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlFileStream, TypeSqlFileStream);
+            if (TypeSqlFileStream != null) _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlFileStream, TypeSqlFileStream);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlGuid, TypeSqlGuid);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlInt16, TypeSqlInt16);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlInt32, TypeSqlInt32);
@@ -334,7 +336,7 @@ namespace GarteRen.WF.Controls.Data
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayDateTime, TypeSqlArrayDateTime);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayDecimal, TypeSqlArrayDecimal);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayDouble, TypeSqlArrayDouble);
-            _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayFileStream, TypeSqlArrayFileStream);
+            if (TypeSqlArrayFileStream != null) _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayFileStream, TypeSqlArrayFileStream);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayGuid, TypeSqlArrayGuid);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayInt16, TypeSqlArrayInt16);
             _csharpTypesKeyCSharpType.Add(CSharpTypes.SqlArrayInt32, TypeSqlArrayInt32);

@@ -277,6 +277,7 @@ namespace GarteRen.WF.Windows.Forms {
             #endregion
             //Guarda el estado de todos los controles 
             SaveState(controls);
+            IsRestored = false;
             #region [Diferentes Versiones del Metodo que desactiva los controles segun los argumentos obtenidos]
             // Chooses the walk by null tests alone. For example, passing an ignore-control list
             // with a null type list runs the three-argument ChangeEnabled with the control list.
@@ -323,6 +324,7 @@ namespace GarteRen.WF.Windows.Forms {
                 // Emptying the snapshot lets the AbortDisabled check in Disabled pass on the next
                 // call.
                 _controls.Clear();
+                IsRestored = true;
             }
         }
         #endregion

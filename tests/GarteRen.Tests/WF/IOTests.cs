@@ -1,0 +1,94 @@
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Xml.Linq;
+using GarteRen.WF.Controls.IO;
+using GarteRen.WF.IO;
+using GarteRen.WF.Net;
+using GarteRen.WF.Runtime.Serialization;
+using Xunit;
+
+namespace GarteRen.Tests.WF
+{
+    // W10 and W11. The shell parts of W10 (type names, icons, links, recent documents) and the
+    // fast attribute lookups (kernel32 GetFileAttributesEx) need Windows.
+    public class IOTests
+    {
+        [Fact]
+        public void FileSystemInfo_ChangesAttributesAndDeletesTolerantly()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "GarteRen.Tests.IO");
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            string path = Path.Combine(dir, "sub", "a.txt");
+            File.WriteAllText(path, "x");
+            var file = new FileInfo(path);
+
+            Assert.True(file.TryChangeAttribute(FileAttributes.ReadOnly, AttributeOperations.Add));
+            file.Refresh();
+            Assert.True(file.IsReadOnly);
+            Assert.True(file.TryChangeAttribute(FileAttributes.ReadOnly, AttributeOperations.Remove));
+            file.Refresh();
+            Assert.False(file.IsReadOnly);
+            file.TryChangeAttribute(FileAttributes.ReadOnly, AttributeOperations.Add);
+            Assert.True(file.TryChangeAttribute(FileAttributes.Normal, AttributeOperations.Overwrite));
+            file.Refresh();
+            Assert.False(file.IsReadOnly);
+            Assert.False(file.TryChangeAttribute(FileAttributes.ReadOnly, (AttributeOperations)99));
+
+            // A read-only file is deleted too; a folder goes with its content.
+            file.TryChangeAttribute(FileAttributes.ReadOnly, AttributeOperations.Add);
+            Assert.True(file.IsFile());
+            Assert.True(new FileInfo(path).TryDelete());
+            Assert.False(File.Exists(path));
+            File.WriteAllText(path, "x");
+            var folder = new DirectoryInfo(dir);
+            Assert.False(folder.IsFile());
+            Assert.False(folder.TryDelete(false));
+            Assert.True(folder.TryDelete());
+            Assert.False(Directory.Exists(dir));
+            Assert.False(new FileInfo(path).TryDelete());
+            Assert.False(new FileInfo(path).TryChangeAttribute(FileAttributes.ReadOnly, AttributeOperations.Add));
+        }
+
+        [Fact]
+        public void StreamReader_ReadsLinesLazily()
+        {
+            var reader = new StreamReader(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("a\r\nb\nc")));
+            var lines = reader.ReadAllLines();
+            Assert.Equal("a", lines.First());
+            // The first enumeration consumed the reader up to the second line.
+            Assert.Equal(new[] { "b", "c" }, lines);
+        }
+
+        [Fact]
+        public void Dns_PrefersAnOutsideIPv4()
+        {
+            IPAddress ip;
+            DnsEx.GetHostIP4("localhost", out ip);
+            Assert.Equal(IPAddress.Loopback, ip);
+            // A private address is taken when there is no other; link-local ones never are.
+            DnsEx.GetHostIP4("192.168.10.20", out ip);
+            Assert.Equal("192.168.10.20", ip.ToString());
+            DnsEx.GetHostIP4("169.254.10.20", out ip, false);
+            Assert.Null(ip);
+        }
+
+        [Fact]
+        public void Serializer_RenamesClassAndNamespaceThroughTheTree()
+        {
+            XDocument doc = XDocument.Parse(
+                "<ArrayOfItem xmlns='http://schemas.datacontract.org/2004/07/Old.Ns'>" +
+                "<Item><Name>x</Name></Item></ArrayOfItem>");
+            SerializerHelper.RenameNamespace(doc.Elements(), "Item", "Old.Ns", "Thing", "New.Ns");
+            XNamespace ns = "http://schemas.datacontract.org/2004/07/New.Ns";
+            Assert.Equal(ns + "ArrayOfThing", doc.Root.Name);
+            Assert.Equal(ns + "Thing", doc.Root.Elements().Single().Name);
+            Assert.Equal("x", (string)doc.Root.Element(ns + "Thing").Element(ns + "Name"));
+
+            XDocument plain = XDocument.Parse("<Item><Other/></Item>");
+            SerializerHelper.RenameNamespace(plain.Elements(), "Item", "Old.Ns", "Thing", "New.Ns");
+            Assert.Equal("Thing", plain.Root.Name);
+            Assert.Equal("Other", plain.Root.Elements().Single().Name);
+        }
+    }
+}
