@@ -1,9 +1,11 @@
+using System;
+
 namespace GarteRen.WF.Security.Cryptography
 {
     /// <summary>
     /// The dwFlags of the WINTRUST_SIGNATURE_SETTINGS structure (WSS_* values of wintrust.h).
     /// </summary>
-    [System.Flags]
+    [Flags]
     public enum WinTrustSignatureSettingsFlags : uint
     {
         /// <summary>
