@@ -1,5 +1,6 @@
 using GarteRen.WF.Controls.Drawing;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
 
 using System;
 using System.ComponentModel;

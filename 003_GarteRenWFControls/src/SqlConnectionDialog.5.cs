@@ -26,9 +26,6 @@ namespace GarteRen.WF.Controls
 
 	#region Attributes
 
-	[System.ComponentModel.ToolboxItem(true)]
-	[System.ComponentModel.DesignTimeVisible(true)]
-	[System.Drawing.ToolboxBitmap(typeof(SqlConnectionDialog), "Resources.sql_connection_dialog_16x16.png")]
 	#endregion Attributes
 	public sealed partial class SqlConnectionDialog : UserControlBase, ISqlConnectionDialog, ISqlConnectionDialogLanguage, ISqlConnectionDialogLanguageMessages, ISqlConnectionDialogVisible, IHeaderControl, ISqlConnectionDialogConnectionString, ISqlConnectionDialogEnabled
 	{

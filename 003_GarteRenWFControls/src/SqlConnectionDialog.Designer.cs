@@ -1,8 +1,5 @@
 namespace GarteRen.WF.Controls
 {
-    [System.ComponentModel.ToolboxItem(true)]
-    [System.ComponentModel.DesignTimeVisible(true)]
-    [System.Drawing.ToolboxBitmap(typeof(SqlConnectionDialog), "Resources.sql_connection_dialog_16x16.png")]
     public sealed partial class SqlConnectionDialog : UserControlBase, ISqlConnectionDialog, ISqlConnectionDialogLanguage, ISqlConnectionDialogLanguageMessages, ISqlConnectionDialogVisible, IHeaderControl, ISqlConnectionDialogConnectionString, ISqlConnectionDialogEnabled
     {
         private void InitializeComponent()

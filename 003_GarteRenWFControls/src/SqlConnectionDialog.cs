@@ -31,7 +31,7 @@ namespace GarteRen.WF.Controls
 		private bool _autoHideLoginAndPassword;
 		private bool _persistSecurityInfo;
 		private bool _includeSystemDatabases;
-		private Windows.Forms.SaverStateProperties _saverStateSqlConnect;
+		private GarteRen.WF.Windows.Forms.SaverStateProperties _saverStateSqlConnect;
 
 		#region Controls
 		private System.ComponentModel.IContainer components;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using GarteRen.WF.Controls.Drawing;
 using GarteRen.WF.Controls.Windows.Forms;
+using GarteRen.WF.Windows.Forms;
 
 namespace GarteRen.WF.Controls
 {

@@ -201,6 +201,15 @@ namespace GarteRen.WF.IO
         }
 
         /// <summary>
+        /// Deletes the file at filePath as FileInfoEx.TryDelete does: false for an empty path, a
+        /// missing file or an error.
+        /// </summary>
+        public static bool TryDelete(this string filePath)
+        {
+            return FileInfoEx.TryDelete(filePath);
+        }
+
+        /// <summary>
         /// recursive is passed to DirectoryInfo.Delete, and the one-argument overload passes true.
         /// The result is true only after a Delete call returns; missing items and exceptions give
         /// false.
