@@ -78,6 +78,10 @@ namespace GarteRen.LicenseManager
       this.paymentDueTextDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
       this.orderDetailsTextTextDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
       this.mainControlerBindingSource = new System.Windows.Forms.BindingSource(this.components);
+      // 
+      // mainControlerBindingSource
+      // 
+      this.mainControlerBindingSource.DataSource = this._controler;
       this.tsOrders = new System.Windows.Forms.ToolStrip();
       this.tsbRefreshOrders = new System.Windows.Forms.ToolStripButton();
       this.tsbNewOrder = new System.Windows.Forms.ToolStripButton();
@@ -89,6 +93,14 @@ namespace GarteRen.LicenseManager
       this.emailDataGridViewTextBoxColumn2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
       this.certificateStatusDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
       this.subscriptionsBindingSource = new System.Windows.Forms.BindingSource(this.components);
+      // 
+      // subscriptionsBindingSource
+      // 
+      this.subscriptionsBindingSource.AllowNew = false;
+      this.subscriptionsBindingSource.DataMember = "Subscriptions";
+      this.subscriptionsBindingSource.DataSource = this.mainControlerBindingSource;
+      this.subscriptionsBindingSource.Filter = "";
+      this.subscriptionsBindingSource.Sort = "RemainedDays DESC";
       this.tsLicenses = new System.Windows.Forms.ToolStrip();
       this.tsbRefreshLicenses = new System.Windows.Forms.ToolStripButton();
       this.tsbGenerateLicense = new System.Windows.Forms.ToolStripButton();
@@ -128,6 +140,13 @@ namespace GarteRen.LicenseManager
       this.lblCountry = new System.Windows.Forms.Label();
       this.cboCountries = new System.Windows.Forms.ComboBox();
       this.countriesBindingSource = new System.Windows.Forms.BindingSource(this.components);
+      // 
+      // countriesBindingSource
+      // 
+      this.countriesBindingSource.DataMember = "Countries";
+      this.countriesBindingSource.DataSource = this.mainControlerBindingSource;
+      this.countriesBindingSource.Filter = "";
+      this.countriesBindingSource.Sort = "RegionDisplayName";
       this.lblPostalCode = new System.Windows.Forms.Label();
       this.txtPostalCode = new System.Windows.Forms.TextBox();
       this.lblCity = new System.Windows.Forms.Label();
@@ -516,10 +535,6 @@ namespace GarteRen.LicenseManager
       this.orderDetailsTextTextDataGridViewTextBoxColumn.Name = "orderDetailsTextTextDataGridViewTextBoxColumn";
       this.orderDetailsTextTextDataGridViewTextBoxColumn.ReadOnly = true;
       // 
-      // mainControlerBindingSource
-      // 
-      this.mainControlerBindingSource.DataSource = typeof(GarteRen.LicenseManager.Business.Controlers.MainControler);
-      // 
       // tsOrders
       // 
       this.tsOrders.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
@@ -654,14 +669,6 @@ namespace GarteRen.LicenseManager
       this.certificateStatusDataGridViewTextBoxColumn.Name = "certificateStatusDataGridViewTextBoxColumn";
       this.certificateStatusDataGridViewTextBoxColumn.ReadOnly = true;
       this.certificateStatusDataGridViewTextBoxColumn.Width = 66;
-      // 
-      // subscriptionsBindingSource
-      // 
-      this.subscriptionsBindingSource.AllowNew = false;
-      this.subscriptionsBindingSource.DataMember = "Subscriptions";
-      this.subscriptionsBindingSource.DataSource = this.mainControlerBindingSource;
-      this.subscriptionsBindingSource.Filter = "";
-      this.subscriptionsBindingSource.Sort = "RemainedDays DESC";
       // 
       // tsLicenses
       // 
@@ -1155,13 +1162,6 @@ namespace GarteRen.LicenseManager
       this.cboCountries.Size = new System.Drawing.Size(258, 23);
       this.cboCountries.TabIndex = 6;
       this.cboCountries.SelectionChangeCommitted += new System.EventHandler(this.cboCountries_SelectionChangeCommitted);
-      // 
-      // countriesBindingSource
-      // 
-      this.countriesBindingSource.DataMember = "Countries";
-      this.countriesBindingSource.DataSource = this.mainControlerBindingSource;
-      this.countriesBindingSource.Filter = "";
-      this.countriesBindingSource.Sort = "RegionDisplayName";
       // 
       // lblPostalCode
       // 

@@ -195,28 +195,10 @@ namespace GarteRen.WF.Windows.Forms
         {
             try
             {
-                DataGridViewEx.Events ev = DataGridViewEx.Events.EVENT_DATAGRIDVIEWROWPOSTPAINT;
-                Delegate handler = dgv.GetEvent(ev);
-                if (handler == null)
-                {
-                    dgv.RowPostPaint += _rowPostPaint;
-                }
-                else
-                {
-                    bool trouve = false;
-                    foreach (Delegate d in handler.GetInvocationList())
-                    {
-                        if ((object)d == (object)_rowPostPaint)
-                        {
-                            trouve = true;
-                            break;
-                        }
-                    }
-                    if (!trouve)
-                    {
-                        dgv.RowPostPaint += _rowPostPaint;
-                    }
-                }
+                // Subscribed once: removing a handler that is not there does nothing (no lookup of
+                // the framework's private event keys, which only the .NET Framework names so).
+                dgv.RowPostPaint -= _rowPostPaint;
+                dgv.RowPostPaint += _rowPostPaint;
             }
             catch (Exception ex)
             {
@@ -227,19 +209,7 @@ namespace GarteRen.WF.Windows.Forms
         {
             try
             {
-                DataGridViewEx.Events ev = DataGridViewEx.Events.EVENT_DATAGRIDVIEWROWPOSTPAINT;
-                Delegate handler = dgv.GetEvent(ev);
-                if (handler != null)
-                {
-                    foreach (Delegate d in handler.GetInvocationList())
-                    {
-                        if ((object)d == (object)_rowPostPaint)
-                        {
-                            dgv.RowPostPaint -= _rowPostPaint;
-                            break;
-                        }
-                    }
-                }
+                dgv.RowPostPaint -= _rowPostPaint;
             }
             catch (Exception ex)
             {
