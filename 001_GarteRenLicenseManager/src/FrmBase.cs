@@ -325,6 +325,13 @@ namespace GarteRen.LicenseManager
                             if (point.IsEmpty == false)
                             {
                                 Location = point;
+
+                                // The kept place, not the start position, places a modeless window,
+                                // also where the start position is applied again after Load.
+                                if (!Modal)
+                                {
+                                    StartPosition = FormStartPosition.Manual;
+                                }
                             }
                         }
                     }

@@ -58,6 +58,9 @@ namespace GarteRen.LicenseManager
 
       // Sign in
       this.tstbPassword.TextBox.UseSystemPasswordChar = true;
+      // The boxes keep the designer's width where the tool strip sizes a text box by its text (Mono).
+      this.tstbAccountName.TextBox.MinimumSize = new Size(157, 0);
+      this.tstbPassword.TextBox.MinimumSize = new Size(157, 0);
 
       // Refresh Licenses
       this.tscbSubscriptions.ComboBox.DataSource = this.subscriptionsBindingSource;

@@ -1,17 +1,40 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Security;
 using System.Threading.Tasks;
 using GarteRen.LicenseManager;
+using System.Windows.Forms;
 using GarteRen.LicenseManager.Business.Controlers;
+using GarteRen.LicenseManager.Business.Exceptions;
 using Xunit;
+using Resources = GarteRen.LicenseManager.Properties.Resources;
 
 namespace GarteRen.Tests.LicenseManager
 {
     public class MessageExceptionSelectorTests
     {
+        /// <summary>
+        /// A refused login (a security fault of the system's code) and the program's own errors warn with
+        /// their text; an unexpected error shows the error.
+        /// </summary>
+        [Fact]
+        public void Errors_WarnOrShowTheError()
+        {
+            Boxes.Prepare();
+            using (var owner = new Form { ShowInTaskbar = false })
+            using (var controler = new LicenseGeneratorControler())
+            {
+                owner.Show();
+                Assert.Equal(new[] { Resources.Msg_Warning_InccorectLoginOrPassword },
+                    Boxes.Answered(() => MessageExceptionSelector.Show(new MessageSecurityException("denied"), owner, controler)));
+                Assert.Equal(new[] { "no licence" }, Boxes.Answered(() => MessageExceptionSelector.Show(new AccountException("no licence"), owner, controler)));
+                Assert.Contains("boom", Boxes.Answered(() => MessageExceptionSelector.Show(new InvalidOperationException("boom"), owner, controler)).Single());
+            }
+        }
+
         /// <summary>
         /// A communication error of a controller whose window is closing shows nothing (a shown box
         /// would block: the call would not return).

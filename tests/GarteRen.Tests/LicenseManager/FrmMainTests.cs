@@ -1,0 +1,356 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GarteRen.LicenseManager;
+using GarteRen.LicenseManager.Business.Controlers;
+using GarteRen.LicenseManager.Business.LicenseManagerService;
+using GarteRen.LicenseManager.Global;
+using GarteRen.LicenseManager.Globalization;
+using GarteRen.WF.Controls;
+using Xunit;
+using License = GarteRen.LicenseManager.Business.LicenseManagerService.License;
+using Resources = GarteRen.LicenseManager.Properties.Resources;
+using Settings = GarteRen.LicenseManager.Properties.Settings;
+
+// The windows of the tests are shown one test at a time: a test answers the boxes of the open forms.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GarteRen.Tests.LicenseManager
+{
+    /// <summary>
+    /// Answers the modal windows of this thread as a user does.
+    /// </summary>
+    internal static class Boxes
+    {
+        private static readonly Lazy<Thread> _pump = new Lazy<Thread>(() =>
+        {
+            var pumping = new ManualResetEventSlim();
+            var thread = new Thread(() =>
+            {
+                using (new Control())
+                {
+                    pumping.Set();
+                    Application.Run();
+                }
+            }) { IsBackground = true };
+            thread.Start();
+            pumping.Wait();
+            return thread;
+        });
+
+        /// <summary>
+        /// Called before a test makes its first control: Mono's WinForms hands the work that any thread
+        /// posts (BackgroundWorker, async continuations) to the first thread that made a control; a
+        /// thread that pumps for the whole run takes that place, so that it never waits on a finished test.
+        /// </summary>
+        internal static void Prepare()
+        {
+            _ = _pump.Value;
+        }
+
+        /// <summary>
+        /// Runs action while a timer of this thread answers each modal window opened meanwhile (a
+        /// message box or a dialog) with answer; returns what each showed: a message box's text (Mono's
+        /// box keeps it in its field msgbox_text), else the window's title.
+        /// </summary>
+        internal static List<string> Answered(Action action, DialogResult answer = DialogResult.OK)
+        {
+            var shown = new List<string>();
+            var answered = new HashSet<Form>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Modal && answered.Add(form)).ToArray())
+                    {
+                        FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        shown.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                        box.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+    }
+
+    /// <summary>
+    /// The main window as the program opens it (jobs L1, L4-L8, L11, L12, L24 and the install-licence
+    /// checks), from the default settings, behind the controls' licence check like a user.
+    /// </summary>
+    [Collection("Controls")]
+    public class FrmMainTests : IDisposable
+    {
+        private readonly CultureInfo _culture = Thread.CurrentThread.CurrentCulture;
+        private readonly CultureInfo _uiCulture = Thread.CurrentThread.CurrentUICulture;
+
+        public FrmMainTests()
+        {
+            Boxes.Prepare();
+            Settings.Default.Reset();
+        }
+
+        public void Dispose()
+        {
+            Session.SignOut();
+            Settings.Default.Reset();
+            Thread.CurrentThread.CurrentCulture = _culture;
+            Thread.CurrentThread.CurrentUICulture = _uiCulture;
+        }
+
+        private static FrmMain Start(List<string> shown = null)
+        {
+            FrmMain form = null;
+            List<string> boxes = Boxes.Answered(() =>
+            {
+                form = new FrmMain();
+                form.Show();
+                Application.DoEvents();
+            });
+            shown?.AddRange(boxes);
+            return form;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private static ToolStripItem Item(Form form, string strip, string item)
+        {
+            return Items(Find<ToolStrip>(form, strip).Items).Single(found => found.Name == item);
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(item => new[] { item }.Concat(item is ToolStripDropDownItem menu ? Items(menu.DropDownItems) : new ToolStripItem[0]));
+        }
+
+        private static MainControler Controler(Form form)
+        {
+            return (MainControler)((BindingSource)Find<DataGridView>(form, "dgvAccounts").DataSource).DataSource;
+        }
+
+        [Fact]
+        public void Start_OpensTreePanelsMenusBoundGrids_BehindOneDemoWarning()
+        {
+            var first = new List<string>();
+            var second = new List<string>();
+            using (FrmMain form = Start(first))
+            using (Start(second))
+            {
+                // The demo warning of the controls shows once per process (here, unless an earlier test showed it).
+                Assert.True(first.Count <= 1);
+                Assert.Empty(second);
+
+                TreeView tv = Find<TreeView>(form, "tv");
+                Assert.Equal(new[] { "nodeLicenseManagement", "nodeOrder", "nodeAccounts", "nodeDownloads" }, tv.Nodes.Cast<TreeNode>().Select(node => node.Name));
+                Assert.Same(Find<Panel>(form, "pnlAccounts"), tv.SelectedNode.Tag);
+                Assert.Equal(Resources.Menu_File, Item(form, "menuStrip", "tsmiFile").Text);
+                Assert.True(Find<StatusStrip>(form, "statusStrip").Visible);
+                Assert.Equal(Resources.Ready, Item(form, "statusStrip", "tsslInfo").Text);
+
+                // The grids show the controller's lists, numbered.
+                DataGridView grid = Find<DataGridView>(form, "dgvSubscriptions");
+                Controler(form).Subscriptions.Add(new Subscription { IdSubscription = 1, Name = "A", Licenses = new BindingList<License>() });
+                Controler(form).Subscriptions.Add(new Subscription { IdSubscription = 2, Name = "B", Licenses = new BindingList<License>() });
+                Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(row => !row.IsNewRow));
+                grid.RowHeadersWidth = 4;
+                using (var bitmap = new Bitmap(grid.Width, grid.Height))
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                Assert.True(grid.RowHeadersWidth > 4);
+            }
+        }
+
+        /// <summary>
+        /// L4 and L7: the status bar hides from the View menu; window, last panel and status bar come back at the next start.
+        /// </summary>
+        [Fact]
+        public void Closing_KeepsWindowPanelAndStatusBar_ForTheNextStart()
+        {
+            using (FrmMain form = Start())
+            {
+                form.Location = new Point(30, 40);
+                form.Size = new Size(800, 600);
+                TreeView tv = Find<TreeView>(form, "tv");
+                tv.SelectedNode = tv.Nodes["nodeOrder"];
+                Item(form, "menuStrip", "tsmiStatusBar").PerformClick();
+                Assert.False(Find<StatusStrip>(form, "statusStrip").Visible);
+                form.Close();
+            }
+
+            Settings.Default.Reload();
+            Assert.Equal(Resources.Explorer_Order, Settings.Default.FrmMain_LastSelectedPanel);
+            using (FrmMain form = Start())
+            {
+                Assert.Equal(new Point(30, 40), form.Location);
+                Assert.Equal(new Size(800, 600), form.Size);
+                Assert.Same(Find<Panel>(form, "pnlOrder"), Find<TreeView>(form, "tv").SelectedNode.Tag);
+                Assert.False(Find<StatusStrip>(form, "statusStrip").Visible);
+                Assert.False(((ToolStripMenuItem)Item(form, "menuStrip", "tsmiStatusBar")).Checked);
+            }
+        }
+
+        [Fact]
+        public void SchemeMenu_RecoloursTheWindow()
+        {
+            using (FrmMain form = Start())
+            {
+                foreach (Schemes scheme in new[] { Schemes.Blue, Schemes.Gold })
+                {
+                    Item(form, "menuStrip", "tsmi" + scheme).PerformClick();
+
+                    Assert.Equal(scheme, Settings.Default.Scheme);
+                    Assert.Equal(VisualStyle.GetFormColor(scheme, Color.Empty), form.BackColor);
+                    Assert.Equal(scheme, VisualStyle.GetSchemaFromToolStripRenderer(Find<StatusStrip>(form, "statusStrip").Renderer));
+                    Assert.Equal(new[] { "tsmi" + scheme }, ((ToolStripMenuItem)Item(form, "menuStrip", "tsmiAppearanceApplication")).DropDownItems
+                        .OfType<ToolStripMenuItem>().Where(item => item.Checked).Select(item => item.Name));
+                }
+            }
+        }
+
+        [Fact]
+        public void LanguageMenu_RetextsTheWindow()
+        {
+            using (FrmMain form = Start())
+            {
+                TreeView tv = Find<TreeView>(form, "tv");
+                Item(form, "menuStrip", "tsmiLanguageEN").PerformClick();
+                Assert.Equal("en-GB", Settings.Default.LanguageCode);
+                Assert.Equal("&File", Item(form, "menuStrip", "tsmiFile").Text);
+                Assert.Equal("Accounts", tv.Nodes["nodeAccounts"].Text);
+                Assert.Equal("Accounts", Find<Label>(form, "lblTitle").Text);
+
+                Item(form, "menuStrip", "tsmiLanguagePL").PerformClick();
+                Assert.Equal("&Plik", Item(form, "menuStrip", "tsmiFile").Text);
+                Assert.Equal("Konta", tv.Nodes["nodeAccounts"].Text);
+            }
+        }
+
+        [Fact]
+        public void LanguageManager_ReadsTheSetting_AndSetsTheThreadCultures()
+        {
+            Settings.Default.LanguageCode = "System";
+            Assert.Equal(CultureInfo.InstalledUICulture.Name.ToLower(), LanguageManager.GetLanguageCode());
+            Settings.Default.LanguageCode = "EN-gb";
+            Assert.Equal("en-gb", LanguageManager.GetLanguageCode());
+
+            Assert.Equal("pl-PL", LanguageManager.SetResourcesLanguage("PL-pl"));
+            Assert.Equal("pl-PL", CultureInfo.CurrentCulture.Name);
+            Assert.Equal("pl-PL", CultureInfo.CurrentUICulture.Name);
+        }
+
+        [Fact]
+        public void SignInAndCompanyData_WarnOfEmptyFields()
+        {
+            using (FrmMain form = Start())
+            {
+                ToolStripItem signIn = Item(form, "tsSignIn", "tsbSignIn");
+                Assert.Equal(new[] { Resources.Msg_Warning_EnterAccountName }, Boxes.Answered(signIn.PerformClick));
+                Item(form, "tsSignIn", "tstbAccountName").Text = "jan";
+                Assert.Equal(new[] { Resources.Msg_Warning_EnterAccountPassword }, Boxes.Answered(signIn.PerformClick));
+
+                Session.SignIn("jan", "secret", new Account { UserName = "jan", AccountType = AccountTypes.Root }, new Account[0]);
+                TreeView tv = Find<TreeView>(form, "tv");
+                tv.SelectedNode = tv.Nodes["nodeOrder"].Nodes["nodeCompanyData"];
+                Find<Panel>(form, "pnlCompanyData").Enabled = true;
+                Button save = Find<Button>(form, "btnSaveCompanyData");
+                save.Enabled = true;
+                Assert.Equal(new[] { Resources.Msg_Warning_FillAllRequiredFields }, Boxes.Answered(save.PerformClick));
+            }
+        }
+
+        [Fact]
+        public void Exit_WhileDownloading_AsksFirst()
+        {
+            FrmMain form = Start();
+            typeof(MainControler).GetField("_downloads", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Controler(form), 1);
+
+            Assert.Equal(new[] { Resources.Msg_Warning_DownloadFile }, Boxes.Answered(() => Item(form, "menuStrip", "tsmiExit").PerformClick(), DialogResult.No));
+            Assert.False(form.IsDisposed);
+
+            Assert.Single(Boxes.Answered(() => Item(form, "menuStrip", "tsmiExit").PerformClick(), DialogResult.Yes));
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void About_OpensAndCloses()
+        {
+            using (FrmMain form = Start())
+            {
+                Assert.Equal(new[] { $"GarteRen License Manager - {Resources.Information}" }, Boxes.Answered(() => Item(form, "menuStrip", "tsmiAbout").PerformClick()));
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), open => open is FrmAbout);
+            }
+        }
+
+        [Fact]
+        public void Tree_ShowsThePanelOfTheSelectedNode()
+        {
+            using (FrmMain form = Start())
+            {
+                TreeView tv = Find<TreeView>(form, "tv");
+                foreach (TreeNode node in new[] { tv.Nodes["nodeOrder"].Nodes["nodeCompanyData"], tv.Nodes["nodeLicenseManagement"].Nodes["nodeLicenses"], tv.Nodes["nodeDownloads"] })
+                {
+                    tv.SelectedNode = node;
+                    Panel panel = (Panel)node.Tag;
+                    Assert.Equal(new[] { panel }, Find<Panel>(form, "pnlChanger").Controls.OfType<Panel>().Where(shown => shown.Dock == DockStyle.Fill));
+                    Assert.Equal(panel.Tag, Find<Label>(form, "lblTitle").Text);
+                }
+            }
+        }
+
+        [Fact]
+        public void Grids_ShowIcons_AndHighlightTheRowUnderTheMouse()
+        {
+            using (FrmMain form = Start())
+            {
+                Session.SignIn("jan", "secret", new Account { UserName = "jan", AccountType = AccountTypes.Root },
+                    new[] { new Account { UserName = "jan" }, new Account { UserName = "ewa", IsDisabled = true } });
+                DataGridView grid = Find<DataGridView>(form, "dgvAccounts");
+                DataGridViewRow[] rows = grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).ToArray();
+                Assert.Equal(2, rows.Length);
+                Assert.All(rows, row => Assert.Equal(new Size(16, 16), ((Image)row.Cells[0].FormattedValue).Size));
+
+                MethodInfo mouseMove = typeof(DataGridView).GetMethod("OnCellMouseMove", BindingFlags.Instance | BindingFlags.NonPublic);
+                mouseMove.Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(1, 1, 2, 2, new MouseEventArgs(MouseButtons.None, 0, 2, 2, 0)) });
+                Assert.Equal(Color.FromName(Resources.RowColorMouseMove), rows[1].DefaultCellStyle.BackColor);
+                MethodInfo mouseLeave = typeof(DataGridView).GetMethod("OnCellMouseLeave", BindingFlags.Instance | BindingFlags.NonPublic);
+                mouseLeave.Invoke(grid, new object[] { new DataGridViewCellEventArgs(1, 1) });
+                Assert.Equal(grid.RowTemplate.DefaultCellStyle.BackColor, rows[1].DefaultCellStyle.BackColor);
+            }
+        }
+
+        /// <summary>
+        /// Installing a licence needs the signed-in account's licence in the subscription, still valid and waiting for its certificate.
+        /// </summary>
+        [Fact]
+        public void InstallLicense_IsRefused_WithoutAValidLicenseWaitingForItsCertificate()
+        {
+            using (FrmMain form = Start())
+            {
+                Session.SignIn("jan", "secret", new Account { UserName = "jan", AccountType = AccountTypes.Root }, new Account[0]);
+                var license = new License { AccountName = "ewa", DateTo = DateTime.Now.AddDays(1), CertificateStatus = CertificateStatuses.WaitingForCertificate };
+                Controler(form).Subscriptions.Add(new Subscription { IdSubscription = 1, Name = "A", Licenses = new BindingList<License> { license } });
+                Find<ToolStrip>(form, "tsLicenses").Enabled = true;
+                TreeView tv = Find<TreeView>(form, "tv");
+                tv.SelectedNode = tv.Nodes["nodeLicenseManagement"].Nodes["nodeLicenses"];
+                Func<string> refusal = () => Boxes.Answered(() => Item(form, "tsLicenses", "tsbInstallLicense").PerformClick()).Single();
+
+                Assert.Equal(string.Format(Resources.Msg_Warning_AccountNotHaveLicenseInSubscription, "jan"), refusal());
+                license.AccountName = "jan";
+                license.DateTo = DateTime.Now.AddDays(-1);
+                Assert.Equal(string.Format(Resources.Msg_Warning_AccountNotHaveValidLicenseInSubscription, "jan"), refusal());
+                license.DateTo = DateTime.Now.AddDays(1);
+                license.CertificateStatus = CertificateStatuses.WaitingForGenerate;
+                Assert.Equal(string.Format(Resources.Msg_Warning_AccountNotHaveLicenseWithCertificateInSubscription, "jan"), refusal());
+            }
+        }
+    }
+}
