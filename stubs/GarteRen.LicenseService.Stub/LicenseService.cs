@@ -100,6 +100,15 @@ namespace GarteRen.LicenseService.Stub
         }
 
         /// <summary>
+        /// Adds a sub-account to the customer of the root account.
+        /// </summary>
+        public Account AddSubAccount(string rootName, string userName, string email, string password)
+        {
+            lock (_lock)
+                return Add(userName, email, password, AccountTypes.SubAccount, _members[rootName].Tenant);
+        }
+
+        /// <summary>
         /// Adds a subscription to the customer of the account, valid from today for the given days.
         /// </summary>
         public Subscription AddSubscription(string accountName, string name, int days, int licenseAmount)

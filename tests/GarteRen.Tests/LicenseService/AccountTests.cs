@@ -50,10 +50,8 @@ namespace GarteRen.Tests.LicenseService
         [Fact]
         public async Task SaveAccounts_KeepsTheSubAccountsSettings()
         {
+            Service.AddSubAccount(Root, "ewa", "ewa@example.com", "pw");
             SignIn();
-            using (var controler = new CreateAccountControler())
-                Session.Accounts.Add(await controler.CreateAccount("ewa", "ewa@example.com", "pw", "pw"));
-
             using (var controler = new AccountSettingsControler())
             {
                 Account account = Assert.Single(controler.Accounts);
