@@ -1,9 +1,9 @@
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using GarteRen.LicenseManager.Business.Controlers;
 using GarteRen.LicenseManager.Business.Exceptions;
 using GarteRen.LicenseManager.Business.LicenseManagerService;
-using GarteRen.LicenseManager.Global;
 using Xunit;
 
 namespace GarteRen.Tests.LicenseService
@@ -18,52 +18,62 @@ namespace GarteRen.Tests.LicenseService
         public async Task CreateAccount_RegistersARootSignedOut_AndASubAccountSignedIn()
         {
             using (var controler = new CreateAccountControler())
-                Assert.Equal(AccountTypes.Root, (await controler.CreateAccount("ola", "ola@example.com", "pw", "pw")).AccountType);
-
-            SignIn();
-            using (var controler = new CreateAccountControler())
+                await controler.CreateAccount("ola", "ola@example.com", "pw", "pw");
+            using (var main = new MainControler())
             {
-                Account account = await controler.CreateAccount("ewa", "ewa@example.com", "pw", "pw");
-                Assert.Equal(AccountTypes.SubAccount, account.AccountType);
-                Session.Accounts.Add(account);
+                await main.Singin("ola", "pw");
+                Assert.Equal(AccountTypes.Root, main.AccountType);
             }
 
-            SignIn();
-            Assert.Equal(new[] { Root, "ewa" }, Session.Accounts.Select(account => account.UserName));
+            using (MainControler main = await SignIn())
+            {
+                using (var controler = new CreateAccountControler())
+                    main.Accounts.Add(await controler.CreateAccount("ewa", "ewa@example.com", "pw", "pw"));
+                Assert.Equal(AccountTypes.SubAccount, main.Accounts.Last().AccountType);
+
+                await main.Singin(Root, Password);
+                Assert.Equal(new[] { Root, "ewa" }, main.Accounts.Select(account => account.UserName));
+            }
         }
 
         [Fact]
         public async Task ChangePassword_NeedsTheCurrentOne_AndTheNewOneSignsIn()
         {
-            SignIn();
-            using (var controler = new ChangePasswordControler())
+            using (MainControler main = await SignIn())
             {
-                await Assert.ThrowsAsync<AccountException>(() => controler.ChangePassword("wrong", "new", "new"));
-                await controler.ChangePassword(Password, "new", "new");
-            }
+                using (var controler = new ChangePasswordControler())
+                {
+                    await Assert.ThrowsAsync<AccountException>(() => controler.ChangePassword("wrong", "new", "new"));
+                    await controler.ChangePassword(Password, "new", "new");
+                }
+                Assert.Equal("new", main.AccountPassword);
 
-            Assert.Equal("new", Session.AccountPassword);
-            Assert.True(Service.IsValidLogin(Root, "new"));
-            Assert.False(Service.IsValidLogin(Root, Password));
+                await Assert.ThrowsAsync<WebException>(() => main.Singin(Root, Password));
+                await main.Singin(Root, "new");
+                Assert.True(main.IsAuthenticated);
+            }
         }
 
         [Fact]
         public async Task SaveAccounts_KeepsTheSubAccountsSettings()
         {
             Service.AddSubAccount(Root, "ewa", "ewa@example.com", "pw");
-            SignIn();
-            using (var controler = new AccountSettingsControler())
+            using (MainControler main = await SignIn())
             {
-                Account account = Assert.Single(controler.Accounts);
-                account.Email = "ewa@example.org";
-                account.IsDisabled = true;
-                await controler.SaveAccounts();
-            }
+                using (var controler = new AccountSettingsControler())
+                {
+                    Account account = Assert.Single(controler.Accounts);
+                    account.Email = "ewa@example.org";
+                    account.IsDisabled = true;
+                    await controler.SaveAccounts();
+                }
+                Assert.True(main.Accounts.Single(account => account.UserName == "ewa").IsDisabled);
 
-            SignIn();
-            Account saved = Session.Accounts.Single(account => account.UserName == "ewa");
-            Assert.Equal("ewa@example.org", saved.Email);
-            Assert.True(saved.IsDisabled);
+                await main.Singin(Root, Password);
+                Account saved = main.Accounts.Single(account => account.UserName == "ewa");
+                Assert.Equal("ewa@example.org", saved.Email);
+                Assert.True(saved.IsDisabled);
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using GarteRen.LicenseManager;
 using GarteRen.LicenseManager.Business;
@@ -59,7 +60,7 @@ namespace GarteRen.Tests.LicenseService
 
     /// <summary>
     /// Each test gets its own stand-in of the licence service, with the root account "jan" (password
-    /// "secret"), and the business layer pointed at it; the session is signed out afterwards.
+    /// "secret"), and the business layer pointed at it; the shared session is signed out afterwards.
     /// </summary>
     public abstract class LicenseServiceTestBase : IDisposable
     {
@@ -79,13 +80,13 @@ namespace GarteRen.Tests.LicenseService
         internal Service Service { get; }
 
         /// <summary>
-        /// Signs the root account in. (Interim: through the service and the session, until MainControler builds.)
+        /// Signs the root account in through the main window's controller, as FrmMain does.
         /// </summary>
-        internal void SignIn()
+        internal static async Task<MainControler> SignIn()
         {
-            var provider = Configuration.Instance().CreateProviderClient(Root, Password);
-            Session.SignIn(Root, Password, provider.SignIn(), provider.GetAccounts());
-            provider.Close();
+            var controler = new MainControler();
+            await controler.Singin(Root, Password);
+            return controler;
         }
 
         /// <summary>

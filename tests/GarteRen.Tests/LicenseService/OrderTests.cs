@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using GarteRen.LicenseManager.Business.Controlers;
 using GarteRen.LicenseManager.Business.LicenseManagerService;
 using Xunit;
@@ -12,11 +13,11 @@ namespace GarteRen.Tests.LicenseService
     public class OrderTests : LicenseServiceTestBase
     {
         [Fact]
-        public void Products_AreListed_AndTheChosenOneIsDue()
+        public async Task Products_AreListed_AndTheChosenOneIsDue()
         {
             Service.AddProduct("Pro", 49.9m, "EUR");
             Product basic = Service.AddProduct("Basic", 19m, "EUR");
-            SignIn();
+            using (await SignIn())
             using (var controler = new OrderControler())
             {
                 Assert.Equal(new[] { "Pro", "Basic" }, controler.Products.Select(product => product.Name));
@@ -25,6 +26,20 @@ namespace GarteRen.Tests.LicenseService
                 Assert.Equal(basic.IdProduct, Assert.Single(controler.Order.Details).IdProduct);
                 Assert.StartsWith("19", controler.ToPaySum);
                 Assert.EndsWith("EUR", controler.ToPaySum);
+            }
+        }
+
+        [Fact]
+        public async Task RefreshOrders_ListsTheUnpaidOrders()
+        {
+            Product product = Service.AddProduct("Pro", 49.9m, "EUR");
+            Service.PlaceOrder(Root, product.IdProduct, PaymentMethods.Paypal);
+            using (MainControler controler = await SignIn())
+            {
+                await controler.RefreshOrders();
+                Order order = Assert.Single(controler.Orders);
+                Assert.Equal("Unpaid", order.OrderStatusText);
+                Assert.Equal(product.IdProduct, Assert.Single(order.Details).IdProduct);
             }
         }
     }
