@@ -3,7 +3,9 @@
  */
 using System;
 using System.Data.SqlTypes;
+using System.Windows.Forms;
 using System.Xml;
+using GarteRen.WF.Controls;
 
 namespace GarteRen.WF
 {
@@ -41,6 +43,22 @@ namespace GarteRen.WF
             if (value is XmlReader)
                 return new SqlXml((XmlReader)value);
             throw new InvalidCastException(EnvironmentEx.GetResourceString("NotSupported_UnknownTypeCode"));
+        }
+
+        /// <summary>
+        /// The drag keys that ask for the effect: Move gives Shift, Copy gives Ctrl and Link gives
+        /// Alt, combined as the effects are.
+        /// </summary>
+        internal static DragEventKeyState DragDropEffectsToDragEventKeyState(DragDropEffects effects)
+        {
+            DragEventKeyState keyState = DragEventKeyState.None;
+            if ((effects & DragDropEffects.Move) == DragDropEffects.Move)
+                keyState |= DragEventKeyState.Shift;
+            if ((effects & DragDropEffects.Copy) == DragDropEffects.Copy)
+                keyState |= DragEventKeyState.Ctrl;
+            if ((effects & DragDropEffects.Link) == DragDropEffects.Link)
+                keyState |= DragEventKeyState.Alt;
+            return keyState;
         }
     }
 }

@@ -10,4 +10,5 @@ namespace GarteRen.WF.Controls.Event.Data.SqlErrorHandling.Designer { }
 namespace GarteRen.WF.Controls.Globalization { }
 namespace GarteRen.WF.Controls.Localization.Interfaces.SqlConnectionDialog { }
 namespace GarteRen.WF.Controls.Runtime.InteropServices.ComTypes { }
+namespace GarteRen.WF.Controls.SMO.Base { }
 namespace GarteRen.WF.Controls.Windows.Forms { }

@@ -1,6 +1,6 @@
 /*
- * Win32 declarations that only the controls use: window, menu, painting and list-view group
- * messages, file version information and OLE structured storage. Everything the GarteRen.WF
+ * Win32 declarations that only the controls use: window, menu, painting, list-view, tree-view and
+ * device messages, themes, file version information and OLE structured storage. Everything the GarteRen.WF
  * library also calls (file search, times, pictures, GetActiveWindow, IsWindow) is inherited from
  * GarteRen.WF.Win32.NativeMethods, so each entry stands once.
  */
@@ -56,6 +56,33 @@ namespace GarteRen.WF.Controls.Win32 {
         internal const int LVM_ENABLEGROUPVIEW = LVM_FIRST + 157;
         internal const int LVM_REMOVEALLGROUPS = LVM_FIRST + 160;
         internal const int LVM_SETOWNERDATACALLBACK = LVM_FIRST + 163;
+        internal const int LVM_SETIMAGELIST = LVM_FIRST + 3;
+        internal const int LVM_HITTEST = LVM_FIRST + 18;
+        internal const int LVM_SCROLL = LVM_FIRST + 20;
+        internal const int LVSIL_NORMAL = 0;
+        internal const int LVSIL_SMALL = 1;
+        internal const int LVSIL_STATE = 2;
+        internal const int LVHT_EX_GROUP_HEADER = 0x10000000;
+        internal const int LVHT_EX_GROUP_COLLAPSE = 0x40000000;
+
+        internal const int TV_FIRST = 0x1100;
+        internal const int TVM_SETIMAGELIST = TV_FIRST + 9;
+        internal const int TVM_SETEXTENDEDSTYLE = TV_FIRST + 44;
+        internal const int TVSIL_NORMAL = 0;
+        internal const int TVSIL_STATE = 2;
+        internal const int TVS_EX_DOUBLEBUFFER = 0x0004;
+
+        internal const int WM_NCPAINT = 0x0085;
+        internal const int WM_DEVICECHANGE = 0x0219;
+        internal const int DBT_DEVICEARRIVAL = 0x8000;
+        internal const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
+        internal const int DBT_DEVTYP_VOLUME = 0x0002;
+
+        internal const int GWL_STYLE = -16;
+        internal const int WS_HSCROLL = 0x00100000;
+        internal const int WS_VSCROLL = 0x00200000;
+        internal const int SB_HORZ = 0;
+        internal const int SB_VERT = 1;
 
         private static int _wmMouseEnter;
 
@@ -262,6 +289,28 @@ namespace GarteRen.WF.Controls.Win32 {
             internal POINT pt;
             internal int flags;
             internal int item;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        internal struct LVHITTESTINFO {
+            internal POINT pt;
+            internal int flags;
+            internal int iItem;
+            internal int iSubItem;
+            internal int iGroup;
+        }
+
+        /// <summary>
+        /// The header of a WM_DEVICECHANGE message for a volume: unitmask has bit 0 for drive A,
+        /// bit 1 for B and so on.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        internal struct DEV_BROADCAST_VOLUME {
+            internal int dbcv_size;
+            internal int dbcv_devicetype;
+            internal int dbcv_reserved;
+            internal int dbcv_unitmask;
+            internal short dbcv_flags;
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
@@ -484,6 +533,15 @@ namespace GarteRen.WF.Controls.Win32 {
         internal static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, ref HDHITTESTINFO lParam);
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        internal static extern IntPtr SendMessage(HandleRef hWnd, int msg, int wParam, ref LVHITTESTINFO lParam);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
+        internal static extern int GetWindowLong(HandleRef hWnd, int nIndex);
+
+        [DllImport("user32.dll", ExactSpelling = true)]
+        internal static extern int GetScrollPos(HandleRef hWnd, int nBar);
+
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
         private static extern int RegisterWindowMessage(string msg);
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
@@ -560,6 +618,11 @@ namespace GarteRen.WF.Controls.Win32 {
 
         [DllImport("user32.dll", ExactSpelling = true)]
         internal static extern int TrackPopupMenuEx(HandleRef hmenu, int fuFlags, int x, int y, HandleRef hwnd, TPMPARAMS tpm);
+        #endregion
+
+        #region uxtheme
+        [DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SetWindowTheme(HandleRef hWnd, string pszSubAppName, string pszSubIdList);
         #endregion
 
         #region gdi32

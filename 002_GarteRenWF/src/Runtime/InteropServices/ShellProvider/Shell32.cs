@@ -1,6 +1,7 @@
 /*
  * shell32 and shlwapi functions for shell items: the desktop folder, special folder locations,
- * item ID lists, file information (type name, icon), display names and the recent documents list.
+ * item ID lists, file information (type name, icon), display names, the recent documents list and
+ * file operations (copy, move, delete with the shell's dialogs).
  */
 using System;
 using System.Runtime.InteropServices;
@@ -42,6 +43,12 @@ namespace GarteRen.WF.Runtime.InteropServices.ShellProvider
 
         [DllImport("shell32.dll")]
         internal static extern void ILFree(IntPtr pidl);
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SHFileOperation(ref SHFILEOPSTRUCT lpFileOp);
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SHFileOperation(ref SHFILEOPSTRUCT32 lpFileOp);
 
         [DllImport("shlwapi.dll", CharSet = CharSet.Unicode)]
         internal static extern int StrRetToBSTR(ref STRRET pstr, IntPtr pidl, [MarshalAs(UnmanagedType.BStr)] out string pbstr);

@@ -1,6 +1,6 @@
 /*
- * Structures that shell32 fills or reads: file information, display-name results and the
- * arguments of a context menu command.
+ * Structures that shell32 fills or reads: file information, display-name results, the
+ * arguments of a context menu command and of a file operation.
  */
 using System;
 using System.Runtime.InteropServices;
@@ -50,5 +50,40 @@ namespace GarteRen.WF.Runtime.InteropServices.ShellProvider
         internal int nShow;
         internal int dwHotKey;
         internal IntPtr hIcon;
+    }
+
+    /// <summary>
+    /// A copy, move or delete for SHFileOperation in the 64-bit layout; pFrom and pTo are lists of
+    /// paths, each ended by a null character, the list by a second one.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    internal struct SHFILEOPSTRUCT
+    {
+        internal IntPtr hwnd;
+        internal uint wFunc;
+        internal string pFrom;
+        internal string pTo;
+        internal ushort fFlags;
+        [MarshalAs(UnmanagedType.Bool)]
+        internal bool fAnyOperationsAborted;
+        internal IntPtr hNameMappings;
+        internal string lpszProgressTitle;
+    }
+
+    /// <summary>
+    /// SHFILEOPSTRUCT in the 32-bit layout, which shellapi.h packs on byte boundaries.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode, Pack = 1)]
+    internal struct SHFILEOPSTRUCT32
+    {
+        internal IntPtr hwnd;
+        internal uint wFunc;
+        internal string pFrom;
+        internal string pTo;
+        internal ushort fFlags;
+        [MarshalAs(UnmanagedType.Bool)]
+        internal bool fAnyOperationsAborted;
+        internal IntPtr hNameMappings;
+        internal string lpszProgressTitle;
     }
 }
