@@ -16,6 +16,7 @@ namespace GarteRen.WF.Controls
     using System.Windows.Forms;
     using GarteRen.WF.Windows.Forms;
     using GarteRen.WF.Runtime.InteropServices;
+    using GarteRen.WF.IO;
 
     public partial class WindowsExplorer : UserControlBase, GarteRen.WF.Controls.IWindowsExplorer, GarteRen.WF.Controls.IWindowsExplorerLanguage, GarteRen.WF.Controls.IWindowsExplorerMenuImage, GarteRen.WF.Controls.IWindowsExplorerVisible
     {

@@ -10,6 +10,7 @@ using GarteRen.WF.Controls.Runtime.InteropServices;
 using GarteRen.WF.Controls.Runtime.InteropServices.ComTypes;
 using GarteRen.WF.Windows.Forms;
 using GarteRen.WF.Runtime.InteropServices;
+using GarteRen.WF.IO;
 
 namespace GarteRen.WF.Controls
 {
@@ -475,7 +476,7 @@ namespace GarteRen.WF.Controls
 
                     tv.Cursor = Cursors.WaitCursor;
                     e.Node.Nodes.Clear();
-                    AddNodes(e.Node, null);
+                    AddNodes(e.Node, (string)null);
                 }
             }
             catch (IOException ex) { tv.Cursor = Cursors.Default; MessageService.ShowError(this, ex); }

@@ -13,14 +13,12 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using GarteRen.WF.Windows.Forms;
 using GarteRen.WF.Globalization;
+using GarteRen.WF.IO;
 
 namespace GarteRen.WF.Controls
 {
     #region Classes ///////////////////////////////////////////////////////////////////////////////////////////////
 
-    [ToolboxItem(true)]
-    [DesignTimeVisible(true)]
-    [ToolboxBitmap(typeof(WindowsExplorer), "Resources.windows_explorer_16x16.png")]
     public partial class WindowsExplorer : UserControlBase, IWindowsExplorer, IWindowsExplorerLanguage, IWindowsExplorerVisible, IWindowsExplorerMenuImage
     {
         private static readonly Image DEFAULT_MENU_ITEM_REFRESH_IMAGE = Properties.Resources.refresh_16x16;

@@ -18,6 +18,8 @@ namespace GarteRen.WF.Controls {
     using GarteRen.WF.Controls.Runtime.InteropServices;
     using GarteRen.WF.Globalization;
     using GarteRen.WF.Runtime.InteropServices;
+    using GarteRen.WF.Data;
+    using GarteRen.WF.IO;
 
     [ToolboxItem(true)]
     [DesignTimeVisible(true)]

@@ -2,7 +2,8 @@
  * An item of the shell namespace (a folder, file, drive or virtual folder such as My Computer or
  * the Recycle Bin), identified by its absolute item ID list (PIDL). FillProperties reads the
  * name, parsing path, attributes and icon through the parent folder; GetSubFolders enumerates the
- * subfolders (and shortcuts) of a folder item. Dispose releases the folder and frees the PIDL.
+ * subfolders (and shortcuts) of a folder item, GetItems all its items. Dispose releases the folder
+ * and frees the PIDL.
  */
 using System;
 using System.Collections.Generic;
@@ -117,13 +118,27 @@ namespace GarteRen.WF.Runtime.InteropServices
         /// </summary>
         internal List<ShellItem> GetSubFolders(SFGAO attributes, bool loadIconIndex, bool checkHasSubFolder, bool includeLinks)
         {
+            SHCONTF flags = SHCONTF.FOLDERS | SHCONTF.INCLUDEHIDDEN;
+            if (includeLinks)
+                flags |= SHCONTF.NONFOLDERS;
+            return GetItems(flags, attributes, loadIconIndex, checkHasSubFolder, includeLinks, item => item.IsFolder || item.IsLink);
+        }
+
+        /// <summary>
+        /// All items of this folder item, files and hidden ones included, e.g. the deleted items of
+        /// the Recycle Bin; the caller disposes them.
+        /// </summary>
+        internal List<ShellItem> GetItems(SFGAO attributes, bool loadIconIndex)
+        {
+            return GetItems(SHCONTF.FOLDERS | SHCONTF.NONFOLDERS | SHCONTF.INCLUDEHIDDEN, attributes, loadIconIndex, false, true, item => true);
+        }
+
+        private List<ShellItem> GetItems(SHCONTF flags, SFGAO attributes, bool loadIconIndex, bool checkHasSubFolder, bool checkIsLink, Func<ShellItem, bool> keep)
+        {
             List<ShellItem> result = new List<ShellItem>();
             if (ShellFolder == null)
                 return result;
 
-            SHCONTF flags = SHCONTF.FOLDERS | SHCONTF.INCLUDEHIDDEN;
-            if (includeLinks)
-                flags |= SHCONTF.NONFOLDERS;
             IEnumIDList enumIDList;
             if (ShellFolder.EnumObjects(IntPtr.Zero, flags, out enumIDList) != 0 || enumIDList == null)
                 return result;
@@ -136,16 +151,17 @@ namespace GarteRen.WF.Runtime.InteropServices
                     ShellItem item = new ShellItem();
                     item.PIDL = Shell32.ILCombine(PIDL, pidlChild);
                     item.CSIDL = EnvironmentEx.SpecialFolder.Desktop;
-                    item.FillProperties(ShellFolder, pidlChild, attributes, loadIconIndex, checkHasSubFolder, includeLinks);
-                    if (item.IsFolder)
+                    item.FillProperties(ShellFolder, pidlChild, attributes, loadIconIndex, checkHasSubFolder, checkIsLink);
+                    if (keep(item))
                     {
-                        object folder;
-                        if (ShellFolder.BindToObject(pidlChild, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out folder) == 0)
-                            item.ShellFolder = (IShellFolder)folder;
+                        if (item.IsFolder)
+                        {
+                            object folder;
+                            if (ShellFolder.BindToObject(pidlChild, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out folder) == 0)
+                                item.ShellFolder = (IShellFolder)folder;
+                        }
                         result.Add(item);
                     }
-                    else if (item.IsLink)
-                        result.Add(item);
                     else
                         item.Dispose();
                     Marshal.FreeCoTaskMem(pidlChild);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using GarteRen.WF.Runtime.InteropServices;
+using GarteRen.WF.Controls.IO;
 using GarteRen.WF.Controls.IO.Packaging;
 using ShellProvider = GarteRen.WF.Runtime.InteropServices.ShellProvider;
 
@@ -212,6 +213,60 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 
             Marshal.ReleaseComObject(pShellFolder);
 
+        }
+
+        /// <summary>
+        /// The shell item of a parsing path (a folder, a drive, "\\server" or "::{CLSID}"), with
+        /// its folder bound when it is one; the caller disposes it. Throws when the shell does not
+        /// know the path.
+        /// </summary>
+        internal static ShellItem GetShell(string path)
+        {
+            uint charsEaten;
+            uint attributes = 0;
+            IntPtr pidl;
+            int hr = _shellDesktop.ShellFolder.ParseDisplayName(IntPtr.Zero, IntPtr.Zero, path, out charsEaten, out pidl, ref attributes);
+            if (hr != 0)
+            {
+                Marshal.ThrowExceptionForHR(hr);
+            }
+
+            ShellItem shell = new ShellItem();
+            shell.PIDL = pidl;
+            shell.CSIDL = EnvironmentEx.SpecialFolder.Desktop;
+            shell.FillProperties(_shellDesktop.ShellFolder, pidl, SFGAO.NONE, true, true, false);
+            Object folderObj;
+            if (shell.IsFolder && _shellDesktop.ShellFolder.BindToObject(pidl, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out folderObj) == 0)
+            {
+                shell.ShellFolder = (ShellProvider.IShellFolder)folderObj;
+            }
+            return shell;
+        }
+
+        /// <summary>
+        /// Runs a verb of the shell's context menu ("properties", "undelete", ...) on the items of
+        /// folder whose parsing paths are in itemPaths; does nothing when none of them is there.
+        /// </summary>
+        internal static void ExecuteCommand(string command, ShellItem folder, string[] itemPaths, IntPtr handle)
+        {
+            List<ShellItem> items = folder.GetItems(SFGAO.NONE, false);
+            try
+            {
+                IntPtr[] pidls = items.Where(item => itemPaths.Any(p => string.Equals(p, item.Path, StringComparison.OrdinalIgnoreCase)))
+                                      .Select(item => ShellProvider.Shell32.ILFindLastID(item.PIDL))
+                                      .ToArray();
+                if (pidls.Length > 0)
+                {
+                    SysContextMenu.ExecuteCommand(command, folder.ShellFolder, pidls, handle);
+                }
+            }
+            finally
+            {
+                foreach (ShellItem item in items)
+                {
+                    item.Dispose();
+                }
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
 /*
  * shell32 and shlwapi functions for shell items: the desktop folder, special folder locations,
- * item ID lists, file information (type name, icon), display names, the recent documents list and
- * file operations (copy, move, delete with the shell's dialogs).
+ * item ID lists, file information (type name, icon), display names, the recent documents list,
+ * emptying the recycle bin and file operations (copy, move, delete with the shell's dialogs).
  */
 using System;
 using System.Runtime.InteropServices;
@@ -43,6 +43,19 @@ namespace GarteRen.WF.Runtime.InteropServices.ShellProvider
 
         [DllImport("shell32.dll")]
         internal static extern void ILFree(IntPtr pidl);
+
+        /// <summary>
+        /// The last item ID of an ID list: the item relative to its parent folder.
+        /// </summary>
+        [DllImport("shell32.dll")]
+        internal static extern IntPtr ILFindLastID(IntPtr pidl);
+
+        /// <summary>
+        /// Empties the recycle bins of all drives (pszRootPath null), asking the user first when
+        /// dwFlags is 0.
+        /// </summary>
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SHEmptyRecycleBin(IntPtr hwnd, string pszRootPath, uint dwFlags);
 
         [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
         internal static extern int SHFileOperation(ref SHFILEOPSTRUCT lpFileOp);
