@@ -19,6 +19,7 @@ namespace GarteRen.WF.Controls {
     using GarteRen.WF.Controls.ComponentModel;
     using GarteRen.WF.Controls.Drawing;
     using GarteRen.WF.Controls.Win32;
+    using GarteRen.WF.Drawing;
     
     
     /// <summary>
