@@ -60,7 +60,16 @@ namespace GarteRen.WF.Controls
         [DefaultValue(DEFAULT_PATH)]
         public string Path
         {
-            get { return string.IsNullOrEmpty(tscboPath.Text) ? _currentPath : tscboPath.Text; }
+            get
+            {
+                // The path box shows the names of the shell roots: Path gives their paths.
+                if (string.IsNullOrEmpty(tscboPath.Text))
+                    return _currentPath;
+                string path;
+                ShellItem shellItem;
+                GetPathOrShell(tscboPath.Text, out path, out shellItem);
+                return path;
+            }
             set
             {
                 // Before Load the shell roots are not there yet: Load shows the path.
@@ -376,7 +385,21 @@ namespace GarteRen.WF.Controls
         /// </summary>
         private void RevertPath()
         {
-            tscboPath.Text = _currentPath;
+            tscboPath.Text = GetPathText(_currentPath);
+        }
+
+        /// <summary>
+        /// The path as the path box shows it: the name of My Computer, Network and Recycle Bin
+        /// instead of their "::{CLSID}" path.
+        /// </summary>
+        private string GetPathText(string path)
+        {
+            foreach (ShellItem root in new ShellItem[] { _shellMyComputer, _shellNetworkFolder, _shellRecycleBinFolder })
+            {
+                if (root != null && string.Equals(path, root.Path, StringComparison.OrdinalIgnoreCase))
+                    return root.DisplayName;
+            }
+            return path;
         }
 
         private void ChangeExplorerPath(string path, ShellItem shellItem)
@@ -460,7 +483,7 @@ namespace GarteRen.WF.Controls
                 return;
             comboBox.Invoke(new Action(() =>
             {
-                if (_recentTargets == null)
+                if (_recentTargets == null || _loadingExplorerDetails)
                     return;
                 foreach (RecentItem item in _recentTargets.Where(item => item.LinkPath == null))
                 {
@@ -469,10 +492,19 @@ namespace GarteRen.WF.Controls
                 }
                 _recentTargets.Clear();
                 _recentTargets.AddRange(items);
-                string text = comboBox.Text;
-                comboBox.Items.Clear();
-                comboBox.Items.AddRange(items.ToArray());
-                comboBox.Text = text;
+                // Keeps the selection handler from loading the path box's path again.
+                _loadingExplorerDetails = true;
+                try
+                {
+                    string text = comboBox.Text;
+                    comboBox.Items.Clear();
+                    comboBox.Items.AddRange(items.ToArray());
+                    comboBox.Text = text;
+                }
+                finally
+                {
+                    _loadingExplorerDetails = false;
+                }
             }));
         }
 
@@ -483,6 +515,7 @@ namespace GarteRen.WF.Controls
         {
             if (_recentTargets == null)
                 return;
+            path = GetPathText(path);
             RecentItem item = _recentTargets.FirstOrDefault(i => string.Equals(i.Path, path, StringComparison.OrdinalIgnoreCase));
             if (item != null)
             {
@@ -496,7 +529,7 @@ namespace GarteRen.WF.Controls
             _recentTargets.Insert(0, item);
             tscboPath.Items.Insert(0, item);
             tscboPath.Text = path;
-            if (shellItem == null && GetItemType(path) == ExplorerItemTypes.Directory)
+            if (shellItem == null && GetItemType(path) == ExplorerItemTypes.Directory && WindowsExplorerDetector.GetRecycleBinType(path) == RecycleBinCatalogs.Default)
             {
                 try { FileSystemInfoEx.AddToRecent(path); }
                 catch (Exception) { }
