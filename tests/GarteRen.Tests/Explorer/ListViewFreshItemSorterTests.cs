@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GarteRen.WF.Controls;
 using Xunit;
@@ -32,6 +34,32 @@ namespace GarteRen.Tests.Explorer
                 Sort(ColumnDataTypes.DateTime, SortOrder.Ascending, "02.01.2024", "31.12.2023"));
             var sorter = new ListViewFreshItemSorter();
             Assert.Equal(0, sorter.Compare(new ListViewItem("b"), new ListViewItem("a")));
+        }
+    
+        // The groups of a virtual ListViewFresh as far as they run without comctl32: the map that
+        // the owner-data callback answers the list with, and what a state change reports.
+        [Fact]
+        public void Virtual_Group_Map_And_Group_State_Changes()
+        {
+            Assembly library = typeof(ListViewFresh).Assembly;
+            Type callbackType = library.GetType("GarteRen.WF.Controls.OwnerDataCallback", true);
+            object callback = callbackType.GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic)[0].Invoke(new object[] { null });
+            callbackType.GetMethod("SetIndexesMapGroupsMembers", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(callback, new object[] { new[] { new[] { 2, 0 }, new[] { 1 } } });
+            var args = new object[] { 0, 1, 0 };
+            callbackType.GetMethod("GetItemInGroup").Invoke(callback, args);
+            Assert.Equal(0, args[2]);
+            args = new object[] { 1, 0, 0 };
+            callbackType.GetMethod("GetItemInGroup").Invoke(callback, args);
+            Assert.Equal(1, args[2]);
+
+            ConstructorInfo ctor = typeof(ListViewFreshGroupStateChangedEventArgs).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic)[0];
+            var collapsed = (ListViewFreshGroupStateChangedEventArgs)ctor.Invoke(new object[] { 7, GroupState.LVGS_FOCUSED, GroupState.LVGS_COLLAPSED | GroupState.LVGS_FOCUSED });
+            Assert.True(collapsed.Collapsed);
+            Assert.False(collapsed.Uncollapsed || collapsed.Focused || collapsed.Unfocused);
+            var expanded = (ListViewFreshGroupStateChangedEventArgs)ctor.Invoke(new object[] { 7, GroupState.LVGS_COLLAPSED, GroupState.LVGS_SELECTED });
+            Assert.True(expanded.Uncollapsed && expanded.Selected);
+            Assert.Equal(7, expanded.Id);
         }
     }
 }
