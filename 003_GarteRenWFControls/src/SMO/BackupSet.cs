@@ -278,6 +278,11 @@ namespace GarteRen.WF.Controls.SMO
             }
         }
 
+        protected override string IncludeExists(bool addNot)
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "IF {0} EXISTS (SELECT * FROM msdb.dbo.backupset WHERE backup_set_uuid = '{1}')", addNot ? "NOT" : "", BackupSetGuid);
+        }
+
         /// <summary>
         /// Builds the verify statement from BackupMediaSet, which must already be loaded by
         /// LoadBackupMediaSet. For each family number from 1 to FamilyCount, it names the medium
@@ -331,14 +336,14 @@ namespace GarteRen.WF.Controls.SMO
         /// </summary>
         internal static BackupSetType ConvertBackupTypeFromDevice(byte backupType)
         {
-            BackupSetType bst = BackupSetType.Database;
+            BackupSetType bst = SMO.BackupSetType.Database;
             switch (backupType)
             {
-                case 1: bst = BackupSetType.Database; break;
-                case 2: bst = BackupSetType.Log; break;
-                case 4: bst = BackupSetType.FileOrFileGroup; break;
-                case 5: bst = BackupSetType.Differential; break;
-                case 6: bst = BackupSetType.FileOrFileGroupDifferential; break;
+                case 1: bst = SMO.BackupSetType.Database; break;
+                case 2: bst = SMO.BackupSetType.Log; break;
+                case 4: bst = SMO.BackupSetType.FileOrFileGroup; break;
+                case 5: bst = SMO.BackupSetType.Differential; break;
+                case 6: bst = SMO.BackupSetType.FileOrFileGroupDifferential; break;
             }
             return bst;
         }

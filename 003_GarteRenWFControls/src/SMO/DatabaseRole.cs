@@ -77,6 +77,11 @@ namespace GarteRen.WF.Controls.SMO
 		}
 		#endregion
 
+		protected override string IncludeExists(bool addNot)
+		{
+			return string.Format(InvariantCulture, "IF {0} EXISTS (SELECT * FROM sys.database_principals WHERE name = {1} AND type = 'R')", addNot ? "NOT" : "", SqlSmoObject.MakeSqlString(Name));
+		}
+
 		#region Retrieve
 		#region Internal
 		static void GetDatabaseRoles(Database parent, ICollection<DatabaseRole> items, CommandOptions commandOptions)

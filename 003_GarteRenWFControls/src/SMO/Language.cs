@@ -80,6 +80,11 @@ namespace GarteRen.WF.Controls.SMO
 		}
 		#endregion
 
+		protected override string IncludeExists(bool addNot)
+		{
+			return string.Format(InvariantCulture, "IF {0} EXISTS (SELECT * FROM sys.syslanguages WHERE alias = {1})", addNot ? "NOT" : "", SqlSmoObject.MakeSqlString(Alias));
+		}
+
 		#region Retrieve
 		#region Internal
 		internal static void GetLanguages(Server parent, ICollection<Language> items, ScriptLevels scriptLevel = ScriptLevels.Standard)

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Text;
 using System.Data.Common;
 using GarteRen.WF.Controls.Collections;
+using GarteRen.WF.Collections;
 using GarteRen.WF.Controls.Collections.Generic;
 using GarteRen.WF.Controls.SMO.Utils;
 using GarteRen.WF.Controls.SMO.Base;

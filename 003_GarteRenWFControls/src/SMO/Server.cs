@@ -286,6 +286,11 @@ namespace GarteRen.WF.Controls.SMO
             }
         }
 
+        protected override string IncludeExists(bool addNot)
+        {
+            return string.Format(InvariantCulture, "IF {0} EXISTS (SELECT * FROM sys.servers WHERE server_id = 0 AND name = {1})", addNot ? "NOT" : "", SqlSmoObject.MakeSqlString(ServerName));
+        }
+
         #endregion
         #region Script
 

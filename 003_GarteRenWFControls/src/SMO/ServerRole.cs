@@ -86,6 +86,11 @@ namespace GarteRen.WF.Controls.SMO
             }
         }
 
+        protected override string IncludeExists(bool addNot)
+        {
+            return string.Format(InvariantCulture, "IF {0} EXISTS (SELECT * FROM sys.server_principals WHERE name = {1} AND type = 'R')", addNot ? "NOT" : "", SqlSmoObject.MakeSqlString(Name));
+        }
+
         internal static void GetServerRolesLogin(Server parent, ICollection<ServerRole> items, string loginName, bool allRoles, ScriptLevels scriptLevel = ScriptLevels.Standard)
         {
             CommandOptions optionsValue = new CommandOptions { ScriptType = ScriptTypes.LoginServerRole, ScriptLevel = scriptLevel, AllObjects = allRoles, Name = loginName, Name2 = "", WithoutSystemObjects = false };

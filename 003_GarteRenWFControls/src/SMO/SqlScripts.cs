@@ -2,6 +2,10 @@ namespace GarteRen.WF.Controls.SMO
 {
     internal class SqlScripts : System.Collections.Generic.List<string>
     {
+        internal SqlScripts() : this(false)
+        {
+        }
+
         internal SqlScripts(bool useTransaction)
         {
             UseTransaction = useTransaction;

@@ -201,6 +201,11 @@ namespace GarteRen.WF.Controls.SMO.Base
 
         protected abstract string IncludeExists(bool addNot);
 
+        protected void IncludeExists(StringBuilder builder, bool includeExists)
+        {
+            IncludeExists(builder, includeExists, false);
+        }
+
         protected void IncludeExists(StringBuilder builder, bool includeExists, bool addNot)
         {
             if (includeExists)
@@ -444,7 +449,7 @@ namespace GarteRen.WF.Controls.SMO.Base
             }
         }
 
-        internal static void ExecuteReader<T>(DbCommand cmd, ICollection<T> items, object[] args)
+        internal static void ExecuteReader<T>(DbCommand cmd, ICollection<T> items, params object[] args)
             where T : CommandBase
         {
             cmd.CommandTimeout = _commandTimeout;
