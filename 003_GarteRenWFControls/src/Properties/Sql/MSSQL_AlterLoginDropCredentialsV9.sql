@@ -1,0 +1,7 @@
+DECLARE @sql nvarchar(max)
+SET @sql = N''
+SELECT @sql = @sql + N'ALTER LOGIN ' + QUOTENAME(p.[name]) + N' WITH NO CREDENTIAL;'
+FROM sys.server_principals AS p
+INNER JOIN sys.credentials AS c ON c.credential_id = p.credential_id
+WHERE p.[name] = N'{0}' AND ({1} = 1 OR c.[name] = {2})
+IF @sql <> N'' EXEC (@sql)

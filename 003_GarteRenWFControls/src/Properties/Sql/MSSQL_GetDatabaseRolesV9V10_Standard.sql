@@ -1,0 +1,14 @@
+-- Roles of the current database with their owners (DatabaseRole.Fill): all (@All = 1) or the one
+-- named @Name.
+SELECT
+    r.[name] AS [Name],
+    r.principal_id AS [ID],
+    r.[sid] AS [Sid],
+    r.create_date AS [CreateDate],
+    r.modify_date AS [DateLastModified],
+    r.owning_principal_id AS [IdOwner],
+    o.[name] AS [Owner],
+    r.is_fixed_role AS [IsFixed]
+FROM sys.database_principals AS r
+LEFT JOIN sys.database_principals AS o ON o.principal_id = r.owning_principal_id
+WHERE r.[type] = 'R' AND (@All = 1 OR r.[name] = @Name)
