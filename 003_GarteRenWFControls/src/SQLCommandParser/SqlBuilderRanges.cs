@@ -297,12 +297,12 @@ namespace GarteRen.WF.Controls.SQLCommandParser
                                     if (upper == "PRINT")
                                         isPRINT = true;
                                     else
-                                        if (upper.StartsWith("USE"))
+                                        if (match.Groups[REGEX_GROUP_NAME_SQL_USE].Success)
                                             isUSE = true;
                                 }
                                 else if (length >= 3 && isWord)
                                 {//USE tem 3 ou mais
-                                    if (value.Substring(0, 3).ToUpper() == "USE")
+                                    if (match.Groups[REGEX_GROUP_NAME_SQL_USE].Success)
                                         isUSE = true;
                                 }
                             }
