@@ -1,5 +1,6 @@
 #region using
 
+using GarteRen.WF.Controls.Collections.Generic;
 
 #endregion using
 

@@ -476,7 +476,7 @@ namespace GarteRen.WF.Controls
 				bool includeSystemDatabases = IncludeSystemDatabases;
 				await Task.Run(() =>
 				{
-					var connection = base.Connect<SqlConnection>(
+					var connection = Connect<SqlConnection>(
 						connectionString, this, _cancellationTokenSource.Token);
 					RefreshDatabaseNames(connection, includeSystemDatabases);
 				});
@@ -531,7 +531,7 @@ namespace GarteRen.WF.Controls
 					string connectionString = ConnectionString;
 					SqlConnection connection = await Task.Run(() =>
 					{
-						return base.Connect<SqlConnection>(connectionString, this, _cancellationTokenSource.Token);
+						return Connect<SqlConnection>(connectionString, this, _cancellationTokenSource.Token);
 					});
 
 					picAnimateConnection.Visible = false;

@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using GarteRen.WF.Controls.Collections.Generic;
 using GarteRen.WF.Controls.Data;
+using GarteRen.WF.Data;
 using GarteRen.WF.Controls.Data.Common;
 using GarteRen.WF.Controls.Event.Data.SqlErrorHandling.Designer;
 using GarteRen.WF.Controls.Runtime.Serialization;

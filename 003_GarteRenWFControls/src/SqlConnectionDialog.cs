@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using GarteRen.WF.Controls.Collections.Generic;
 using GarteRen.WF.Controls.Data;
+using GarteRen.WF.Data;
 using GarteRen.WF.Controls.Data.Common;
 using GarteRen.WF.Controls.Data.SqlClient;
 using GarteRen.WF.Controls.SMO;
@@ -684,7 +685,7 @@ namespace GarteRen.WF.Controls
 		private void RefreshServerNames(bool localOnly, CancellationToken cancellationToken)
 		{
 			Task<IEnumerable<ServerName>> task = Task.Run<IEnumerable<ServerName>>(() => {
-			                                                                       	return Data.SqlClient.ServerInstanceInfo.GetServers(localOnly).Select(x => new ServerName(x));
+			                                                                       	return GarteRen.WF.Data.SqlClient.ServerInstanceInfo.GetServers(localOnly).Select(x => new ServerName(x));
 			});
 			task.Wait(_cancellationTokenSource.Token);
 			IEnumerable<ServerName> set = task.Result;

@@ -954,7 +954,7 @@ namespace GarteRen.WF.Controls
 			_lang = Languages.Interface;
 
 			// Get the properties from the ILanguage template.
-			PropertyInfo[] ilanProps = ilanguage.GetType().GetInterfaceMap(typeof(ISqlConnectionDialogLanguage)).InterfaceType.GetProperties();
+			PropertyInfo[] ilanProps = ilanguage.GetType().GetInterfaceMap(typeof(ISqlLoginEditorLanguage)).InterfaceType.GetProperties();
 
 			ReloadLanguage(_lang, ilanguage, ilanProps);
 			ilanProps = null;

@@ -260,7 +260,7 @@ namespace GarteRen.WF.Controls
 
         private string GetComputerNameFromConnection()
         {
-            var si = new Data.SqlClient.ServerInstanceInfo(_connection);
+            var si = new GarteRen.WF.Data.SqlClient.ServerInstanceInfo(_connection);
             return si.ServerNameNormalized;
         }
 
@@ -366,7 +366,7 @@ namespace GarteRen.WF.Controls
         {
             var certificates = new Collections.Generic.SortableBindingList<SMO.Certificate>();
             SMO.Certificate.GetCertificates(_database, certificates, true, SMO.ScriptLevels.Minimum);
-            certificates.Items.Sort(new Collections.Sorter<SMO.Certificate>("Name", SortOrder.Ascending));
+            certificates.Items.Sort(new GarteRen.WF.Collections.Sorter<SMO.Certificate>("Name", SortOrder.Ascending));
             certificates.Insert(0, new SMO.Certificate(_database, ""));
 
             cboCertificates.DisplayMember = "Name";
@@ -379,7 +379,7 @@ namespace GarteRen.WF.Controls
         {
             var asymmetricKeys = new Collections.Generic.SortableBindingList<SMO.AsymmetricKey>();
             SMO.AsymmetricKey.GetAsymmetricKeys(_database, asymmetricKeys, SMO.ScriptLevels.Minimum);
-            asymmetricKeys.Items.Sort(new Collections.Sorter<SMO.AsymmetricKey>("Name", SortOrder.Ascending));
+            asymmetricKeys.Items.Sort(new GarteRen.WF.Collections.Sorter<SMO.AsymmetricKey>("Name", SortOrder.Ascending));
             asymmetricKeys.Insert(0, new SMO.AsymmetricKey(_database, ""));
 
             cboAsymmetricKeys.DisplayMember = "Name";
@@ -392,7 +392,7 @@ namespace GarteRen.WF.Controls
         {
             var credentialsWith = new Collections.Generic.SortableBindingList<SMO.Credential>();
             SMO.Credential.GetCredentials(_server, credentialsWith, SMO.ScriptLevels.Standard);
-            credentialsWith.Items.Sort(new Collections.Sorter<SMO.Credential>("Name", SortOrder.Ascending));
+            credentialsWith.Items.Sort(new GarteRen.WF.Collections.Sorter<SMO.Credential>("Name", SortOrder.Ascending));
             credentialsWith.Insert(0, new SMO.Credential(_server, ""));
 
             cboCredentialsWith.DisplayMember = "Name";
@@ -410,7 +410,7 @@ namespace GarteRen.WF.Controls
         {
             var databases = new Collections.Generic.SortableBindingList<SMO.Database>();
             SMO.Database.GetDatabases(_server, databases, false, SMO.ScriptLevels.Minimum);
-            databases.Items.Sort(new Collections.Sorter<SMO.Database>("Name", SortOrder.Ascending));
+            databases.Items.Sort(new GarteRen.WF.Collections.Sorter<SMO.Database>("Name", SortOrder.Ascending));
 
             cboDatabases.DisplayMember = "Name";
             cboDatabases.ValueMember = "Name";
@@ -422,7 +422,7 @@ namespace GarteRen.WF.Controls
         {
             var languages = new Collections.Generic.SortableBindingList<SMO.Language>();
             SMO.Language.GetLanguages(_server, languages, SMO.ScriptLevels.Minimum);
-            languages.Items.Sort(new Collections.Sorter<SMO.Language>("Alias", SortOrder.Ascending));
+            languages.Items.Sort(new GarteRen.WF.Collections.Sorter<SMO.Language>("Alias", SortOrder.Ascending));
 
             cboLanguages.DisplayMember = "Alias";
             cboLanguages.ValueMember = "Alias";
@@ -497,7 +497,7 @@ namespace GarteRen.WF.Controls
                 {
                     var dataSource = (List<SMO.Credential>)this.cboCredentialsAdd.DataSource;
                     dataSource.Add(credential);
-                    dataSource.Sort(new Collections.Sorter<SMO.Credential>("Name", SortOrder.Ascending));
+                    dataSource.Sort(new GarteRen.WF.Collections.Sorter<SMO.Credential>("Name", SortOrder.Ascending));
                     this.cboCredentialsAdd.DataSource = null;
                     this.cboCredentialsAdd.DisplayMember = "Name";
                     this.cboCredentialsAdd.ValueMember = "Name";

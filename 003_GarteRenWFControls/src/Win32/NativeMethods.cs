@@ -485,6 +485,13 @@ namespace GarteRen.WF.Controls.Win32 {
 
         [DllImport("kernel32.dll", ExactSpelling = true)]
         internal static extern uint GetACP();
+
+        [DllImport("kernel32.dll", ExactSpelling = true)]
+        internal static extern IntPtr GlobalLock(IntPtr hMem);
+
+        [DllImport("kernel32.dll", ExactSpelling = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        internal static extern bool GlobalUnlock(IntPtr hMem);
         #endregion
 
         #region version
@@ -511,9 +518,15 @@ namespace GarteRen.WF.Controls.Win32 {
         [DllImport("ole32.dll", CharSet = CharSet.Unicode)]
         internal static extern int StgOpenStorageEx(string pwcsName, uint grfMode, int stgfmt, int grfAttrs, IntPtr pStgOptions,
             IntPtr reserved2, [In] ref Guid riid, out IPropertySetStorage ppObjectOpen);
+
+        [DllImport("ole32.dll", ExactSpelling = true)]
+        internal static extern void ReleaseStgMedium(ref System.Runtime.InteropServices.ComTypes.STGMEDIUM pmedium);
         #endregion
 
         #region user32
+        [DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+        internal static extern uint RegisterClipboardFormat(string lpszFormat);
+
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         internal static extern IntPtr SendMessage(HandleRef hWnd, int msg, int wParam, int lParam);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace GarteRen.WF.Controls.Collections.Generic {
     /// <summary>
@@ -32,6 +33,46 @@ namespace GarteRen.WF.Controls.Collections.Generic {
         public new void Sort() {
             lock (_syncRoot)
                 base.Sort();
+        }
+
+        public bool Exists(Predicate<T> match) {
+            lock (_syncRoot)
+                return Items.Exists(match);
+        }
+
+        public void AddRange(IEnumerable<T> items) {
+            lock (_syncRoot) {
+                foreach (T item in items)
+                    Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Moves the item at oldIndex to newIndex.
+        /// </summary>
+        public void Move(int oldIndex, int newIndex) {
+            lock (_syncRoot) {
+                T item = this[oldIndex];
+                RemoveAt(oldIndex);
+                Insert(newIndex, item);
+            }
+        }
+
+        public void RemoveAll(Predicate<T> match) {
+            lock (_syncRoot) {
+                for (int index = Count - 1; index >= 0; index--) {
+                    if (match(this[index]))
+                        RemoveAt(index);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Removes an item that the owner of the list put in itself (a placeholder item).
+        /// </summary>
+        public void RemoveInternal(T item) {
+            lock (_syncRoot)
+                Remove(item);
         }
     }
 }

@@ -100,8 +100,8 @@ namespace GarteRen.WF.Controls.Data.Common {
     }
 
     /// <summary>
-    /// The server refused the login because its password has expired or must be changed; the
-    /// SqlException is the inner exception.
+    /// The server refused the login because its password has expired; the SqlException is the
+    /// inner exception.
     /// </summary>
     [Serializable]
     public class PasswordAccountExpiredException : Exception {
@@ -110,6 +110,21 @@ namespace GarteRen.WF.Controls.Data.Common {
         }
 
         protected PasswordAccountExpiredException(SerializationInfo info, StreamingContext context)
+            : base(info, context) {
+        }
+    }
+
+    /// <summary>
+    /// The server refused the login because its password must be changed first; the SqlException
+    /// is the inner exception.
+    /// </summary>
+    [Serializable]
+    public class PasswordAccountMustChangedException : Exception {
+        public PasswordAccountMustChangedException(SqlException innerException)
+            : base(innerException.Message, innerException) {
+        }
+
+        protected PasswordAccountMustChangedException(SerializationInfo info, StreamingContext context)
             : base(info, context) {
         }
     }

@@ -1,0 +1,13 @@
+namespace GarteRen.WF.Controls
+{
+    /// <summary>
+    /// The tab pages of the SqlConnectionDialog.
+    /// </summary>
+    public enum SelectedTabs
+    {
+        DataLogin,
+        ConnectionOptions,
+        AdditionalConnectionOptions,
+        ChangePassword
+    }
+}
