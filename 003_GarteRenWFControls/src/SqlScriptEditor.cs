@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 using System.Threading;
 using System.Windows.Forms;
@@ -488,20 +487,23 @@ namespace GarteRen.WF.Controls
         /// </summary>
         public void ColorizeSyntax()
         {
-            Dictionary<sbyte, int> mapColors;
-            List<SQLCommandParser.Range> ranges = SqlBuilderRanges.GetAllRanges(rtbScript.Text, true, out mapColors);
-            StringBuilder rtf = SqlBuilderRanges.GetHeaderRtf(rtbScript.Font, null, mapColors);
-            foreach (SQLCommandParser.Range range in ranges)
-            {
-                rtf.Append(range.RtfText);
-            }
-
-            rtf.Append(SqlBuilderRanges.GetCloseHeaderRtf(false));
-
             int selectionStart = rtbScript.SelectionStart;
             int selectionLength = rtbScript.SelectionLength;
-            rtbScript.Rtf = rtf.ToString();
-            rtbScript.Select(selectionStart, selectionLength);
+            this.SuspendDrawing();
+
+            try
+            {
+                foreach (SQLCommandParser.Range range in SqlBuilderRanges.GetAllRanges(rtbScript.Text, false))
+                {
+                    rtbScript.Select(range.Index, range.Length);
+                    rtbScript.SelectionColor = ColorDefinitions.GetColor(range.Color);
+                }
+            }
+            finally
+            {
+                rtbScript.Select(selectionStart, selectionLength);
+                this.ResumeDrawing();
+            }
         }
 
         /// <summary>
