@@ -18,9 +18,6 @@ using License = GarteRen.LicenseManager.Business.LicenseManagerService.License;
 using Resources = GarteRen.LicenseManager.Properties.Resources;
 using Settings = GarteRen.LicenseManager.Properties.Settings;
 
-// The windows of the tests are shown one test at a time: a test answers the boxes of the open forms.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace GarteRen.Tests.LicenseManager
 {
     /// <summary>
