@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using GarteRen.WF.Windows.Forms;
@@ -35,7 +36,9 @@ namespace GarteRen.Tests.WF
                 Assert.Same(form, form.GetOwner());
                 Assert.NotNull(FormEx.GetOwner(null));
 
-                // The worker reports its end through the form's message loop.
+                // The worker reports its end through this thread's message loop (Mono may have
+                // bound the context to the thread that made the first control).
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 bool ran = false;
                 var work = FormEx.BeginInvoke(form, () => ran = true);
                 for (int i = 0; i < 500 && !work.IsCompleted; i++)
