@@ -34,7 +34,7 @@ namespace GarteRen.WF.Controls
 
         #region Properties
 
-        [SRDescription("GarteRen_WF_Controls_LineDouble_StyleFirstLine_SUMMARY")]
+        [Description("The dash style of the first line.")]
         [Category("Appearance")]
         [DefaultValue(DEFAULT_LINE_STYLE)]
         [RefreshProperties(RefreshProperties.Repaint)]
@@ -44,7 +44,7 @@ namespace GarteRen.WF.Controls
             set { _firstLine.Style = value; }
         }
 
-        [SRDescription("GarteRen_WF_Controls_LineDouble_StyleSecondLine_SUMMARY")]
+        [Description("The dash style of the second line.")]
         [Category("Appearance")]
         [DefaultValue(DEFAULT_LINE_STYLE)]
         [RefreshProperties(RefreshProperties.Repaint)]

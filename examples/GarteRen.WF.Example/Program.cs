@@ -1,12 +1,15 @@
 /*
  * Example of the library GarteRen.WF: parses and compares SQL Server versions, sums and pivots a
  * DataTable, reads typed values from a row, lists the installed .NET Frameworks and finds this
- * host's IPv4 address, printing each result.
+ * host's IPv4 address, printing each result; then shows the About control of GarteRen.WF.Controls
+ * in a form, in the blue scheme with English texts, until its OK button is clicked.
  */
 using System;
 using System.Data;
 using System.Net;
+using System.Windows.Forms;
 using GarteRen.WF.Configuration;
+using GarteRen.WF.Controls;
 using GarteRen.WF.Data;
 using GarteRen.WF.Data.SqlClient;
 using GarteRen.WF.Net;
@@ -53,6 +56,19 @@ namespace GarteRen.WF.Example
             IPAddress ip;
             DnsEx.GetHostIP4(out ip);
             Console.WriteLine("DnsEx: host IPv4 = {0}", ip);
+
+            // A control in a form. Without a licence the controls first warn, once, that they are
+            // the demo version.
+            using (var form = new Form { Text = "GarteRen.WF.Controls", Width = 520, Height = 290 })
+            {
+                var about = new About { Dock = DockStyle.Fill, VisibleActivationCode = false, VisibleSecurityImage = false };
+                form.Controls.Add(about);
+                about.Scheme = Schemes.Blue;
+                about.SetLanguage("en-GB");
+                about.LabelProductNameText = "GarteRen.WF.Example";
+                about.ButtonClick += (sender, e) => { if (e.Button == Buttons.Close) form.Close(); };
+                Application.Run(form);
+            }
         }
     }
 }
