@@ -21,7 +21,8 @@ namespace GarteRen.Tests.Controls
         public void Refuses_Without_A_Licence_With_An_Expired_One_And_With_One_Of_Another_Machine()
         {
             const string NOT_FOUND = "The required GarteRen.WF.Controls product license was not found.";
-            byte[] otherMachine = Encoding.UTF8.GetBytes("{\"BaseBoardSerialNumber\":\"OTHER-BOARD\",\"ProcessorId\":\"OTHER-CPU\"}");
+            byte[] otherMachine = Encoding.UTF8.GetBytes("{\"BaseBoardSerialNumber\":\"OTHER-BOARD\",\"BaseBoardUUID\":\"\","
+                + "\"BiosSerialNumber\":\"\",\"ProcessorId\":\"OTHER-CPU\",\"DiskDriveSerialNumber\":\"\"}");
             DateTime now = DateTime.Now;
 
             Assert.Equal(NOT_FOUND, Check());
