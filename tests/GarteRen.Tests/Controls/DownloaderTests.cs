@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using GarteRen.WF.Controls;
 using Xunit;
 
@@ -42,7 +41,7 @@ namespace GarteRen.Tests.Controls
         public void Downloads_The_Url_With_The_Handler_Credentials_And_Raises_Unauthorized_On_401()
         {
             // The server sends the file to user:secret and answers 401 to anyone else.
-            Task server = Serve(2, context =>
+            Serve(2, context =>
             {
                 string expected = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("user:secret"));
                 if (context.Request.Headers["Authorization"] == expected)
@@ -84,7 +83,7 @@ namespace GarteRen.Tests.Controls
         public void Cancelling_Stops_The_Download_And_Leaves_No_File()
         {
             CancellationTokenSource cancellation = null;
-            Task server = Serve(1, context =>
+            Serve(1, context =>
             {
                 // Half of the file, then the token is cancelled while the server keeps the
                 // connection open.
@@ -112,25 +111,34 @@ namespace GarteRen.Tests.Controls
 
         /// <summary>
         /// Runs the downloader's download into the test folder (what a click does once the
-        /// folder is chosen), pumping this thread's messages until it ends.
+        /// folder is chosen) and waits for its end.
         /// </summary>
         private void Download(Downloader downloader)
         {
-            MethodInfo download = typeof(Downloader).GetMethod("Download", BindingFlags.Instance | BindingFlags.NonPublic);
-            Task task = (Task)download.Invoke(downloader, new object[] { _folder });
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!task.IsCompleted && DateTime.Now < end)
+            // Without a message loop here the downloader's awaits go on on pool threads.
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
             {
-                Application.DoEvents();
-                Thread.Sleep(10);
+                MethodInfo download = typeof(Downloader).GetMethod("Download", BindingFlags.Instance | BindingFlags.NonPublic);
+                Task task = (Task)download.Invoke(downloader, new object[] { _folder });
+                task.Wait(30000);
+                Assert.True(task.IsCompleted, "the download did not end");
+                task.GetAwaiter().GetResult();
             }
-            Assert.True(task.IsCompleted, "the download did not end");
-            task.GetAwaiter().GetResult();
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
         }
 
-        private Task Serve(int requests, Action<HttpListenerContext> answer)
+        /// <summary>
+        /// Answers the requests on a thread of its own, so that busy pool threads of other tests
+        /// cannot hold the server up.
+        /// </summary>
+        private void Serve(int requests, Action<HttpListenerContext> answer)
         {
-            return Task.Run(() =>
+            new Thread(() =>
             {
                 for (int i = 0; i < requests * 2; i++)
                 {
@@ -152,7 +160,7 @@ namespace GarteRen.Tests.Controls
                     {
                     }
                 }
-            });
+            }) { IsBackground = true }.Start();
         }
     }
 }

@@ -1,0 +1,51 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// Marks a method that runs when the test assembly is loaded (part of .NET 5 and later; the
+    /// compiler needs the declaration on .NET Framework).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace GarteRen.Tests.Controls
+{
+    /// <summary>
+    /// Mono's WindowsFormsSynchronizationContext sends every post (a BackgroundWorker's completion,
+    /// an await's continuation) to one control, made on the thread that creates the process's first
+    /// control. Tests run on several threads, so that first control is made here, before any test,
+    /// on a thread that pumps messages for the whole run: the posts of every test are served.
+    /// </summary>
+    internal static class WindowsFormsThread
+    {
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Start()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                try
+                {
+                    new Control().Dispose();
+                    ready.Set();
+                    Application.Run();
+                }
+                catch (Exception)
+                {
+                    // Without a display no control can be made; the tests that need one fail.
+                    ready.Set();
+                }
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+    }
+}
