@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using GarteRen.WF.Windows.Forms;
 using GarteRen.WF.Globalization;
+using GarteRen.WF.IO;
 
 namespace GarteRen.WF.Controls
 {

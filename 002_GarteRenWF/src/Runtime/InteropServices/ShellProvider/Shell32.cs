@@ -1,6 +1,7 @@
 /*
  * shell32 and shlwapi functions for shell items: the desktop folder, special folder locations,
- * item ID lists, file information (type name, icon), display names and the recent documents list.
+ * item ID lists, file information (type name, icon), display names, the recent documents list,
+ * emptying the recycle bin and file operations (copy, move, delete with the shell's dialogs).
  */
 using System;
 using System.Runtime.InteropServices;
@@ -42,6 +43,25 @@ namespace GarteRen.WF.Runtime.InteropServices.ShellProvider
 
         [DllImport("shell32.dll")]
         internal static extern void ILFree(IntPtr pidl);
+
+        /// <summary>
+        /// The last item ID of an ID list: the item relative to its parent folder.
+        /// </summary>
+        [DllImport("shell32.dll")]
+        internal static extern IntPtr ILFindLastID(IntPtr pidl);
+
+        /// <summary>
+        /// Empties the recycle bins of all drives (pszRootPath null), asking the user first when
+        /// dwFlags is 0.
+        /// </summary>
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SHEmptyRecycleBin(IntPtr hwnd, string pszRootPath, uint dwFlags);
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SHFileOperation(ref SHFILEOPSTRUCT lpFileOp);
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        internal static extern int SHFileOperation(ref SHFILEOPSTRUCT32 lpFileOp);
 
         [DllImport("shlwapi.dll", CharSet = CharSet.Unicode)]
         internal static extern int StrRetToBSTR(ref STRRET pstr, IntPtr pidl, [MarshalAs(UnmanagedType.BStr)] out string pbstr);
