@@ -3,10 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
-// Mono's Windows Forms serve one thread's message loop at a time reliably: the tests that make forms
-// and controls (and pump their messages) must not run beside each other, so no test runs in parallel.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace GarteRen.Tests.Controls
 {
     /// <summary>

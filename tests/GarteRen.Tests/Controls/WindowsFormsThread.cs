@@ -20,7 +20,8 @@ namespace GarteRen.Tests.Controls
     /// Mono's WindowsFormsSynchronizationContext sends every post (a BackgroundWorker's completion,
     /// an await's continuation) to one control, made on the thread that creates the process's first
     /// control. Tests run on several threads, so that first control is made here, before any test,
-    /// on a thread that pumps messages for the whole run: the posts of every test are served.
+    /// on a thread that pumps messages for the whole run: the posts of every test are served. It
+    /// pumps with DoEvents, as a message loop (Application.Run) ends when a test's modal box does.
     /// </summary>
     internal static class WindowsFormsThread
     {
@@ -33,13 +34,21 @@ namespace GarteRen.Tests.Controls
                 try
                 {
                     new Control().Dispose();
-                    ready.Set();
-                    Application.Run();
                 }
                 catch (Exception)
                 {
                     // Without a display no control can be made; the tests that need one fail.
+                    return;
+                }
+                finally
+                {
                     ready.Set();
+                }
+
+                while (true)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
                 }
             });
             thread.IsBackground = true;
