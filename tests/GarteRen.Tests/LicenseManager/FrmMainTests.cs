@@ -12,6 +12,7 @@ using GarteRen.LicenseManager.Business.Controlers;
 using GarteRen.LicenseManager.Business.LicenseManagerService;
 using GarteRen.LicenseManager.Global;
 using GarteRen.LicenseManager.Globalization;
+using GarteRen.Tests.Controls;
 using GarteRen.WF.Controls;
 using Xunit;
 using License = GarteRen.LicenseManager.Business.LicenseManagerService.License;
@@ -25,32 +26,6 @@ namespace GarteRen.Tests.LicenseManager
     /// </summary>
     internal static class Boxes
     {
-        private static readonly Lazy<Thread> _pump = new Lazy<Thread>(() =>
-        {
-            var pumping = new ManualResetEventSlim();
-            var thread = new Thread(() =>
-            {
-                using (new Control())
-                {
-                    pumping.Set();
-                    Application.Run();
-                }
-            }) { IsBackground = true };
-            thread.Start();
-            pumping.Wait();
-            return thread;
-        });
-
-        /// <summary>
-        /// Called before a test makes its first control: Mono's WinForms hands the work that any thread
-        /// posts (BackgroundWorker, async continuations) to the first thread that made a control; a
-        /// thread that pumps for the whole run takes that place, so that it never waits on a finished test.
-        /// </summary>
-        internal static void Prepare()
-        {
-            _ = _pump.Value;
-        }
-
         /// <summary>
         /// Runs action while a timer of this thread answers each modal window opened meanwhile (a
         /// message box or a dialog) with answer; returns what each showed: a message box's text (Mono's
@@ -58,6 +33,8 @@ namespace GarteRen.Tests.LicenseManager
         /// </summary>
         internal static List<string> Answered(Action action, DialogResult answer = DialogResult.OK)
         {
+            // A message left for this thread by a window closed earlier (a quit) would end the box at once.
+            Application.DoEvents();
             var shown = new List<string>();
             var answered = new HashSet<Form>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -90,7 +67,6 @@ namespace GarteRen.Tests.LicenseManager
 
         public FrmMainTests()
         {
-            Boxes.Prepare();
             Settings.Default.Reset();
         }
 
@@ -102,16 +78,18 @@ namespace GarteRen.Tests.LicenseManager
             Thread.CurrentThread.CurrentUICulture = _uiCulture;
         }
 
-        private static FrmMain Start(List<string> shown = null)
+        private static FrmMain Start()
         {
             FrmMain form = null;
-            List<string> boxes = Boxes.Answered(() =>
-            {
-                form = new FrmMain();
-                form.Show();
-                Application.DoEvents();
-            });
-            shown?.AddRange(boxes);
+            DemoWarning.Run(() => form = Open());
+            return form;
+        }
+
+        private static FrmMain Open()
+        {
+            var form = new FrmMain();
+            form.Show();
+            Application.DoEvents();
             return form;
         }
 
@@ -138,14 +116,15 @@ namespace GarteRen.Tests.LicenseManager
         [Fact]
         public void Start_OpensTreePanelsMenusBoundGrids_BehindOneDemoWarning()
         {
-            var first = new List<string>();
-            var second = new List<string>();
-            using (FrmMain form = Start(first))
-            using (Start(second))
+            FrmMain form = null, second = null;
+            int firstWarnings = DemoWarning.Run(() => form = Open());
+            int secondWarnings = DemoWarning.Run(() => second = Open());
+            using (form)
+            using (second)
             {
                 // The demo warning of the controls shows once per process (here, unless an earlier test showed it).
-                Assert.True(first.Count <= 1);
-                Assert.Empty(second);
+                Assert.True(firstWarnings <= 1);
+                Assert.Equal(0, secondWarnings);
 
                 TreeView tv = Find<TreeView>(form, "tv");
                 Assert.Equal(new[] { "nodeLicenseManagement", "nodeOrder", "nodeAccounts", "nodeDownloads" }, tv.Nodes.Cast<TreeNode>().Select(node => node.Name));

@@ -23,7 +23,6 @@ namespace GarteRen.Tests.LicenseManager
         [Fact]
         public void Errors_WarnOrShowTheError()
         {
-            Boxes.Prepare();
             using (var owner = new Form { ShowInTaskbar = false })
             using (var controler = new LicenseGeneratorControler())
             {
