@@ -72,6 +72,10 @@ namespace GarteRen.Tests.LicenseManager
 
         public void Dispose()
         {
+            // The fonts of the closed windows are freed now, not by the finalizer while a later test
+            // draws (libgdiplus's fonts are not safe to free beside another thread's use).
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Session.SignOut();
             Settings.Default.Reset();
             Thread.CurrentThread.CurrentCulture = _culture;
