@@ -1,8 +1,13 @@
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using GarteRen.LicenseManager;
 using GarteRen.LicenseManager.Business.Controlers;
 using GarteRen.LicenseManager.Business.LicenseManagerService;
+using GarteRen.Tests.Controls;
+using GarteRen.Tests.LicenseManager;
 using Xunit;
+using Resources = GarteRen.LicenseManager.Properties.Resources;
 
 namespace GarteRen.Tests.LicenseService
 {
@@ -26,6 +31,18 @@ namespace GarteRen.Tests.LicenseService
                 Assert.Equal(basic.IdProduct, Assert.Single(controler.Order.Details).IdProduct);
                 Assert.StartsWith("19", controler.ToPaySum);
                 Assert.EndsWith("EUR", controler.ToPaySum);
+            }
+        }
+
+        [Fact]
+        public async Task Paying_WithoutAProduct_Warns()
+        {
+            using (await SignIn())
+            using (var form = new FrmOrder())
+            {
+                DemoWarning.Run(form.Show);
+                Button pay = (Button)form.Controls.Find("btnPayPal", true).Single();
+                Assert.Contains(Resources.Msg_Text_SelectProduct, Boxes.Answered(pay.PerformClick));
             }
         }
 
