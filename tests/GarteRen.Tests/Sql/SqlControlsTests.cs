@@ -12,7 +12,7 @@ namespace GarteRen.Tests.Sql
     [Collection("Controls")]
     public class SqlControlsTests
     {
-        // C1: the connection string the dialog connects with (parsing one back stops on Mono, whose
+        // C1: the dialog opens in a form; the connection string it connects with (parsing one back stops on Mono, whose
         // SqlConnectionStringBuilder does not implement NetworkLibrary).
         [Fact]
         public void ConnectionString_Is_Built_From_The_Fields()
@@ -21,6 +21,7 @@ namespace GarteRen.Tests.Sql
             {
                 var dialog = new SqlConnectionDialog();
                 form.Controls.Add(dialog);
+                ModalBoxes.Run(() => form.Show(), texts => dialog.IsHandleCreated);
                 dialog.ServerName = "server";
                 dialog.DatabaseName = "db";
                 dialog.IntegratedSecurity = false;
