@@ -101,6 +101,12 @@ namespace GarteRen.LicenseManager
       this.subscriptionsBindingSource.DataSource = this.mainControlerBindingSource;
       this.subscriptionsBindingSource.Filter = "";
       this.subscriptionsBindingSource.Sort = "RemainedDays DESC";
+      this.licensesBindingSource = new System.Windows.Forms.BindingSource(this.components);
+      // 
+      // licensesBindingSource
+      // 
+      this.licensesBindingSource.DataMember = "Licenses";
+      this.licensesBindingSource.DataSource = this.subscriptionsBindingSource;
       this.tsLicenses = new System.Windows.Forms.ToolStrip();
       this.tsbRefreshLicenses = new System.Windows.Forms.ToolStripButton();
       this.tsbGenerateLicense = new System.Windows.Forms.ToolStripButton();
@@ -212,6 +218,7 @@ namespace GarteRen.LicenseManager
       this.pnlLicenses.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.dgvLicenses)).BeginInit();
       ((System.ComponentModel.ISupportInitialize)(this.subscriptionsBindingSource)).BeginInit();
+      ((System.ComponentModel.ISupportInitialize)(this.licensesBindingSource)).BeginInit();
       this.tsLicenses.SuspendLayout();
       this.pnlSubscriptions.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.dgvSubscriptions)).BeginInit();
@@ -603,8 +610,7 @@ namespace GarteRen.LicenseManager
             this.accountNameDataGridViewTextBoxColumn,
             this.emailDataGridViewTextBoxColumn2,
             this.certificateStatusDataGridViewTextBoxColumn});
-      this.dgvLicenses.DataMember = "Licenses";
-      this.dgvLicenses.DataSource = this.subscriptionsBindingSource;
+      this.dgvLicenses.DataSource = this.licensesBindingSource;
       dataGridViewCellStyle10.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
       dataGridViewCellStyle10.BackColor = System.Drawing.SystemColors.Window;
       dataGridViewCellStyle10.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
@@ -1690,6 +1696,7 @@ namespace GarteRen.LicenseManager
       this.pnlLicenses.PerformLayout();
       ((System.ComponentModel.ISupportInitialize)(this.dgvLicenses)).EndInit();
       ((System.ComponentModel.ISupportInitialize)(this.subscriptionsBindingSource)).EndInit();
+      ((System.ComponentModel.ISupportInitialize)(this.licensesBindingSource)).EndInit();
       this.tsLicenses.ResumeLayout(false);
       this.tsLicenses.PerformLayout();
       this.pnlSubscriptions.ResumeLayout(false);
@@ -1790,6 +1797,7 @@ namespace GarteRen.LicenseManager
     private System.Windows.Forms.ToolStripComboBox tscbSubscriptions;
     private System.Windows.Forms.ToolStripLabel tslSubscription;
     private System.Windows.Forms.BindingSource subscriptionsBindingSource;
+    private System.Windows.Forms.BindingSource licensesBindingSource;
     private System.Windows.Forms.ToolStripStatusLabel tsslAccountName;
     private System.Windows.Forms.ToolStripProgressBar tsProgress;
     private System.Windows.Forms.ToolStripStatusLabel tsslInfo;

@@ -66,6 +66,7 @@ namespace GarteRen.LicenseManager
       this.tscbSubscriptions.ComboBox.DataSource = this.subscriptionsBindingSource;
       this.tscbSubscriptions.ComboBox.DisplayMember = "NameAndRemainedDays";
       this.tscbSubscriptions.Size = new Size(250, this.tscbSubscriptions.Height);
+      this.subscriptionsBindingSource.ListChanged += this.subscriptionsBindingSource_ListChanged;
 
       // Enabled state criteria.
       this.SetEnabledControlsRequest(true);
@@ -429,6 +430,8 @@ namespace GarteRen.LicenseManager
             if(index > -1)
               this.subscriptionsBindingSource.Position = index;
           }
+          // The box shows the current subscription again (Mono's combo box drops it when its list resets).
+          this.tscbSubscriptions.SelectedIndex = this.subscriptionsBindingSource.Position;
         }
       }
       finally
@@ -907,6 +910,8 @@ namespace GarteRen.LicenseManager
       {
         this.tsSignIn.ResumeDrawing();
         this.mainControlerBindingSource.CurrencyManager.Refresh();
+        // The box shows the current country again (Mono's combo box drops it when its list resets).
+        this.cboCountries.SelectedIndex = this.countriesBindingSource.Position;
 
         this.tsslInfo.Text = Properties.Resources.Ready;
         this.tsProgress.Visible = false;
@@ -1210,6 +1215,16 @@ namespace GarteRen.LicenseManager
       }
     }
 
+    private void subscriptionsBindingSource_ListChanged(object sender, ListChangedEventArgs e)
+    {
+      // Mono's grid finds its columns' fields only as it binds: the licences bind again once the subscriptions are filled.
+      if(e.ListChangedType == ListChangedType.Reset)
+      {
+        this.dgvLicenses.DataSource = null;
+        this.dgvLicenses.DataSource = this.licensesBindingSource;
+      }
+    }
+
     private void cboCountries_SelectionChangeCommitted(object sender, EventArgs e)
     {
       try
@@ -1239,6 +1254,8 @@ namespace GarteRen.LicenseManager
       {
         this.SetEnabledControlsRequest(true);
         this.mainControlerBindingSource.CurrencyManager.Refresh();
+        // The box shows the current country again (Mono's combo box drops it when its list resets).
+        this.cboCountries.SelectedIndex = this.countriesBindingSource.Position;
       }
     }
 
@@ -1271,6 +1288,8 @@ namespace GarteRen.LicenseManager
       {
         this.SetEnabledControlsRequest(true);
         this.mainControlerBindingSource.CurrencyManager.Refresh();
+        // The box shows the current country again (Mono's combo box drops it when its list resets).
+        this.cboCountries.SelectedIndex = this.countriesBindingSource.Position;
       }
     }
 

@@ -31,7 +31,6 @@ namespace GarteRen.WF.Controls
             // 
             // tlpDownloader
             // 
-            this.tlpDownloader.AutoSize = true;
             this.tlpDownloader.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tlpDownloader.ColumnCount = 3;
             this.tlpDownloader.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 64F));
@@ -49,7 +48,7 @@ namespace GarteRen.WF.Controls
             this.tlpDownloader.Controls.Add(this.lblDescriptionValue, 2, 4);
             this.tlpDownloader.Controls.Add(this.pbDownload, 0, 5);
             this.tlpDownloader.Controls.Add(this.flpButtons, 0, 6);
-            this.tlpDownloader.Dock = System.Windows.Forms.DockStyle.Top;
+            this.tlpDownloader.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tlpDownloader.Location = new System.Drawing.Point(0, 0);
             this.tlpDownloader.Name = "tlpDownloader";
             this.tlpDownloader.RowCount = 7;

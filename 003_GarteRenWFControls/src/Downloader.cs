@@ -402,6 +402,14 @@ namespace GarteRen.WF.Controls
 
         #endregion
 
+        /// <summary>
+        /// The card keeps its width; its table, measured at that width, gives the height.
+        /// </summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return new Size(Width, tlpDownloader.GetPreferredSize(new Size(Width - Padding.Horizontal, 0)).Height + Padding.Vertical);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

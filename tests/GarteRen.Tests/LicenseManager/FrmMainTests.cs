@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using GarteRen.LicenseManager;
 using GarteRen.LicenseManager.Business.Controlers;
@@ -13,7 +14,9 @@ using GarteRen.LicenseManager.Business.LicenseManagerService;
 using GarteRen.LicenseManager.Global;
 using GarteRen.LicenseManager.Globalization;
 using GarteRen.Tests.Controls;
+using GarteRen.Tests.LicenseService;
 using GarteRen.WF.Controls;
+using GarteRen.WF.Globalization;
 using Xunit;
 using License = GarteRen.LicenseManager.Business.LicenseManagerService.License;
 using Resources = GarteRen.LicenseManager.Properties.Resources;
@@ -82,7 +85,7 @@ namespace GarteRen.Tests.LicenseManager
             Thread.CurrentThread.CurrentUICulture = _uiCulture;
         }
 
-        private static FrmMain Start()
+        internal static FrmMain Start()
         {
             FrmMain form = null;
             DemoWarning.Run(() => form = Open());
@@ -97,12 +100,12 @@ namespace GarteRen.Tests.LicenseManager
             return form;
         }
 
-        private static T Find<T>(Form form, string name) where T : Control
+        internal static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        private static ToolStripItem Item(Form form, string strip, string item)
+        internal static ToolStripItem Item(Form form, string strip, string item)
         {
             return Items(Find<ToolStrip>(form, strip).Items).Single(found => found.Name == item);
         }
@@ -331,6 +334,150 @@ namespace GarteRen.Tests.LicenseManager
                 license.CertificateStatus = CertificateStatuses.WaitingForGenerate;
                 Assert.Equal(string.Format(Resources.Msg_Warning_AccountNotHaveLicenseWithCertificateInSubscription, "jan"), refusal());
             }
+        }
+    }
+
+    /// <summary>
+    /// The main window signed in to the stand-in of the licence service, as a user signs in: the licences
+    /// of the chosen subscription, the customer's country and the download cards.
+    /// </summary>
+    [Collection("Controls")]
+    public class FrmMainSignedInTests : LicenseServiceTestBase, IDisposable
+    {
+        private readonly SynchronizationContext _context = SynchronizationContext.Current;
+        private readonly FrmMain _form;
+
+        public FrmMainSignedInTests()
+        {
+            // The window's awaits come back to this thread, as in the program (xunit's context would run them elsewhere).
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Settings.Default.Reset();
+            _form = FrmMainTests.Start();
+        }
+
+        public new void Dispose()
+        {
+            _form.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Settings.Default.Reset();
+            SynchronizationContext.SetSynchronizationContext(_context);
+            base.Dispose();
+        }
+
+        /// <summary>
+        /// Pumps this thread's messages until the window's awaited work is done.
+        /// </summary>
+        private static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "The window did not finish in time.");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private void SignIn(string panel)
+        {
+            TreeView tv = FrmMainTests.Find<TreeView>(_form, "tv");
+            tv.SelectedNode = tv.Nodes.Find(panel, true).Single();
+            FrmMainTests.Item(_form, "tsSignIn", "tstbAccountName").Text = Root;
+            FrmMainTests.Item(_form, "tsSignIn", "tstbPassword").Text = Password;
+            ToolStripItem signIn = FrmMainTests.Item(_form, "tsSignIn", "tsbSignIn");
+            Assert.Empty(Boxes.Answered(() =>
+            {
+                signIn.PerformClick();
+                Until(() => signIn.Text == Resources.SignOut);
+            }));
+        }
+
+        [Fact]
+        public void Licenses_FollowTheChosenSubscription_AndRefreshKeepsTheChoice()
+        {
+            Subscription first = Service.AddSubscription(Root, "A", 30, 2);
+            Service.AddSubAccount(Root, "ewa", "ewa@example.com", "pw");
+            Service.AddLicense(first.IdSubscription, Root, CertificateStatuses.WaitingForGenerate);
+            Service.AddLicense(first.IdSubscription, "ewa", CertificateStatuses.WaitingForGenerate);
+            Service.AddLicense(Service.AddSubscription(Root, "B", 20, 1).IdSubscription, "ewa", CertificateStatuses.WaitingForGenerate);
+            Service.AddSubscription(Root, "C", 10, 1);
+            SignIn("nodeLicenses");
+
+            var box = (ToolStripComboBox)FrmMainTests.Item(_form, "tsLicenses", "tscbSubscriptions");
+            DataGridView grid = FrmMainTests.Find<DataGridView>(_form, "dgvLicenses");
+            foreach (int index in new[] { 0, 1, 2, 1 })
+            {
+                box.SelectedIndex = index;
+                Assert.Equal(((Subscription)box.SelectedItem).Licenses.Select(license => license.AccountName), grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[2].Value));
+            }
+            Assert.Equal(1, grid.RowCount);
+
+            ToolStripItem progress = FrmMainTests.Item(_form, "statusStrip", "tsProgress");
+            FrmMainTests.Item(_form, "tsLicenses", "tsbRefreshLicenses").PerformClick();
+            Until(() => !progress.Visible);
+            Assert.Equal("B", ((Subscription)box.SelectedItem).Name);
+            Assert.Equal(1, grid.RowCount);
+            Assert.Equal(new[] { string.Format(Resources.Msg_Warning_AccountNotHaveLicenseInSubscription, Root) },
+                Boxes.Answered(FrmMainTests.Item(_form, "tsLicenses", "tsbInstallLicense").PerformClick));
+            Assert.Single(Boxes.Answered(FrmMainTests.Item(_form, "tsLicenses", "tsbGenerateLicense").PerformClick, DialogResult.Cancel));
+        }
+
+        [Fact]
+        public void CountryBox_ShowsTheCustomersCountry_AfterSignInSaveAndRefresh()
+        {
+            Task.Run(async () =>
+            {
+                MainControler seed = await SignIn();
+                seed.Customer.Name = "Firma";
+                seed.Customer.VatId = "DE123";
+                seed.Customer.Street = "Hauptstr. 1";
+                seed.Customer.PostalCode = "10115";
+                seed.Customer.City = "Berlin";
+                seed.Customer.CountryCode = "DEU";
+                await seed.SaveCustomer();
+                seed.Singout();
+            }).Wait();
+            SignIn("nodeCompanyData");
+
+            var box = FrmMainTests.Find<ComboBox>(_form, "cboCountries");
+            Func<string> shown = () => ((FullCultureInfo)box.SelectedItem)?.ThreeLetterISORegionName;
+            Assert.Equal("DEU", shown());
+
+            Button save = FrmMainTests.Find<Button>(_form, "btnSaveCompanyData");
+            Assert.Equal(new[] { Resources.Msg_Text_CompanyDataSaved }, Boxes.Answered(() =>
+            {
+                save.PerformClick();
+                Until(() => save.Enabled);
+            }));
+            Assert.Equal("DEU", shown());
+
+            Button refresh = FrmMainTests.Find<Button>(_form, "btnRefreshCompanyData");
+            refresh.PerformClick();
+            Until(() => refresh.Enabled);
+            Assert.Equal("DEU", shown());
+        }
+
+        [Fact]
+        public void Downloads_ShowACardOfItsWidthForEachApplication()
+        {
+            Service.AddApplication("Manager", "1.0", "The first application", null);
+            Service.AddApplication("Explorer", "2.1", "The second application", null);
+            SignIn("nodeDownloads");
+
+            Control[] cards = FrmMainTests.Find<FlowLayoutPanel>(_form, "flpDownloads").Controls.Cast<Control>().ToArray();
+            Assert.Equal(2, cards.Length);
+            Assert.All(cards, card =>
+            {
+                Assert.Equal(card.MaximumSize.Width, card.Width);
+                foreach (string name in new[] { "picLogo", "lblNameValue", "lblVersionValue", "lblIdValue", "lblDescriptionValue", "btnDownload" })
+                {
+                    Control part = card.Controls.Find(name, true).Single();
+                    Rectangle bounds = card.RectangleToClient(part.RectangleToScreen(part.ClientRectangle));
+                    Assert.True(part.Width > 0 && card.ClientRectangle.Contains(bounds), $"{name} {bounds} lies outside the card {card.ClientRectangle}.");
+                }
+            });
+            Assert.Equal(new[] { "Manager", "Explorer" }, cards.Select(card => card.Controls.Find("lblNameValue", true).Single().Text));
         }
     }
 }
