@@ -59,7 +59,8 @@ namespace GarteRen.Tests.LicenseManager
     }
 
     /// <summary>
-    /// The main window as the program opens it (jobs L1, L4-L8, L11, L12, L24 and the install-licence
+    /// The main window as the program opens it (start-up, window and settings kept, colour scheme,
+    /// language, status bar, exit, about, the tree's panels, the grids' icons and the install-licence
     /// checks), from the default settings, behind the controls' licence check like a user.
     /// </summary>
     [Collection("Controls")]
@@ -124,13 +125,14 @@ namespace GarteRen.Tests.LicenseManager
         public void Start_OpensTreePanelsMenusBoundGrids_BehindOneDemoWarning()
         {
             FrmMain form = null, second = null;
+            // The demo warning of the controls shows once per process: armed again here, it shows at the first window only.
+            typeof(LineDouble).Assembly.GetType("GarteRen.WF.Controls.LicenseValidator").GetField("_reported", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
             int firstWarnings = DemoWarning.Run(() => form = Open());
             int secondWarnings = DemoWarning.Run(() => second = Open());
             using (form)
             using (second)
             {
-                // The demo warning of the controls shows once per process (here, unless an earlier test showed it).
-                Assert.True(firstWarnings <= 1);
+                Assert.Equal(1, firstWarnings);
                 Assert.Equal(0, secondWarnings);
 
                 TreeView tv = Find<TreeView>(form, "tv");
@@ -153,7 +155,7 @@ namespace GarteRen.Tests.LicenseManager
         }
 
         /// <summary>
-        /// L4 and L7: the status bar hides from the View menu; window, last panel and status bar come back at the next start.
+        /// The status bar hides from the View menu; window, last panel and status bar come back at the next start.
         /// </summary>
         [Fact]
         public void Closing_KeepsWindowPanelAndStatusBar_ForTheNextStart()
