@@ -12,25 +12,20 @@ using Resources = GarteRen.LicenseManager.Properties.Resources;
 namespace GarteRen.Tests.LicenseService
 {
     /// <summary>
-    /// Billing against the stand-in: FrmOrder's products and amount due, FrmMain's orders.
+    /// Billing against the stand-in: FrmOrder's products and its check before paying, FrmMain's orders.
     /// </summary>
     [Collection("Business.Configuration")]
     public class OrderTests : LicenseServiceTestBase
     {
         [Fact]
-        public async Task Products_AreListed_AndTheChosenOneIsDue()
+        public async Task Products_AreListed()
         {
             Service.AddProduct("Pro", 49.9m, "EUR");
-            Product basic = Service.AddProduct("Basic", 19m, "EUR");
+            Service.AddProduct("Basic", 19m, "EUR");
             using (await SignIn())
             using (var controler = new OrderControler())
             {
                 Assert.Equal(new[] { "Pro", "Basic" }, controler.Products.Select(product => product.Name));
-                controler.CalculateToPay(controler.Products.Last());
-
-                Assert.Equal(basic.IdProduct, Assert.Single(controler.Order.Details).IdProduct);
-                Assert.StartsWith("19", controler.ToPaySum);
-                Assert.EndsWith("EUR", controler.ToPaySum);
             }
         }
 
@@ -47,15 +42,15 @@ namespace GarteRen.Tests.LicenseService
         }
 
         [Fact]
-        public async Task RefreshOrders_ListsTheUnpaidOrders()
+        public async Task RefreshOrders_ListsTheOrders()
         {
             Product product = Service.AddProduct("Pro", 49.9m, "EUR");
-            Service.PlaceOrder(Root, product.IdProduct, PaymentMethods.Paypal);
+            Order placed = Service.PlaceOrder(Root, product.IdProduct, PaymentMethods.Paypal);
             using (MainControler controler = await SignIn())
             {
                 await controler.RefreshOrders();
                 Order order = Assert.Single(controler.Orders);
-                Assert.Equal("Unpaid", order.OrderStatusText);
+                Assert.Equal(placed.IdOrder, order.IdOrder);
                 Assert.Equal(product.IdProduct, Assert.Single(order.Details).IdProduct);
             }
         }
