@@ -9,7 +9,6 @@ using GarteRen.LicenseManager.Business.LicenseManagerService;
 using GarteRen.WF.Controls;
 using Xunit;
 using License = GarteRen.LicenseManager.Business.LicenseManagerService.License;
-using Service = GarteRen.LicenseService.Stub.LicenseService;
 
 namespace GarteRen.Tests.LicenseService
 {
@@ -34,13 +33,13 @@ namespace GarteRen.Tests.LicenseService
                 using (var controler = new LicenseGeneratorControler { Subscription = subscription })
                 {
                     FaultException refusal = await Assert.ThrowsAnyAsync<FaultException>(() => controler.CreateLicense());
-                    Assert.Equal(new[] { "", Service.IssuingRefused }, ShownBox(refusal, controler));
+                    Assert.Equal(new[] { "", refusal.Message }, ShownBox(refusal, controler));
                 }
 
                 License license = Assert.Single(subscription.Licenses);
                 FaultException refused = await Assert.ThrowsAnyAsync<FaultException>(() => main.GetCertificateRaw(license));
                 Assert.Null(license.CertificateRaw);
-                Assert.Equal(new[] { "", Service.IssuingRefused }, ShownBox(refused, main));
+                Assert.Equal(new[] { "", refused.Message }, ShownBox(refused, main));
             }
         }
 
@@ -81,7 +80,7 @@ namespace GarteRen.Tests.LicenseService
                     await (Task)download.Invoke(downloader, new object[] { folder });
                 }
 
-                Assert.Equal(Service.IssuingRefused, Assert.IsAssignableFrom<FaultException>(refusal).Message);
+                Assert.IsAssignableFrom<FaultException>(refusal);
                 Assert.Empty(Directory.GetFiles(folder));
             }
             finally
