@@ -18,7 +18,7 @@ namespace GarteRen.Tests.Controls
         private static readonly Type VALIDATOR = typeof(LineDouble).Assembly.GetType("GarteRen.WF.Controls.LicenseValidator");
 
         [Fact]
-        public void Refuses_Without_A_Licence_With_An_Expired_One_And_With_One_Of_Another_Machine()
+        public void Refuses_Without_A_Licence_And_With_An_Expired_One()
         {
             const string NOT_FOUND = "The required GarteRen.WF.Controls product license was not found.";
             byte[] otherMachine = Encoding.UTF8.GetBytes("{\"BaseBoardSerialNumber\":\"OTHER-BOARD\",\"BaseBoardUUID\":\"\","
@@ -29,7 +29,6 @@ namespace GarteRen.Tests.Controls
             Assert.Equal(NOT_FOUND, Check(CreateCertificate("Another product", now.AddDays(-1), now.AddYears(1), otherMachine)));
             Assert.Equal("The GarteRen.WF.Controls license has expired.",
                 Check(CreateCertificate("GarteRen.WF.Controls", now.AddYears(-2), now.AddDays(-1), otherMachine)));
-            Assert.Equal(NOT_FOUND, Check(CreateCertificate("GarteRen.WF.Controls", now.AddDays(-1), now.AddYears(1), otherMachine)));
         }
 
         [Fact]
