@@ -26,7 +26,7 @@ namespace GarteRen.Tests.Controls
             DateTime now = DateTime.Now;
 
             Assert.Equal(NOT_FOUND, Check());
-            Assert.Equal(NOT_FOUND, Check(CreateCertificate("Another product", now.AddDays(-1), now.AddYears(1), otherMachine)));
+            Assert.Equal(NOT_FOUND, Check(CreateCertificate("Another product", now.AddYears(-2), now.AddDays(-1), otherMachine)));
             Assert.Equal("The GarteRen.WF.Controls license has expired.",
                 Check(CreateCertificate("GarteRen.WF.Controls", now.AddYears(-2), now.AddDays(-1), otherMachine)));
         }
