@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using GarteRen.WF.Configuration;
 using GarteRen.WF.Windows.Forms;
 using Xunit;
@@ -15,21 +18,32 @@ namespace GarteRen.Tests.Controls
         public void ManagerDynamicConfiguration_Keeps_Window_State_Size_And_Place_For_The_Next_Run()
         {
             string section = "Tests." + Guid.NewGuid().ToString("N");
-            Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "WindowState", FormWindowState.Maximized);
-            Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "Size", new Size(800, 600));
-            Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "Location", new Point(10, 20));
-            Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "Size", new Size(640, 480));
+            try
+            {
+                Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "WindowState", FormWindowState.Maximized);
+                Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "Size", new Size(800, 600));
+                Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "Location", new Point(10, 20));
+                Configuration.Instance().Set(Configuration.ConfigurationFiles.Application, section, "Size", new Size(640, 480));
 
-            // A new instance reads what the file keeps, as the next run of the program does.
-            Configuration nextRun = (Configuration)Activator.CreateInstance(typeof(Configuration), true);
-            object windowState, size, location, missing;
-            Assert.True(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "WindowState", out windowState));
-            Assert.True(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "Size", out size));
-            Assert.True(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "Location", out location));
-            Assert.False(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "Other", out missing));
-            Assert.Equal(FormWindowState.Maximized, windowState);
-            Assert.Equal(new Size(640, 480), size);
-            Assert.Equal(new Point(10, 20), location);
+                // A new instance reads what the file keeps, as the next run of the program does.
+                Configuration nextRun = (Configuration)Activator.CreateInstance(typeof(Configuration), true);
+                object windowState, size, location, missing;
+                Assert.True(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "WindowState", out windowState));
+                Assert.True(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "Size", out size));
+                Assert.True(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "Location", out location));
+                Assert.False(nextRun.Get(Configuration.ConfigurationFiles.Application, section, "Other", out missing));
+                Assert.Equal(FormWindowState.Maximized, windowState);
+                Assert.Equal(new Size(640, 480), size);
+                Assert.Equal(new Point(10, 20), location);
+            }
+            finally
+            {
+                // Takes the test's section out of the file again.
+                string file = Path.Combine(Application.LocalUserAppDataPath, Configuration.ConfigurationFiles.Application + ".config");
+                XDocument document = XDocument.Load(file);
+                document.Root.Elements("section").Where(item => (string)item.Attribute("name") == section).Remove();
+                document.Save(file);
+            }
         }
 
         [Fact]
