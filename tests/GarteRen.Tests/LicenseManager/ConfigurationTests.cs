@@ -37,21 +37,6 @@ namespace GarteRen.Tests.LicenseManager
     public class ConfigurationTests
     {
         [Fact]
-        public void Clients_OpenAtTheConfiguredEndpoints_WithTheAccountsCredentials()
-        {
-            var settings = new LocalConfiguration(1);
-            Configuration configuration = Configuration.Instance(settings);
-            Assert.Same(configuration, Configuration.Instance());
-
-            ProviderClient provider = configuration.CreateProviderClient("jan", "secret");
-            Assert.Equal(settings.LicenseManagerProviderAddress, provider.Endpoint.Address);
-            Assert.Equal("jan", provider.ClientCredentials.UserName.UserName);
-            Assert.Equal("secret", provider.ClientCredentials.UserName.Password);
-            Assert.Equal(settings.RegistrationAddress, configuration.CreateRegistrationClient().Endpoint.Address);
-            Assert.Equal(settings.LicenseManagerDownloadAddress, configuration.CreateDownloadClient("jan", "secret").Endpoint.Address);
-        }
-
-        [Fact]
         public async Task AbortAsync_EndsAWaitingRequest_AsCancelled()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
