@@ -9,11 +9,11 @@ using Xunit;
 
 namespace GarteRen.Tests.Explorer
 {
-    // C6 as far as it runs without the Windows shell: WindowsExplorer itself needs shell32 and
-    // comctl32 from its constructor on (ListViewFreshHeader reads GetSystemMetrics, SysIconManager
-    // hands the system image list to the tree), so these tests call the rules it rests on: the
-    // path helpers (own separators of the platform), the free names of new and copied items, the
-    // order of the list and the recycle bin catalogues.
+    // The Windows explorer control, as far as it runs without the Windows shell: WindowsExplorer
+    // itself needs shell32 and comctl32 from its constructor on (ListViewFreshHeader reads
+    // GetSystemMetrics, SysIconManager hands the system image list to the tree), so these tests
+    // call the rules it rests on: the path helpers (own separators of the platform), the free names
+    // of new and copied items, the order of the list and the recycle bin catalogues.
     public class ExplorerRulesTests
     {
         private static readonly Assembly Library = typeof(ListViewFreshItemSorter).Assembly;

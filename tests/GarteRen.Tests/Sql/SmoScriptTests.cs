@@ -11,8 +11,8 @@ using Xunit;
 
 namespace GarteRen.Tests.Sql
 {
-    // C4 without a server: the SMO classes build their queries and their CREATE/ALTER scripts on an
-    // open connection that runs nothing.
+    // The SQL login editor's scripts without a server: the SMO classes build their queries and
+    // their CREATE/ALTER scripts on an open connection that runs nothing.
     public class SmoScriptTests
     {
         [Fact]

@@ -12,8 +12,9 @@ namespace GarteRen.Tests.Sql
     [Collection("Controls")]
     public class SqlControlsTests
     {
-        // C1: the dialog opens in a form; the connection string it connects with (parsing one back stops on Mono, whose
-        // SqlConnectionStringBuilder does not implement NetworkLibrary).
+        // The SQL connection dialog: it opens in a form; the connection string it connects with
+        // (parsing one back stops on Mono, whose SqlConnectionStringBuilder does not implement
+        // NetworkLibrary).
         [Fact]
         public void ConnectionString_Is_Built_From_The_Fields()
         {
@@ -36,7 +37,8 @@ namespace GarteRen.Tests.Sql
             }
         }
 
-        // C2: profiles are kept as base64 text, encrypted when a password is given.
+        // The connection dialog's profiles: they are kept as base64 text, encrypted when a password
+        // is given.
         [Fact]
         public void Profiles_Round_Trip_With_And_Without_A_Password_And_A_Wrong_One_Fails()
         {
@@ -62,7 +64,7 @@ namespace GarteRen.Tests.Sql
             Assert.Empty(SqlConnectionDialog.DeserializeProfiles("", "pw"));
         }
 
-        // C4 without a server: the editor opens with its pages locked until Connect.
+        // The SQL login editor without a server: it opens with its pages locked until Connect.
         [Fact]
         public void Login_Editor_Opens_Unconnected_And_Takes_The_Texts_Of_A_Language_Interface()
         {
@@ -88,7 +90,7 @@ namespace GarteRen.Tests.Sql
             }
         }
 
-        // C5: the editor colours the keywords and hands the script on in batches.
+        // The SQL script editor: it colours the keywords and hands the script on in batches.
         [Fact]
         public void Script_Editor_Colours_Keywords_And_Splits_At_GO()
         {

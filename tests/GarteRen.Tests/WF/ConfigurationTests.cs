@@ -6,8 +6,9 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W1. The loaders read HKLM of a Windows machine (RegistryKey.OpenRemoteBaseKey); Fill, which
-    // turns one version key into a NetFramework, is driven here on a key of HKCU.
+    // Detection of the installed .NET Framework versions. The loaders read HKLM of a Windows
+    // machine (RegistryKey.OpenRemoteBaseKey); Fill, which turns one version key into a
+    // NetFramework, is driven here on a key of HKCU.
     public class ConfigurationTests
     {
         [Fact]

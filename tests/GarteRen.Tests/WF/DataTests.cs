@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W6 and W7.
+    // The SqlMetaData and Sql* type helpers, and the DataTable and DataRow helpers.
     public class DataTests
     {
         private enum Colour { Red, Green }

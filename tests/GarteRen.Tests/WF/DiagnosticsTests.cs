@@ -6,7 +6,7 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W8 and W9.
+    // The event log with its listener veto, and the timing points.
     public class DiagnosticsTests
     {
         [Fact]

@@ -10,8 +10,9 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W14, W15 and W16, under Xvfb. DataGridViewEx.GetEvent, IsDeclaredEvent and RemoveHandler
-    // read the .NET Framework DataGridView's private EVENT_* keys; elsewhere they
+    // The form placement and control-tree helpers, DataGridView row numbering and helpers, and the
+    // DataGridView progress-bar column, under Xvfb. DataGridViewEx.GetEvent, IsDeclaredEvent and
+    // RemoveHandler read the .NET Framework DataGridView's private EVENT_* keys; elsewhere they
     // report the error through MessageService, which needs user32. FormEx.GetOwner's last resort
     // (no form open) needs user32 too.
     public class FormsTests

@@ -10,8 +10,9 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W10 and W11. The shell parts of W10 (type names, icons, links, recent documents) and the
-    // fast attribute lookups (kernel32 GetFileAttributesEx) need Windows.
+    // The file and folder helpers, and the StreamReader, host address and XML helpers. The shell
+    // parts of the file helpers (type names, icons, links, recent documents) and the fast attribute
+    // lookups (kernel32 GetFileAttributesEx) need Windows.
     public class IOTests
     {
         [Fact]

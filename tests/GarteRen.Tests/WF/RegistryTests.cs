@@ -6,8 +6,8 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W3. RegistryEx writes and reads through the 64-bit view; here on HKCU. The SQL Server part
-    // reads HKLM keys that only a machine with SQL Server has.
+    // The registry helpers. RegistryEx writes and reads through the 64-bit view; here on HKCU. The
+    // SQL Server part reads HKLM keys that only a machine with SQL Server has.
     public class RegistryTests
     {
         private const string Key = @"HKEY_CURRENT_USER\Software\GarteRen.Tests.Registry";

@@ -4,8 +4,8 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W12. Listing a store by name and removing stores or certificates go through crypt32
-    // (Windows); the search runs on the framework's X509Store.
+    // The X509 store helpers. Listing a store by name and removing stores or certificates go
+    // through crypt32 (Windows); the search runs on the framework's X509Store.
     public class SecurityTests
     {
         [Fact]

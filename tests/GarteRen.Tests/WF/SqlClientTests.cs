@@ -5,8 +5,9 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W4 and W5. Discovery reads the registry (local instances) and SQL Browser (network); the
-    // version and name rules and the shared connection's checks run without a server.
+    // SQL Server discovery and versions, and the shared SqlConnection. Discovery reads the registry
+    // (local instances) and SQL Browser (network); the version and name rules and the shared
+    // connection's checks run without a server.
     public class SqlClientTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GarteRen.Tests.WF
 {
-    // W13.
+    // The task and thread helpers.
     public class ThreadingTests
     {
         [Fact]
