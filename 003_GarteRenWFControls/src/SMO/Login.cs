@@ -1071,7 +1071,7 @@ namespace GarteRen.WF.Controls.SMO
                     sb.Append("\r\n");
                 }
 
-                sb.AppendFormat(CultureInfo.InvariantCulture, Scripts.USEDB, Connection.Database);
+                sb.AppendFormat(CultureInfo.InvariantCulture, Scripts.USEDB, SqlSmoObject.MakeSqlBraket(Connection.Database));
                 if ((scriptFormatOptions & ScriptFormatOptions.AppendGo) != 0)
                 {
                     sb.Append("\r\nGO");

@@ -471,9 +471,9 @@ namespace GarteRen.WF.Controls.SMO
             usedbRevert = null;
             if (this.Connection.Database != this.DatabaseName)
             {
-                usedb = string.Format(CultureInfo.InvariantCulture, Scripts.USEDB, this.DatabaseName);
+                usedb = string.Format(CultureInfo.InvariantCulture, Scripts.USEDB, SqlSmoObject.MakeSqlBraket(this.DatabaseName));
                 usedb = CommandBase.FormatScript(usedb, scriptFormatOptions);
-                usedbRevert = string.Format(CultureInfo.InvariantCulture, Scripts.USEDB, this.Connection.Database);
+                usedbRevert = string.Format(CultureInfo.InvariantCulture, Scripts.USEDB, SqlSmoObject.MakeSqlBraket(this.Connection.Database));
                 usedbRevert = CommandBase.FormatScript(usedbRevert, scriptFormatOptions);
                 return true;
             }

@@ -27,7 +27,7 @@ namespace GarteRen.Tests.Sql
                     "CREATE LOGIN [new]]login] WITH PASSWORD=N'p''w', DEFAULT_DATABASE = [master], DEFAULT_LANGUAGE = [us_english], CHECK_EXPIRATION = OFF, CHECK_POLICY = ON",
                     "ALTER LOGIN [new]]login] ENABLE" + Environment.NewLine,
                     "EXEC master.dbo.sp_addsrvrolemember @loginame = N'new]login', @rolename = N'dbcreator'",
-                    "USE [Sales]",
+                    "USE [Sales]]EU]",
                     "CREATE USER [new]]login] FOR LOGIN [new]]login] WITH DEFAULT_SCHEMA = [dbo]",
                     "EXEC dbo.sp_addrolemember N'db_datareader', N'new]login'",
                     "USE [master]"
@@ -51,7 +51,7 @@ namespace GarteRen.Tests.Sql
                     "ALTER LOGIN [new]]login] DISABLE" + Environment.NewLine,
                     "EXEC master.dbo.sp_dropsrvrolemember @loginame = N'new]login', @rolename = N'dbcreator'",
                     "EXEC master.dbo.sp_addsrvrolemember @loginame = N'new]login', @rolename = N'sysadmin'",
-                    "USE [Sales]",
+                    "USE [Sales]]EU]",
                     "DROP USER [new]]login]",
                     "USE [master]"
                 }, altered);
@@ -128,7 +128,7 @@ namespace GarteRen.Tests.Sql
                 login.Roles.Add(serverRole);
             }
 
-            var database = new Database(server, "Sales");
+            var database = new Database(server, "Sales]EU");
             var user = new User(database, "new]login") { IsUserMapped = true, LoginName = "new]login", UserType = UserTypes.WinUserWinGroupSqlLogin, DefaultSchema = "dbo" };
             foreach (var role in new[] { Tuple.Create("public", 0), Tuple.Create("db_datareader", 16390) })
             {

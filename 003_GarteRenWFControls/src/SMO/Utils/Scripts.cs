@@ -7,7 +7,8 @@ namespace GarteRen.WF.Controls.SMO.Utils
     internal static class Scripts
     {
         internal const string USEMASTER = "USE [master]";
-        internal const string USEDB = "USE [{0}]";
+        /// <summary>{0} the database, bracketed (MakeSqlBraket).</summary>
+        internal const string USEDB = "USE {0}";
 
         internal const string INCLUDE_EXISTS_LOGIN80 = "IF {0} EXISTS (SELECT * FROM master.dbo.syslogins WHERE loginname = {1})";
         internal const string INCLUDE_EXISTS_LOGIN90 = "IF {0} EXISTS (SELECT * FROM sys.server_principals WHERE name = {1})";
