@@ -346,13 +346,10 @@ namespace GarteRen.Tests.LicenseManager
     [Collection("Controls")]
     public class FrmMainSignedInTests : LicenseServiceTestBase, IDisposable
     {
-        private readonly SynchronizationContext _context = SynchronizationContext.Current;
         private readonly FrmMain _form;
 
         public FrmMainSignedInTests()
         {
-            // The window's awaits come back to this thread, as in the program (xunit's context would run them elsewhere).
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Settings.Default.Reset();
             _form = FrmMainTests.Start();
         }
@@ -363,8 +360,31 @@ namespace GarteRen.Tests.LicenseManager
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Settings.Default.Reset();
-            SynchronizationContext.SetSynchronizationContext(_context);
             base.Dispose();
+        }
+
+        /// <summary>
+        /// Brings the window's awaits back to its thread, as the program's one thread of windows does (Mono's
+        /// WindowsFormsSynchronizationContext posts to the thread that used it first, here another test's).
+        /// </summary>
+        private sealed class FormContext : SynchronizationContext
+        {
+            private readonly Control _control;
+
+            internal FormContext(Control control)
+            {
+                _control = control;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _control.Invoke(d, state);
+            }
         }
 
         /// <summary>
@@ -383,6 +403,7 @@ namespace GarteRen.Tests.LicenseManager
 
         private void SignIn(string panel)
         {
+            SynchronizationContext.SetSynchronizationContext(new FormContext(_form));
             TreeView tv = FrmMainTests.Find<TreeView>(_form, "tv");
             tv.SelectedNode = tv.Nodes.Find(panel, true).Single();
             FrmMainTests.Item(_form, "tsSignIn", "tstbAccountName").Text = Root;
