@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -48,13 +49,36 @@ namespace GarteRen.Tests.Controls
                 while (true)
                 {
                     Application.DoEvents();
-                    Thread.Sleep(10);
+                    // Seldom enough that its X calls rarely meet a test's drawing (a crash of the host).
+                    Thread.Sleep(100);
                 }
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+        }
+    }
+
+    /// <summary>
+    /// A test thread's own context for the posts of its windows (an await's continuation): they wait
+    /// until the thread runs them as it pumps, as the program's one thread of windows does, and not on
+    /// WindowsFormsThread beside this thread's drawing.
+    /// </summary>
+    internal sealed class PumpedContext : SynchronizationContext
+    {
+        private readonly ConcurrentQueue<Tuple<SendOrPostCallback, object>> _posted = new ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            _posted.Enqueue(Tuple.Create(d, state));
+        }
+
+        internal void RunPosted()
+        {
+            Tuple<SendOrPostCallback, object> posted;
+            while (_posted.TryDequeue(out posted))
+                posted.Item1(posted.Item2);
         }
     }
 }

@@ -71,6 +71,9 @@ namespace GarteRen.Tests.LicenseManager
 
         public FrmMainTests()
         {
+            // Fonts left by earlier tests are freed before this test's windows draw.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Settings.Default.Reset();
         }
 
@@ -346,17 +349,25 @@ namespace GarteRen.Tests.LicenseManager
     [Collection("Controls")]
     public class FrmMainSignedInTests : LicenseServiceTestBase, IDisposable
     {
-        private readonly FrmMain _form;
+        private readonly SynchronizationContext _context = SynchronizationContext.Current;
+        private readonly PumpedContext _thread = new PumpedContext();
+        private FrmMain _form;
 
         public FrmMainSignedInTests()
         {
+            // Fonts left by earlier tests are freed before this window draws.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Settings.Default.Reset();
             _form = FrmMainTests.Start();
         }
 
         public new void Dispose()
         {
+            // The window is let go before the collection, so that its fonts are freed now too.
+            SynchronizationContext.SetSynchronizationContext(_context);
             _form.Dispose();
+            _form = null;
             GC.Collect();
             GC.WaitForPendingFinalizers();
             Settings.Default.Reset();
@@ -364,38 +375,15 @@ namespace GarteRen.Tests.LicenseManager
         }
 
         /// <summary>
-        /// Brings the window's awaits back to its thread, as the program's one thread of windows does (Mono's
-        /// WindowsFormsSynchronizationContext posts to the thread that used it first, here another test's).
+        /// Pumps this thread's messages and awaits until the window's awaited work is done.
         /// </summary>
-        private sealed class FormContext : SynchronizationContext
-        {
-            private readonly Control _control;
-
-            internal FormContext(Control control)
-            {
-                _control = control;
-            }
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                _control.BeginInvoke(d, state);
-            }
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                _control.Invoke(d, state);
-            }
-        }
-
-        /// <summary>
-        /// Pumps this thread's messages until the window's awaited work is done.
-        /// </summary>
-        private static void Until(Func<bool> done)
+        private void Until(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!done())
             {
                 Assert.True(DateTime.Now < end, "The window did not finish in time.");
+                _thread.RunPosted();
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
@@ -403,7 +391,8 @@ namespace GarteRen.Tests.LicenseManager
 
         private void SignIn(string panel)
         {
-            SynchronizationContext.SetSynchronizationContext(new FormContext(_form));
+            // The window's awaits come back to this thread, as in the program.
+            SynchronizationContext.SetSynchronizationContext(_thread);
             TreeView tv = FrmMainTests.Find<TreeView>(_form, "tv");
             tv.SelectedNode = tv.Nodes.Find(panel, true).Single();
             FrmMainTests.Item(_form, "tsSignIn", "tstbAccountName").Text = Root;
@@ -429,6 +418,7 @@ namespace GarteRen.Tests.LicenseManager
 
             var box = (ToolStripComboBox)FrmMainTests.Item(_form, "tsLicenses", "tscbSubscriptions");
             DataGridView grid = FrmMainTests.Find<DataGridView>(_form, "dgvLicenses");
+            Until(() => box.Items.Count == 3);
             foreach (int index in new[] { 0, 1, 2, 1 })
             {
                 box.SelectedIndex = index;

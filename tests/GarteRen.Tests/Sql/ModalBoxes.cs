@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using GarteRen.Tests.Controls;
 
 namespace GarteRen.Tests.Sql
 {
@@ -15,25 +17,37 @@ namespace GarteRen.Tests.Sql
         internal static List<string> Run(Action action, Func<List<string>, bool> until)
         {
             var texts = new List<string>();
-            using (var timer = new Timer { Interval = 50 })
+            // The windows' awaits come back to this thread and run as it pumps (see PumpedContext).
+            var context = new PumpedContext();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
             {
-                timer.Tick += (sender, e) =>
+                using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
+                    timer.Tick += (sender, e) =>
                     {
-                        FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        texts.Add(field != null ? (string)field.GetValue(box) : box.Text);
-                        box.Close();
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToArray())
+                        {
+                            FieldInfo field = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                            texts.Add(field != null ? (string)field.GetValue(box) : box.Text);
+                            box.Close();
+                        }
+                    };
+                    timer.Start();
+                    action();
+                    DateTime end = DateTime.Now.AddSeconds(20);
+                    while (!until(texts) && DateTime.Now < end)
+                    {
+                        context.RunPosted();
+                        Application.DoEvents();
+                        Thread.Sleep(20);
                     }
-                };
-                timer.Start();
-                action();
-                DateTime end = DateTime.Now.AddSeconds(20);
-                while (!until(texts) && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
                 }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
             }
             return texts;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
+using System.Threading;
 using System.Windows.Forms;
 using GarteRen.WF.Controls;
 using GarteRen.WF.Controls.Collections.Generic;
@@ -22,7 +23,9 @@ namespace GarteRen.Tests.Sql
             {
                 var dialog = new SqlConnectionDialog();
                 form.Controls.Add(dialog);
-                ModalBoxes.Run(() => form.Show(), texts => dialog.IsHandleCreated);
+                // The fields are filled once the dialog has loaded its lists, as a user fills them.
+                ModalBoxes.Run(() => form.Show(), texts => ModalBoxes.Field<ComboBox>(dialog, "cboNetworkProtocols").DataSource != null
+                    && ModalBoxes.Field<CancellationTokenSource>(dialog, "_cancellationTokenSource") == null);
                 dialog.ServerName = "server";
                 dialog.DatabaseName = "db";
                 dialog.IntegratedSecurity = false;
