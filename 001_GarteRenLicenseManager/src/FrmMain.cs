@@ -430,8 +430,10 @@ namespace GarteRen.LicenseManager
             if(index > -1)
               this.subscriptionsBindingSource.Position = index;
           }
-          // The box shows the current subscription again (Mono's combo box drops it when its list resets).
-          this.tscbSubscriptions.SelectedIndex = this.subscriptionsBindingSource.Position;
+          // The box shows the current subscription again (Mono's combo box drops it when its list resets;
+          // a box not shown yet holds no items and takes the position once it is shown).
+          if(this.subscriptionsBindingSource.Position < this.tscbSubscriptions.Items.Count)
+            this.tscbSubscriptions.SelectedIndex = this.subscriptionsBindingSource.Position;
         }
       }
       finally

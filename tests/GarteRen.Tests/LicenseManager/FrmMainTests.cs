@@ -437,6 +437,30 @@ namespace GarteRen.Tests.LicenseManager
         }
 
         [Fact]
+        public void Subscriptions_RefreshBeforeTheLicencesPanelIsShown_ListsThemWithoutAnError()
+        {
+            Service.AddSubscription(Root, "A", 30, 1);
+            SignIn("nodeSubscriptions");
+            Service.AddSubscription(Root, "B", 20, 1);
+
+            ToolStripItem progress = FrmMainTests.Item(_form, "statusStrip", "tsProgress");
+            Assert.Empty(Boxes.Answered(() =>
+            {
+                FrmMainTests.Item(_form, "tsSubscriptions", "tsbRefreshSubscriptions").PerformClick();
+                Until(() => !progress.Visible);
+            }));
+            Assert.Equal(2, FrmMainTests.Find<DataGridView>(_form, "dgvSubscriptions").RowCount);
+
+            // The licences panel, shown afterwards, offers both subscriptions with the first chosen.
+            TreeView tv = FrmMainTests.Find<TreeView>(_form, "tv");
+            tv.SelectedNode = tv.Nodes.Find("nodeLicenses", true).Single();
+            Application.DoEvents();
+            var box = (ToolStripComboBox)FrmMainTests.Item(_form, "tsLicenses", "tscbSubscriptions");
+            Assert.Equal(2, box.Items.Count);
+            Assert.Equal("A", ((Subscription)box.SelectedItem).Name);
+        }
+
+        [Fact]
         public void CountryBox_ShowsTheCustomersCountry_AfterSignInSaveAndRefresh()
         {
             Task.Run(async () =>
