@@ -180,8 +180,8 @@ namespace GarteRen.LicenseManager
         {
             if (parameter == null) parameter = "";
             // The help file is resolved against the process's current working directory and opened
-            // at topic id "0".
-            Help.ShowHelp(this, Path.Combine(Environment.CurrentDirectory, Resources.HelpFileName), HelpNavigator.TopicId, "0");
+            // at the requested topic id.
+            Help.ShowHelp(this, Path.Combine(Environment.CurrentDirectory, Resources.HelpFileName), HelpNavigator.TopicId, parameter);
         }
 
         /// <summary>
