@@ -315,6 +315,8 @@ namespace GarteRen.LicenseManager
       this.tsAccounts.Enabled = enabled;
       if(this._controler.IsAuthenticated)
         this.tsbCreateAccount.Enabled = enabled && this._controler.IsRootAccount;
+      else
+        this.tsbCreateAccount.Enabled = enabled;
       this.tsbChangePassword.Enabled = enabled && this._controler.IsAuthenticated;
       this.tsbAccountSettings.Enabled = enabled && this._controler.IsAuthenticated && this._controler.IsRootAccount;
 
@@ -380,7 +382,8 @@ namespace GarteRen.LicenseManager
             {
               dataStream.Write(item.IconData, 0, item.IconData.Length);
               dataStream.Position = 0;
-              downloader.LogoImage = Image.FromStream(dataStream);
+              using(Image image = Image.FromStream(dataStream))
+                downloader.LogoImage = new Bitmap(image);
             }
           }
 
@@ -817,7 +820,7 @@ namespace GarteRen.LicenseManager
         }
         else if(sender.Equals(this.sc))
         {
-          this.sc.SplitterDistance = Properties.Settings.Default.FrmMain_SplitterDistance;
+          Properties.Settings.Default.FrmMain_SplitterDistance = this.sc.SplitterDistance;
         }
       }
       catch(Exception ex)

@@ -389,14 +389,14 @@ namespace GarteRen.Tests.LicenseManager
             }
         }
 
-        private void SignIn(string panel)
+        private void SignIn(string panel, string account = Root, string password = Password)
         {
             // The window's awaits come back to this thread, as in the program.
             SynchronizationContext.SetSynchronizationContext(_thread);
             TreeView tv = FrmMainTests.Find<TreeView>(_form, "tv");
             tv.SelectedNode = tv.Nodes.Find(panel, true).Single();
-            FrmMainTests.Item(_form, "tsSignIn", "tstbAccountName").Text = Root;
-            FrmMainTests.Item(_form, "tsSignIn", "tstbPassword").Text = Password;
+            FrmMainTests.Item(_form, "tsSignIn", "tstbAccountName").Text = account;
+            FrmMainTests.Item(_form, "tsSignIn", "tstbPassword").Text = password;
             ToolStripItem signIn = FrmMainTests.Item(_form, "tsSignIn", "tsbSignIn");
             Assert.Empty(Boxes.Answered(() =>
             {
@@ -458,6 +458,23 @@ namespace GarteRen.Tests.LicenseManager
             var box = (ToolStripComboBox)FrmMainTests.Item(_form, "tsLicenses", "tscbSubscriptions");
             Assert.Equal(2, box.Items.Count);
             Assert.Equal("A", ((Subscription)box.SelectedItem).Name);
+        }
+
+        /// <summary>
+        /// A sub-account may not create accounts; once it signs out, a new (root) account can be created again.
+        /// </summary>
+        [Fact]
+        public void CreateAccount_IsOfferedAgain_AfterASubAccountSignsOut()
+        {
+            Service.AddSubAccount(Root, "ewa", "ewa@example.com", "pw");
+            SignIn("nodeAccounts", "ewa", "pw");
+            ToolStripItem create = FrmMainTests.Item(_form, "tsAccounts", "tsbCreateAccount");
+            Assert.False(create.Enabled);
+
+            ToolStripItem signOut = FrmMainTests.Item(_form, "tsSignIn", "tsbSignIn");
+            signOut.PerformClick();
+            Until(() => signOut.Text == Resources.SignIn);
+            Assert.True(create.Enabled);
         }
 
         [Fact]
