@@ -54,7 +54,12 @@ namespace GarteRen.LicenseManager
             {
                 if (controler != null && !controler.IsDisposed && !controler.IsRequestCancelled)
                 {
-                    if (ex.HResult == -2146233087)
+                    var fault = ex.InnerException as FaultException;
+                    var innerWeb = ex.InnerException as WebException;
+                    var innerResponse = innerWeb != null ? innerWeb.Response as HttpWebResponse : null;
+                    if ((fault != null && fault.Code != null && fault.Code.SubCode != null
+                         && (fault.Code.SubCode.Name == "FailedAuthentication" || fault.Code.SubCode.Name == "InvalidSecurityToken"))
+                        || (innerResponse != null && innerResponse.StatusCode == HttpStatusCode.Unauthorized))
                     {
                         MessageService.ShowWarning(owner, Resources.Msg_Warning_InccorectLoginOrPassword);
                     }

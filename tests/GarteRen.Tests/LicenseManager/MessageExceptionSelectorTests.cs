@@ -17,8 +17,8 @@ namespace GarteRen.Tests.LicenseManager
     public class MessageExceptionSelectorTests
     {
         /// <summary>
-        /// A refused login (a security fault of the system's code) and the program's own errors warn with
-        /// their text; an unexpected error shows the error.
+        /// A refused login (a security fault whose code says the credentials failed) and the program's own
+        /// errors warn with their text; another security fault and an unexpected error show the error.
         /// </summary>
         [Fact]
         public void Errors_WarnOrShowTheError()
@@ -27,8 +27,10 @@ namespace GarteRen.Tests.LicenseManager
             using (var controler = new LicenseGeneratorControler())
             {
                 owner.Show();
+                var refused = new FaultException(new FaultReason("denied"), new FaultCode("Sender", new FaultCode("FailedAuthentication", "")));
                 Assert.Equal(new[] { Resources.Msg_Warning_InccorectLoginOrPassword },
-                    Boxes.Answered(() => MessageExceptionSelector.Show(new MessageSecurityException("denied"), owner, controler)));
+                    Boxes.Answered(() => MessageExceptionSelector.Show(new MessageSecurityException("denied", refused), owner, controler)));
+                Assert.Contains("clock skew", Boxes.Answered(() => MessageExceptionSelector.Show(new MessageSecurityException("clock skew"), owner, controler)).Single());
                 Assert.Equal(new[] { "no licence" }, Boxes.Answered(() => MessageExceptionSelector.Show(new AccountException("no licence"), owner, controler)));
                 Assert.Contains("boom", Boxes.Answered(() => MessageExceptionSelector.Show(new InvalidOperationException("boom"), owner, controler)).Single());
             }
