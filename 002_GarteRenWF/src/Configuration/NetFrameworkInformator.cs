@@ -255,8 +255,11 @@ namespace GarteRen.WF.Configuration
 
             // Opens HKEY_LOCAL_MACHINE for the given machine name; GetInstalledFrameworks passes
             // this machine's own name.
-            using (RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName).OpenSubKey(path))
+            using (RegistryKey hiveKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName))
+            using (RegistryKey baseKey = hiveKey.OpenSubKey(path))
             {
+                if (baseKey == null)
+                    return;
                 foreach (string versionKeyName in baseKey.GetSubKeyNames())
                 {
                     if (!versionKeyName.StartsWith(ver))
@@ -345,8 +348,11 @@ namespace GarteRen.WF.Configuration
                     return;
             }
 
-            using (RegistryKey baseKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName).OpenSubKey(path))
+            using (RegistryKey hiveKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, machineName))
+            using (RegistryKey baseKey = hiveKey.OpenSubKey(path))
             {
+                if (baseKey == null)
+                    return;
                 foreach (string typeKeyName in baseKey.GetSubKeyNames())
                 {
                     // Unlike LoadTo40, subkeys whose names are not a known type are skipped here
@@ -444,7 +450,7 @@ namespace GarteRen.WF.Configuration
                                 // A non-numeric subkey name makes Convert.ToInt32 throw, and the
                                 // surrounding catch skips that subkey without adding a culture.
                                 cv.LCID = Convert.ToInt32(sun);
-                                string strCVersion = (string)versionKey.GetValue("Version", null);
+                                string strCVersion = (string)lcidKey.GetValue("Version", null);
                                 if (!string.IsNullOrEmpty(strCVersion))
                                 {
                                     try
