@@ -230,9 +230,8 @@ namespace GarteRen.WF.Data
                     if (!row.IsNull(columnName))
                     {
                         // Convert.ToInt16 throws OverflowException for a cell such as 40000. The
-                        // += itself runs in the default unchecked context, so 30000 + 30000 wraps
-                        // to -5536 with no exception.
-                        outValue += Convert.ToInt16(row[columnName]);
+                        // addition is checked, so 30000 + 30000 also throws OverflowException.
+                        outValue = checked((short)(outValue + Convert.ToInt16(row[columnName])));
                     }
                 }
                 return true;
@@ -256,10 +255,9 @@ namespace GarteRen.WF.Data
                 {
                     if (!row.IsNull(columnName))
                     {
-                        // The same rule holds at 32 bits: int.MaxValue + 1 wraps to int.MinValue
-                        // in unchecked arithmetic, and only a single cell outside Int32 range
-                        // raises OverflowException.
-                        outValue += Convert.ToInt32(row[columnName]);
+                        // The same rule holds at 32 bits: a total past int.MaxValue raises
+                        // OverflowException, as does a single cell outside Int32 range.
+                        outValue = checked(outValue + Convert.ToInt32(row[columnName]));
                     }
                 }
                 return true;
@@ -285,7 +283,7 @@ namespace GarteRen.WF.Data
                     {
                         // Convert.ToInt64 rounds fractional cells to even, so 2.5 adds 2 and 3.5
                         // adds 4.
-                        outValue += Convert.ToInt64(row[columnName]);
+                        outValue = checked(outValue + Convert.ToInt64(row[columnName]));
                     }
                 }
                 return true;
@@ -337,7 +335,7 @@ namespace GarteRen.WF.Data
                     {
                         // A negative cell such as -1 makes Convert.ToUInt16 throw
                         // OverflowException, which reaches the caller instead of producing false.
-                        outValue += Convert.ToUInt16(row[columnName]);
+                        outValue = checked((ushort)(outValue + Convert.ToUInt16(row[columnName])));
                     }
                 }
                 return true;
@@ -362,8 +360,8 @@ namespace GarteRen.WF.Data
                     if (!row.IsNull(columnName))
                     {
                         // As with UInt16, a negative cell throws, and a running total past
-                        // uint.MaxValue wraps in unchecked arithmetic.
-                        outValue += Convert.ToUInt32(row[columnName]);
+                        // uint.MaxValue throws OverflowException.
+                        outValue = checked(outValue + Convert.ToUInt32(row[columnName]));
                     }
                 }
                 return true;
@@ -389,7 +387,7 @@ namespace GarteRen.WF.Data
                     {
                         // Convert.ToUInt64 accepts decimal and text values up to ulong.MaxValue,
                         // which is beyond Int64's range.
-                        outValue += Convert.ToUInt64(row[columnName]);
+                        outValue = checked(outValue + Convert.ToUInt64(row[columnName]));
                     }
                 }
                 return true;
@@ -437,10 +435,8 @@ namespace GarteRen.WF.Data
             {
                 primaryColumns = primaryColumns.Where(x => x.ColumnMapping != MappingType.Hidden).ToArray();
             }
-            // At least one primary column must remain: with none, the check returns true and
-            // primaryColumns[0] throws IndexOutOfRangeException.
             bool primaryColumnsIdentical = IsAllColumnDataTypeIdentical(primaryColumns);
-            if (primaryColumnsIdentical)
+            if (primaryColumnsIdentical && primaryColumns.Length > 0)
             {
                 primaryColumnDataType = primaryColumns[0].DataType;
             }

@@ -71,6 +71,29 @@ namespace GarteRen.Tests.WF
         }
 
         [Fact]
+        public void DataTable_SumPastTheTypeRange_Overflows()
+        {
+            var table = new DataTable();
+            table.Columns.Add("N", typeof(int));
+            table.Rows.Add(int.MaxValue);
+            table.Rows.Add(1);
+            int sum;
+            Assert.Throws<OverflowException>(() => table.Sum("N", out sum));
+        }
+
+        [Fact]
+        public void DataTable_CreatePivot_OfTheSignificantColumnAlone_HasNoRows()
+        {
+            var table = new DataTable("T");
+            DataColumn name = table.Columns.Add("Name", typeof(string));
+            table.Rows.Add("A");
+
+            DataTable pivot = table.CreatePivot(name, true);
+            Assert.Equal(new[] { "Name", "A" }, Names(pivot));
+            Assert.Equal(0, pivot.Rows.Count);
+        }
+
+        [Fact]
         public void DataTable_CreatePivot_TurnsColumnsIntoRows()
         {
             var table = new DataTable("T");
