@@ -166,6 +166,11 @@ namespace GarteRen.WF.Data.SqlClient
                 ServerName = split[0];
                 InstanceName = split[1];
             }
+            else
+            {
+                ServerName = serverNameInstanceName;
+                InstanceName = "";
+            }
             
             Version = version;
             _isLocal = isLocal;
@@ -201,7 +206,7 @@ namespace GarteRen.WF.Data.SqlClient
         {
             string parentKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Microsoft SQL Server";
             string key       = @"InstalledInstances";
-            return (string[])RegistryEx.GetRegistryValue(parentKey, key, new string[0], true);
+            return (string[])RegistryEx.GetRegistryValue(parentKey, key, new string[0], true) ?? new string[0];
         }
 
         private static string GetVersion(string localInstanceName)
@@ -526,7 +531,7 @@ namespace GarteRen.WF.Data.SqlClient
                     string tmpName = null;
                     foreach (string item in GetLocalInstances())
                     {
-                        tmpName = string.Format("{0}\\{1}", Environment.MachineName, item);
+                        tmpName = NormalizeName(item).ToLower() == Environment.MachineName.ToLower() ? item : string.Format("{0}\\{1}", Environment.MachineName, item);
                         if (NamesMeanTheSame(ServerNameInstanceName, tmpName)) 
                         {
                             _isLocal = true;
