@@ -143,6 +143,14 @@ namespace GarteRen.WF.Data.SqlClient
 
         public static explicit operator Version(ServerVersion serverVersion)
         {
+            if (serverVersion.BuildNumber == -1)
+            {
+                return new Version(serverVersion.Major, serverVersion.Minor);
+            }
+            if (serverVersion.Revision == -1)
+            {
+                return new Version(serverVersion.Major, serverVersion.Minor, serverVersion.BuildNumber);
+            }
             return new Version(serverVersion.Major, serverVersion.Minor, serverVersion.BuildNumber, serverVersion.Revision);
         }
 
