@@ -102,9 +102,10 @@ namespace GarteRen.WF.Data.SqlClient
                 else
                 {
                     //close connection and dispose reference
-                    if (_instance.Connection != null)
+                    if (_instance.Connection != null && !ReferenceEquals(_instance.Connection, connection))
                     {
                         _instance.Connection.Dispose();
+                        _instance._sqlConnectionStringBuilder = null;
                     }
                     _instance.Connection = connection;
                 }
@@ -232,6 +233,10 @@ namespace GarteRen.WF.Data.SqlClient
         {
             get
             {
+                if (_sqlConnectionStringBuilder != null)
+                {
+                    return new SqlConnectionStringBuilder(_sqlConnectionStringBuilder.ConnectionString);
+                }
                 if (_sqlConnection != null)
                 {
                     return new SqlConnectionStringBuilder(_sqlConnection.ConnectionString);
