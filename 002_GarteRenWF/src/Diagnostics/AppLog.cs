@@ -19,7 +19,7 @@ namespace GarteRen.WF.Diagnostics
 		private static readonly String LOG_NAME = "GarteRen Software";
 		/// <summary>
 		/// Static and set by CreateEventSource. Without a product attribute it keeps its previous
-		/// value, which is null on the first run.
+		/// value, or takes the assembly name on the first run.
 		/// </summary>
 		private static String SOURCE_NAME = null;
 		private static AppLog _instance = null;
@@ -48,7 +48,10 @@ namespace GarteRen.WF.Diagnostics
 		private void Cleaner()
 		{
 			_interactiveLog = null;
-			_instance = null;
+			if (_instance == this)
+			{
+				_instance = null;
+			}
 
 			CleanerUnmanagedCode();
 		}
@@ -75,6 +78,10 @@ namespace GarteRen.WF.Diagnostics
 			if (att.Length > 0)
 			{
 				SOURCE_NAME = ((AssemblyProductAttribute)att[0]).Product;
+			}
+			else if (SOURCE_NAME == null)
+			{
+				SOURCE_NAME = assembly.GetName().Name;
 			}
 
 			// The source is registered only for administrators; otherwise the method returns
@@ -299,8 +306,8 @@ namespace GarteRen.WF.Diagnostics
 		#region IDisposable Implementation
 
 		/// <summary>
-		/// An explicit Dispose runs Cleaner once and also clears the shared instance; the finalizer
-		/// path runs only CleanerUnmanagedCode.
+		/// An explicit Dispose runs Cleaner once and also clears the shared instance while it is this
+		/// object; the finalizer path runs only CleanerUnmanagedCode.
 		/// </summary>
 		private void Dispose(Boolean disposing)
 		{

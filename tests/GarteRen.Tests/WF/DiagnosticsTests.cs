@@ -43,6 +43,25 @@ namespace GarteRen.Tests.WF
         }
 
         [Fact]
+        public void AppLog_DisposingAnOldLogKeepsTheNewOne()
+        {
+            AppLog.Reset();
+            AppLog old = AppLog.Instance(typeof(AppLog).Assembly, new WriterOptions());
+            AppLog.Reset();
+            AppLog current = AppLog.Instance(typeof(AppLog).Assembly, new WriterOptions());
+            try
+            {
+                old.Dispose();
+                Assert.True(AppLog.IsInitialize);
+                Assert.Same(current, AppLog.Instance());
+            }
+            finally
+            {
+                current.Dispose();
+            }
+        }
+
+        [Fact]
         public void SpeedRecorder_StopWritesTheTimeOfItsPoint()
         {
             var lines = new List<string>();
