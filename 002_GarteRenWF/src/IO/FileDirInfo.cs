@@ -136,6 +136,7 @@ namespace GarteRen.WF.IO
             _data = new NativeMethods.WIN32_FILE_ATTRIBUTE_DATA();
             _name = null;
             _extension = null;
+            _codes = null;
             _length = -1;
             _creationTimeUtc = DateTime.MinValue;
             _lastAccessTimeUtc = DateTime.MinValue;

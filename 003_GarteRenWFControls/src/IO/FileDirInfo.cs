@@ -110,6 +110,7 @@ namespace GarteRen.WF.Controls.IO
 			_data = new NativeMethods.WIN32_FILE_ATTRIBUTE_DATA();
 			this._name = null;
 			this._extension = null;
+			this._codes = null;
 			this._length = -1;
 			this._creationTimeUtc = DateTime.MinValue;
 			this._lastAccessTimeUtc = DateTime.MinValue;
