@@ -30,6 +30,9 @@ namespace GarteRen.WF.IO
         private const uint SHGFI_ICON = 0x100;
         private const uint SHGFI_TYPENAME = 0x400;
 
+        [System.Runtime.InteropServices.DllImport("user32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         #region Internal
         /// <summary>
         /// Find data also returns the "." and ".." entries, which carry the directory bit but are
@@ -285,7 +288,9 @@ namespace GarteRen.WF.IO
             Runtime.InteropServices.ShellProvider.Shell32.SHGetFileInfo(path, 0, ref shf, (uint)System.Runtime.InteropServices.Marshal.SizeOf(shf), flags);
             if (shf.hIcon != IntPtr.Zero)
             {
-                return Icon.FromHandle(shf.hIcon);
+                Icon icon = (Icon)Icon.FromHandle(shf.hIcon).Clone();
+                DestroyIcon(shf.hIcon);
+                return icon;
             }
             else if (File.Exists(path))
             {
@@ -322,7 +327,9 @@ namespace GarteRen.WF.IO
             typeName = shf.szTypeName;
             if (shf.hIcon != IntPtr.Zero)
             {
-                return Icon.FromHandle(shf.hIcon);
+                Icon icon = (Icon)Icon.FromHandle(shf.hIcon).Clone();
+                DestroyIcon(shf.hIcon);
+                return icon;
             }
             else if (File.Exists(path))
             {
