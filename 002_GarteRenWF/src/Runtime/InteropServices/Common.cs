@@ -41,9 +41,8 @@ namespace GarteRen.WF.Runtime.InteropServices
             NativeMethods.SYSTEMTIME st = new NativeMethods.SYSTEMTIME();
 
             if (NativeMethods.VariantTimeToSystemTime(dateTime.ToOADate(), out st) && NativeMethods.SystemTimeToFileTime(ref st, out ftLocal))
-                if (NativeMethods.LocalFileTimeToFileTime(ref ftLocal, out utc) == false)
+                if (NativeMethods.LocalFileTimeToFileTime(ref ftLocal, out utc))
                 {
-                    utc = ftLocal;
                     return true;
                 }
             return false;
@@ -182,6 +181,8 @@ namespace GarteRen.WF.Runtime.InteropServices
                     throw new InvalidCastException(string.Format(System.Globalization.CultureInfo.CurrentCulture,
                         EnvironmentEx.GetResourceString("InvalidCast_CannotCoerceByRefVariant")));
             }
+            if (source.IsByRef)
+                destination.ByRef = source.ByRef;
         }
 
         internal static bool ConvertCFPicToOleStdPic(ref PropVariant propVariantClipboard,
@@ -195,7 +196,8 @@ namespace GarteRen.WF.Runtime.InteropServices
             {
                 Marshal.PtrToStructure(propVariantClipboard.pclipdata, clipData);
 
-                if ((int)clipData.pClipData == 3 /* CF_METAFILEPICT */)
+                int clipFmt = Marshal.ReadInt32(clipData.pClipData);
+                if (clipFmt == 3 /* CF_METAFILEPICT */)
                 {
                     uint headerLen = 4 + 4 + 4;
                     IntPtr emfPtr = Marshal.AllocHGlobal((int)(clipData.cbSize - headerLen));
@@ -208,8 +210,10 @@ namespace GarteRen.WF.Runtime.InteropServices
                         variantStdPicture.pdispVal = pdispPic;
                         return true;
                     }
+                    // The picture owns the block (fOwn) only when it was created.
+                    Marshal.FreeHGlobal(emfPtr);
                 }
-                else if ((int)clipData.pClipData == 8 /* CF_DIB */ || (int)clipData.pClipData == 2 /* CF_BITMAP */)
+                else if (clipFmt == 8 /* CF_DIB */ || clipFmt == 2 /* CF_BITMAP */)
                 {
                     IntPtr hBitmap;
                     NativeMethods.BITMAP bitmap = new NativeMethods.BITMAP();
@@ -326,9 +330,9 @@ namespace GarteRen.WF.Runtime.InteropServices
                 // non by_ref types
                 case VarEnum.VT_I1:
                     if (destination.IsByRef)
-                        destination.ByRef = BitConverterEx.ToIntPtr(Convert.ToChar(value));
+                        destination.ByRef = BitConverterEx.ToIntPtr(value is sbyte ? (char)(sbyte)value : Convert.ToChar(value));
                     else
-                        destination.cVal = (sbyte)Convert.ToChar(value);
+                        destination.cVal = value is sbyte ? (sbyte)value : (sbyte)Convert.ToChar(value);
                     break;
 
                 case VarEnum.VT_I2:
@@ -368,16 +372,16 @@ namespace GarteRen.WF.Runtime.InteropServices
 
                 case VarEnum.VT_INT:
                     if (destination.IsByRef)
-                        destination.ByRef = (IntPtr)Marshal.ReadInt32(value, 0);
+                        destination.ByRef = BitConverterEx.ToIntPtr(Convert.ToInt32(value));
                     else
-                        destination.intVal = (IntPtr)Marshal.ReadInt32(value, 0);
+                        destination.intVal = (IntPtr)Convert.ToInt32(value);
                     break;
 
                 case VarEnum.VT_UINT:
                     if (destination.IsByRef)
-                        destination.ByRef = (IntPtr)Marshal.ReadInt32(value, 0);
+                        destination.ByRef = BitConverterEx.ToIntPtr(Convert.ToUInt32(value));
                     else
-                        destination.uintVal = (UIntPtr)(ulong)Marshal.ReadInt32(value, 0);
+                        destination.uintVal = (UIntPtr)Convert.ToUInt32(value);
                     break;
 
                 case VarEnum.VT_BOOL:
