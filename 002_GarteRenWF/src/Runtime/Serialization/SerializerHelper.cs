@@ -25,7 +25,7 @@ namespace GarteRen.WF.Runtime.Serialization
                     if (periodIndex > -1)
                     {
                         destinationElementNamespace = element.Name.NamespaceName.Substring(0, periodIndex + 1) + destinationClassNamespace;
-                        if (element.Name.LocalName.StartsWith("ArrayOf" + sourceClassName))
+                        if (element.Name.LocalName == "ArrayOf" + sourceClassName)
                         {
                             destinationElementName = string.Format("{{{0}}}ArrayOf{1}", destinationElementNamespace, destinationClassName);
                         }
@@ -43,7 +43,7 @@ namespace GarteRen.WF.Runtime.Serialization
                 }
                 else
                 {
-                    if (element.Name.LocalName.StartsWith("ArrayOf" + sourceClassName))
+                    if (element.Name.LocalName == "ArrayOf" + sourceClassName)
                     {
                         destinationElementName = string.Format("ArrayOf{0}", destinationClassName);
                         element.Name = destinationElementName;
@@ -60,12 +60,12 @@ namespace GarteRen.WF.Runtime.Serialization
                 {
                     foreach (XAttribute attribute in element.Attributes())
                     {
-                        if (element.Name.NamespaceName.ToLower().EndsWith(sourceClassNamespace))
+                        if (attribute.IsNamespaceDeclaration && attribute.Value.EndsWith(sourceClassNamespace, StringComparison.OrdinalIgnoreCase))
                         {
-                            int periodIndex = element.Name.NamespaceName.LastIndexOf("/");
+                            int periodIndex = attribute.Value.LastIndexOf("/");
                             if (periodIndex > -1)
                             {
-                                destinationElementNamespace = element.Name.NamespaceName.Substring(0, periodIndex + 1) + destinationClassNamespace;
+                                destinationElementNamespace = attribute.Value.Substring(0, periodIndex + 1) + destinationClassNamespace;
                             }
                             else
                             {
