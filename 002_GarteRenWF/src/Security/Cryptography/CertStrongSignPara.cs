@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 
@@ -19,5 +20,10 @@ namespace GarteRen.WF.Security.Cryptography
         /// The dwInfoChoice
         /// </summary>
         public uint dwInfoChoice;
+
+        /// <summary>
+        /// The union pointer (pvInfo, pSerializedInfo or pszOID) selected by dwInfoChoice.
+        /// </summary>
+        public IntPtr pvInfo;
     }
 }
