@@ -33,6 +33,7 @@ namespace GarteRen.WF.SqlServer.Server.Smo
                     {
                         Assembly.LoadFile(smoDir);
                         isLoaded = true;
+                        break;
                     }
                     catch
                     { }
@@ -67,7 +68,7 @@ namespace GarteRen.WF.SqlServer.Server.Smo
             }
             else
             {
-                foreach (string file in GetSmoDirs(@"C:\Program Files\"))
+                foreach (string file in GetSmoDirs(@"C:\Program Files\Microsoft SQL Server\"))
                 {
                     if (File.Exists(file) && !dirs.Contains(file))
                     {
