@@ -62,9 +62,12 @@ namespace GarteRen.WF.WMI.CIMV2
 
                 using (var searcher = new ManagementObjectSearcher(managementScope, objectQuery))
                 {
-                    foreach (ManagementObject managementObject in searcher.Get())
+                    using (var results = searcher.Get())
                     {
-                        _managementObjects.Add(managementObject);
+                        foreach (ManagementObject managementObject in results)
+                        {
+                            _managementObjects.Add(managementObject);
+                        }
                     }
                 }
             }
@@ -74,12 +77,6 @@ namespace GarteRen.WF.WMI.CIMV2
             { }
             catch (Exception)
             { }
-            finally
-            {
-                // The options serve one load only. Any later LoadData call on this object connects
-                // with null options.
-                _options = null;
-            }
         }
     }
 }
