@@ -56,7 +56,11 @@ namespace GarteRen.WF.WMI.CIMV2
         public PropertyDataCollection GetProperties(Guid deviceId)
         {
             // The cache is emptied so that the rows from an earlier device id are not returned for
-            // this one.
+            // this one. The cached objects are disposed before they are dropped.
+            foreach (var managementObject in _managementObjects)
+            {
+                managementObject.Dispose();
+            }
             _managementObjects.Clear();
             // The Guid is formatted as 36 hex digits with hyphens. The leading % wildcard matches
             // any DeviceID that ends with that text.
