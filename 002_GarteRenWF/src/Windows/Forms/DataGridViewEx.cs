@@ -119,6 +119,8 @@ namespace GarteRen.WF.Windows.Forms
                     }
                     RectangleF rect = new RectangleF(e.RowBounds.Location.X + leftMarge + RowHeadersPaddingLeft, e.RowBounds.Location.Y + RowHeadersPaddingTop, dgv.RowHeadersWidth - leftMarge - RowHeadersPaddingLeft - RowHeadersPaddingRight - delimitWidth, e.RowBounds.Height - RowHeadersPaddingTop - RowHeadersPaddingBottom - delimitWidth);
                     e.Graphics.DrawString((e.RowIndex + 1).ToString(), dgv.RowHeadersDefaultCellStyle.Font, b, rect, format);
+                    b.Dispose();
+                    format.Dispose();
                 }
             }
             catch (Exception ex)
