@@ -162,5 +162,27 @@ namespace GarteRen.Tests.WF
                 Assert.Equal(60, ((DataGridViewProgressBarCell)grid.Rows[2].Cells[0]).Minimum);
             }
         }
+
+        [Fact]
+        public void ProgressBarColumn_RangePassesByAnEmptyValue()
+        {
+            using (var form = new Form())
+            {
+                var table = new DataTable();
+                table.Columns.Add("P", typeof(int));
+                table.Rows.Add(DBNull.Value);
+                table.Rows.Add(50);
+                var grid = new DataGridView { AllowUserToAddRows = false, AutoGenerateColumns = false, DataSource = table };
+                var column = new DataGridViewProgressBarColumn { Name = "P", DataPropertyName = "P" };
+                grid.Columns.Add(column);
+                form.Controls.Add(grid);
+                form.Show();
+
+                // A new range passes by a row of the table without a value and clamps the others.
+                column.Maximum = 40;
+                Assert.Equal(DBNull.Value, grid.Rows[0].Cells[0].Value);
+                Assert.Equal(40, grid.Rows[1].Cells[0].Value);
+            }
+        }
     }
 }

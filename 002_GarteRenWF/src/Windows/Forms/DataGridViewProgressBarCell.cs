@@ -115,7 +115,7 @@ namespace GarteRen.WF.Windows.Forms
             }
 
             object obj = this.GetValue(rowIndex);
-            if (obj != null)
+            if (obj != null && !(obj is DBNull))
             {
                 int value2 = Convert.ToInt32(obj);
                 int num = Constrain(value2);
@@ -150,7 +150,7 @@ namespace GarteRen.WF.Windows.Forms
             }
 
             object obj = this.GetValue(rowIndex);
-            if (obj != null)
+            if (obj != null && !(obj is DBNull))
             {
                 int value2 = Convert.ToInt32(obj);
                 int num = Constrain(value2);
@@ -341,15 +341,17 @@ namespace GarteRen.WF.Windows.Forms
             Padding padding = cellStyle.Padding;
             Rectangle barBounds = new Rectangle(cellBounds.X + inset.Left + padding.Left,
                                                 cellBounds.Y + inset.Top + padding.Top,
-                                                cellBounds.Width - inset.Right - padding.Right,
-                                                cellBounds.Height - inset.Bottom - padding.Bottom);
-            int val = Convert.ToInt32(value);
+                                                cellBounds.Width - inset.Left - padding.Left - inset.Right - padding.Right,
+                                                cellBounds.Height - inset.Top - padding.Top - inset.Bottom - padding.Bottom);
+            int val = value is DBNull ? 0 : Convert.ToInt32(value);
             if (val > 0 && val >= this.Minimum && val <= this.Maximum)
             {
                 Rectangle textBounds = new Rectangle(cellBounds.X + inset.Left + padding.Left + _progressBarBorderWidth,
                                                      cellBounds.Y + inset.Top + padding.Top + _progressBarBorderWidth,
-                                                     (((cellBounds.Width - inset.Right - padding.Right) - (_progressBarBorderWidth * 2)) * val) / this.Maximum,
-                                                     cellBounds.Height - inset.Bottom - padding.Bottom - (_progressBarBorderWidth * 2));
+                                                     this.Maximum > this.Minimum
+                                                         ? ((barBounds.Width - (_progressBarBorderWidth * 2)) * (val - this.Minimum)) / (this.Maximum - this.Minimum)
+                                                         : barBounds.Width - (_progressBarBorderWidth * 2),
+                                                     barBounds.Height - (_progressBarBorderWidth * 2));
                 ProgressBarRenderer.DrawHorizontalBar(graphics, barBounds);
                 ProgressBarRenderer.DrawHorizontalChunks(graphics, textBounds);
             }
