@@ -96,10 +96,9 @@ namespace GarteRen.WF.Windows.Forms
             if (f.WindowState == FormWindowState.Normal)
             {
                 Screen scr = Screen.FromHandle(f.Handle);
-                // Uses the bounds' width and height as coordinates, not its right and bottom
-                // edges. On a screen whose bounds start at (0,0), this puts the form just past the
-                // bottom-right corner, out of view.
-                f.Location = new Point(scr.Bounds.Width, scr.Bounds.Height);
+                // Uses the bounds' right and bottom edges as coordinates, which puts the form just
+                // past the screen's bottom-right corner, out of view.
+                f.Location = new Point(scr.Bounds.Right, scr.Bounds.Bottom);
             }
         }
 
