@@ -109,7 +109,7 @@ namespace GarteRen.WF {
         public static IntPtr ToIntPtr(UInt32 value) { return ToIntPtr(BitConverter.GetBytes(value), SIZE_OF_UINT32); }
         public static IntPtr ToIntPtr(UInt64 value) { return ToIntPtr(BitConverter.GetBytes(value), SIZE_OF_UINT64); }
         public static IntPtr ToIntPtr(decimal value) { return ToIntPtr(DecimalToBytesFast(value), SIZE_OF_DECIMAL); }
-        public static IntPtr ToIntPtr(DateTime value) { return ToIntPtr(value.Ticks); }
+        public static IntPtr ToIntPtr(DateTime value) { return ToIntPtr(value.ToBinary()); }
         public static IntPtr ToIntPtr(Byte value) { return ToIntPtr((Int16)value); }
         public static IntPtr ToIntPtr(byte[] value) { return ToIntPtr(value, SIZE_OF_BYTE * value.Length); }
 
