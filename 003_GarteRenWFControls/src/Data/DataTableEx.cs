@@ -198,7 +198,7 @@ namespace GarteRen.WF.Controls.Data
                         continue;
                     }
 
-                    outValue += Convert.ToInt16(row[columnName]);
+                    outValue = checked((short)(outValue + Convert.ToInt16(row[columnName])));
                 }
                 return true;
             }
@@ -225,7 +225,7 @@ namespace GarteRen.WF.Controls.Data
                         continue;
                     }
 
-                    outValue += Convert.ToInt32(row[columnName]);
+                    outValue = checked(outValue + Convert.ToInt32(row[columnName]));
                 }
                 return true;
             }
@@ -252,7 +252,7 @@ namespace GarteRen.WF.Controls.Data
                         continue;
                     }
 
-                    outValue += Convert.ToInt64(row[columnName]);
+                    outValue = checked(outValue + Convert.ToInt64(row[columnName]));
                 }
                 return true;
             }
@@ -306,7 +306,7 @@ namespace GarteRen.WF.Controls.Data
                         continue;
                     }
 
-                    outValue += Convert.ToUInt16(row[columnName]);
+                    outValue = checked((ushort)(outValue + Convert.ToUInt16(row[columnName])));
                 }
                 return true;
             }
@@ -333,7 +333,7 @@ namespace GarteRen.WF.Controls.Data
                         continue;
                     }
 
-                    outValue += Convert.ToUInt32(row[columnName]);
+                    outValue = checked(outValue + Convert.ToUInt32(row[columnName]));
                 }
                 return true;
             }
@@ -360,7 +360,7 @@ namespace GarteRen.WF.Controls.Data
                         continue;
                     }
 
-                    outValue += Convert.ToUInt64(row[columnName]);
+                    outValue = checked(outValue + Convert.ToUInt64(row[columnName]));
                 }
                 return true;
             }
@@ -399,7 +399,7 @@ namespace GarteRen.WF.Controls.Data
             bool allTypesIdentical = IsAllColumnDataTypeIdentical(columns);
 
             // 2) Copy the significant column to be the header
-            if (allTypesIdentical)
+            if (allTypesIdentical && columns.Length > 0)
             {
                 type = columns[0].DataType;
             }
