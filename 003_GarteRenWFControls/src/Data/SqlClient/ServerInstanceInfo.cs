@@ -35,7 +35,7 @@ namespace GarteRen.WF.Controls.Data.SqlClient
         internal ServerInstanceInfo(string serverName, string instanceName, string version, bool? isLocal) : this(serverName, instanceName, new ServerVersion(version), isLocal) { }
         internal ServerInstanceInfo(string serverName, string instanceName, ServerVersion version, bool? isLocal)
             : this((string.IsNullOrEmpty(instanceName) ? serverName : serverName + @"\" + instanceName),
-                    version, null)
+                    version, isLocal)
         { }
         
         internal ServerInstanceInfo(string serverNameInstanceName, ServerVersion version, bool? isLocal)
@@ -50,6 +50,11 @@ namespace GarteRen.WF.Controls.Data.SqlClient
             {
                 this.ServerName = parts[0];
                 this.InstanceName = parts[1];
+            }
+            else
+            {
+                this.ServerName = serverNameInstanceName;
+                this.InstanceName = string.Empty;
             }
 
             this.Version = version;
@@ -73,7 +78,7 @@ namespace GarteRen.WF.Controls.Data.SqlClient
             string regKey = String.Format(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Microsoft SQL Server");
             string value = "InstalledInstances";
             string[] returnValue = (string[])RegistryEx.GetRegistryValue(regKey, value, new string[] { }, true);
-            return returnValue;
+            return returnValue ?? new string[] { };
         }
 
         private static string GetVersion(string localInstanceName)
@@ -281,7 +286,10 @@ namespace GarteRen.WF.Controls.Data.SqlClient
                     string local = null;
                     foreach (string localInstanceName in ServerInstanceInfo.GetLocalInstances())
                     {
-                        local = string.Format(@"{0}\{1}", System.Environment.MachineName, localInstanceName);
+                        if (NormalizeName(localInstanceName).ToLower() == Environment.MachineName.ToLower())
+                            local = localInstanceName;
+                        else
+                            local = string.Format(@"{0}\{1}", System.Environment.MachineName, localInstanceName);
                         if (NamesMeanTheSame(ServerNameInstanceName, local))
                         {
                             this._isLocal = true;
