@@ -96,6 +96,10 @@ namespace GarteRen.WF.Controls.Data.SqlClient
 
         public static explicit operator Version(ServerVersion serverVersion)
         {
+            if (serverVersion.BuildNumber == -1)
+                return new Version(serverVersion.Major, serverVersion.Minor);
+            if (serverVersion.Revision == -1)
+                return new Version(serverVersion.Major, serverVersion.Minor, serverVersion.BuildNumber);
             return new Version(serverVersion.Major, serverVersion.Minor, serverVersion.BuildNumber, serverVersion.Revision);
         }
         public static bool operator >(ServerVersion v1, ServerVersion v2)
