@@ -25,12 +25,12 @@ namespace GarteRen.WF.Controls {
 		#region Private Base Support Methods
 
 		private static byte[] DecodeHexString(string hexValue) {
-			string str = hexValue;
+			string str = DiscardWhiteSpaces(hexValue, 0, hexValue.Length);
 
 			if (str.Length % 2 > 0)
 				str = "0" + str;
 
-			string inputBuffer = DiscardWhiteSpaces(str, 0, str.Length);
+			string inputBuffer = str;
 
 			uint num = (uint) inputBuffer.Length/2;
 
@@ -357,8 +357,8 @@ namespace GarteRen.WF.Controls {
 
 				decimal fractVal = decimal.Zero;
 
-				for (int i = 0; i < others.Length; i++)
-					fractVal += ((decimal) others[i]*(decimal) Math.Pow(16, -(i + 1)));
+				for (int i = others.Length - 1; i >= 0; i--)
+					fractVal = (fractVal + others[i])/16;
 
 				currentVal += fractVal;
 			}
