@@ -21,7 +21,7 @@ namespace GarteRen.WF.Controls.Design.BorderEdgesEditor
 
                 if (editorService != null)
                 {
-                    Border border = (Border)context.Instance;
+                    Border border = context.Instance as Border;
                     if (border != null)
                         _borderSidesEditorUI.VisibleInnerSitesOptions = border.CanUseMiddleLines;
                     _borderSidesEditorUI.Value = (BorderSides)value;
