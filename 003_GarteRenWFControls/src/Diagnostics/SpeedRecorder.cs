@@ -157,6 +157,10 @@ namespace GarteRen.WF.Controls.Diagnostics
                     // komunikacja
                     String x = String.Format("SPEED_RECORDER[{0}] {1} ms. [TickPoint={2}] {3}",
                         _counter++, elapsed, tickPoint, message);
+                    if (removeTimePoint)
+                    {
+                        RemoveTimePoint(tickPoint);
+                    }
                 }
                 else
                 {
