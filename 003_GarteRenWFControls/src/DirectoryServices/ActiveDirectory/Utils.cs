@@ -115,7 +115,7 @@ namespace GarteRen.WF.Controls.DirectoryServices.ActiveDirectory
             {
                 if (distinguishedName.ToLower().StartsWith("ldap"))
                 {
-                    distinguishedName = distinguishedName.Substring(7);
+                    distinguishedName = distinguishedName.Substring(distinguishedName.IndexOf("//", StringComparison.Ordinal) + 2);
                     Int32 slashPosition = distinguishedName.IndexOf('/');
                     if (slashPosition > -1)
                     {
@@ -158,7 +158,7 @@ namespace GarteRen.WF.Controls.DirectoryServices.ActiveDirectory
 
             domain = userName.Substring(0, index);
             userName = userName.Substring(index + 1);
-            userNameAndDomain = userName;
+            userNameAndDomain = domain + "\\" + userName;
         }
 
         /// <summary>
