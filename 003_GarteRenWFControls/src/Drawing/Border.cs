@@ -793,7 +793,7 @@ namespace GarteRen.WF.Controls.Drawing
 				// to zero.
 				if (_ctrl != null && !_ctrl.IsDisposed && _ctrl.Visible && !IsDisposed && Visible)
 				{
-					Draw(e.Graphics, e.ClipRectangle, Sides);
+					Draw(e.Graphics, _ctrl.ClientRectangle, Sides);
 				}
 			}
 			catch (Exception)
