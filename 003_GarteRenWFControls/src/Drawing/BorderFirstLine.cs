@@ -367,7 +367,7 @@ namespace GarteRen.WF.Controls.Drawing
 				// Assigning the same color does nothing. On a form, the value is mapped through
 				// VisualStyle.GetBorderColor with the owner's scheme and stored through the base
 				// setter. Elsewhere it is written straight into the base field without calling the
-				// base setter.
+				// base setter, and a change is raised.
 				if (base.Color != value)
 				{
 					if (Border.IsForm)
@@ -377,6 +377,7 @@ namespace GarteRen.WF.Controls.Drawing
 					else
 					{
 						base._color = value;
+						RaiseChanged(this, new EventArgs());
 					}
 				}
 			}

@@ -436,8 +436,9 @@ namespace GarteRen.WF.Controls.Drawing
                     else
                     {
                         // Off a form the base field is written directly, bypassing the base
-                        // setter, so this assignment raises no Changed event.
+                        // setter, and a change is raised.
                         _color = value;
+                        RaiseChanged(this, EventArgs.Empty);
                     }
                 }
             }

@@ -276,7 +276,7 @@ namespace GarteRen.WF.Data.SqlClient
             {
                 for (int index = 0; index < dt.Columns.Count; index++)
                 {
-                    switch (dt.Columns[index].ColumnName.ToLower())
+                    switch (dt.Columns[index].ColumnName.ToLowerInvariant())
                     {
                         case "servername":
                         case "server":

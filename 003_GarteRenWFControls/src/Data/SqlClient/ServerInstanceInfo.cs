@@ -134,7 +134,7 @@ namespace GarteRen.WF.Controls.Data.SqlClient
             foreach (DataRow instance in remoteInstances.Rows)
             {
                 for (int c = 0; c < remoteInstances.Columns.Count; c++)
-                    switch (remoteInstances.Columns[c].ColumnName.ToLower())
+                    switch (remoteInstances.Columns[c].ColumnName.ToLowerInvariant())
                     {
                         case "servername":
                         case "server":
