@@ -65,7 +65,7 @@ namespace GarteRen.WF.Controls.Drawing.Printing
                 line = Environment.NewLine;
             }
 
-            line = line + _excessText;
+            line = _excessText + line;
 
             SizeF sLine = e.Graphics.MeasureString(line, this.PrintFont,
                                                    e.MarginBounds.Width);
@@ -219,13 +219,14 @@ namespace GarteRen.WF.Controls.Drawing.Printing
 
             if (line == null && _excessText != "")
             {
-                for (; yPos < e.MarginBounds.Bottom; )
+                for (; yPos < e.MarginBounds.Bottom && _excessText != ""; )
                 {                    
                     this.PrintLine(e, ref yPos, ref line, ref exit);
                     if (exit)
                     {
                         break;
                     }
+                    line = null;
                 }
             }
 
