@@ -125,6 +125,10 @@ namespace GarteRen.WF.Controls
             switch (lvGroup.HeaderAlignment)
             {
                 case HorizontalAlignment.Left:
+                    {
+                        nativeGroup.uAlign = 1;
+                        break;
+                    }
                 case HorizontalAlignment.Center:
                     {
                         nativeGroup.uAlign = (uint)lvGroup.HeaderAlignment;
@@ -279,6 +283,8 @@ namespace GarteRen.WF.Controls
                 lvGroup.cbSize = (uint)Marshal.SizeOf(typeof(NativeMethods.LVGROUP_V6));
                 lvGroup.iGroupId = groupId;
                 lvGroup.mask = (int)NativeMethods.LVGroupMask.LVGF_STATE;
+                lvGroup.stateMask = (uint)(GroupState.LVGS_COLLAPSED | GroupState.LVGS_FOCUSED |
+                                    GroupState.LVGS_SELECTED);
                 lvGroup.state = (uint)state;
 
                 int retval = (int)NativeMethods.SendMessage(new HandleRef(_lvf, _lvf.Handle), NativeMethods.LVM_SETGROUPINFO, lvGroup.iGroupId, ref lvGroup);
