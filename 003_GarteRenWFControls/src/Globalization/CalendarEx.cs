@@ -88,9 +88,9 @@ namespace GarteRen.WF.Controls.Globalization
             CalendarWeekRule rule, DayOfWeek firstDayOfWeek)
         {
             // Calendar has no GetWeeksInYear of its own, so this call binds to the year-based
-            // extension below. dateTime.Year is the year in the Gregorian calendar, and that
-            // overload reads it as a year of the given calendar.
-            return calendar.GetWeeksInYear(dateTime.Year, rule, firstDayOfWeek);
+            // extension below. The year is taken from the given calendar, and that overload reads
+            // it as a year of the given calendar.
+            return calendar.GetWeeksInYear(calendar.GetYear(dateTime), rule, firstDayOfWeek);
         }
 
         /// <summary>
@@ -129,15 +129,15 @@ namespace GarteRen.WF.Controls.Globalization
             // zakres 'year'
             if ((year < 1) || (year > 9999))
             {
-                // The count is the week number of month 12, day 31 at 23:59:59, built in the given
-                // calendar's own terms; a calendar without such a day makes the DateTime
-                // constructor throw ArgumentOutOfRangeException. Under CalendarWeekRule.FirstDay a
+                // The count is the week number of the last day of the last month at 23:59:59, built
+                // in the given calendar's own terms. Under CalendarWeekRule.FirstDay a
                 // 365-day year always gives 53, since day 365 lies 364 days, exactly 52 weeks,
                 // after day 1. A leap year gives 53, or 54 when the first week holds a single day.
                 throw (new ArgumentOutOfRangeException("year", "Zakres parametru 'year' musi mieścić się w granicach od 1 do 9999."));
             }
             // pobranie ostatniej daty w kalendarzu
-            DateTime dateTime = new DateTime(year, 12, 31, 23, 59, 59, 0, calendar);
+            Int32 lastMonth = calendar.GetMonthsInYear(year);
+            DateTime dateTime = new DateTime(year, lastMonth, calendar.GetDaysInMonth(year, lastMonth), 23, 59, 59, 0, calendar);
             // zwracanie informacji o liczbie tygodni
             return calendar.GetWeekOfYear(dateTime, rule, firstDayOfWeek);
         }
