@@ -21,7 +21,7 @@ namespace GarteRen.WF.Controls.IO
                 ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.ArchiveEntries);
 
             ArchiveEntriesExecute(fsi, destinationFilePath, level, progressHelper,
-                bufferSize, CancellationToken.None, false);
+                bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
 
@@ -82,7 +82,7 @@ namespace GarteRen.WF.Controls.IO
             var task = ArchiveEntriesExecute(fsis, sourcePathFolderLength, destinationFilePath, level, progressHelper,
                 bufferSize, cancellationToken, async);
 
-            if (async) await task;
+            await task;
         }
 
         internal static async Task ArchiveEntriesExecute(List<FileSystemInfo> fsis, int sourcePathFolderLength,
@@ -121,6 +121,7 @@ namespace GarteRen.WF.Controls.IO
 
                                     var task = StreamEx.CopyToExecute(fs, destination, progressHelper, bufferSize, cancellationToken, async);
                                     if (async) await task;
+                                    else task.GetAwaiter().GetResult();
                                 }
                             }
                         }
