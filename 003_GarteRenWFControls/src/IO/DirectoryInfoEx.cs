@@ -246,6 +246,8 @@ namespace GarteRen.WF.Controls.IO
             Task task = ArchiveHelper.ArchiveEntriesExecute(fileInfos, sourcePathFolderLength, destinationFilePath, level, progressHelper, bufferSize, cancellationToken, async);
             if (async)
                 await task;
+            else
+                task.GetAwaiter().GetResult();
 
             return destinationFilePath;
         }
@@ -258,6 +260,8 @@ namespace GarteRen.WF.Controls.IO
             Task task = ArchiveHelper.ArchiveEntriesExecute(fileInfos, sourcePathFolderLength, destinationFilePath, level, progressHelper, bufferSize, cancellationToken, async);
             if (async)
                 await task;
+            else
+                task.GetAwaiter().GetResult();
         }
 
         internal static string GetDirName(string fullPath)

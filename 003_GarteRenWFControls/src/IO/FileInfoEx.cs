@@ -133,7 +133,7 @@ namespace GarteRen.WF.Controls.IO
         private static void CopyToWork(this FileInfo fi, string destinationFilePath, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Copy);
-            CopyToExecute(fi, destinationFilePath, ph, bufferSize, CancellationToken.None, false);
+            CopyToExecute(fi, destinationFilePath, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace GarteRen.WF.Controls.IO
         {
             StreamOperations op = (mode == CompressionMode.Compress ? StreamOperations.Compress : StreamOperations.Decompress);
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, op);
-            PackageFileExecute(fi, destinationFilePath, mode, ph, bufferSize, CancellationToken.None, false);
+            PackageFileExecute(fi, destinationFilePath, mode, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         #endregion PackageFile
@@ -203,7 +203,7 @@ namespace GarteRen.WF.Controls.IO
         private static void EncryptRijndaelManagedWork(this FileInfo fi, FileInfo destinationFile, byte[] key, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Encrypt);
-            EncryptRijndaelManagedExecute(fi, destinationFile, key, iv, ph, bufferSize, CancellationToken.None, false);
+            EncryptRijndaelManagedExecute(fi, destinationFile, key, iv, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace GarteRen.WF.Controls.IO
         private static void EncryptRijndaelManagedWork(this FileInfo fi, FileInfo destinationFile, string password, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Encrypt);
-            EncryptRijndaelManagedExecute(fi, destinationFile, password, iv, ph, bufferSize, CancellationToken.None, false);
+            EncryptRijndaelManagedExecute(fi, destinationFile, password, iv, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace GarteRen.WF.Controls.IO
         private static void DecryptRijndaelManagedWork(this FileInfo fi, FileInfo destinationFile, byte[] key, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Dectypt);
-            DecryptRijndaelManagedExecute(fi, destinationFile, key, iv, ph, bufferSize, CancellationToken.None, false);
+            DecryptRijndaelManagedExecute(fi, destinationFile, key, iv, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace GarteRen.WF.Controls.IO
         private static void DecryptRijndaelManagedWork(this FileInfo fi, FileInfo destinationFile, string password, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Dectypt);
-            DecryptRijndaelManagedExecute(fi, destinationFile, password, iv, ph, bufferSize, CancellationToken.None, false);
+            DecryptRijndaelManagedExecute(fi, destinationFile, password, iv, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         #endregion Encryption/Decryption
@@ -285,7 +285,7 @@ namespace GarteRen.WF.Controls.IO
         private static void ArchiveFileWork(this FileInfo fi, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.ArchiveFile);
-            ArchiveFileExecute(fi, destinationFilePath, level, ph, bufferSize, CancellationToken.None, false);
+            ArchiveFileExecute(fi, destinationFilePath, level, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -313,7 +313,7 @@ namespace GarteRen.WF.Controls.IO
         private static void ArchiveExtractWork(this FileInfo fi, string destinationFolderPath, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper ph = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.ArchiveExtract);
-            ArchiveExtractExecute(fi, destinationFolderPath, ph, bufferSize, CancellationToken.None, false);
+            ArchiveExtractExecute(fi, destinationFolderPath, ph, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         #endregion
@@ -340,6 +340,7 @@ namespace GarteRen.WF.Controls.IO
                 {
                     Task task = source.CopyToExecute(destination, progressHelper, bufferSize, cancellationToken, async);
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }
@@ -402,6 +403,7 @@ namespace GarteRen.WF.Controls.IO
             // task for asynchronous execution
             Task task = PackageFileExecute(fi, destinationFilePath, mode, progressHelper, bufferSize, cancellationToken, async);
             if (async) await task;
+            else task.GetAwaiter().GetResult();
 
             return destinationFilePath;
         }
@@ -433,6 +435,10 @@ namespace GarteRen.WF.Controls.IO
                             await task;
                             return;
                         }
+                        else
+                        {
+                            task.GetAwaiter().GetResult();
+                        }
                     }
                     else
                     {
@@ -441,6 +447,10 @@ namespace GarteRen.WF.Controls.IO
                         if (async)
                         {
                             await task;
+                        }
+                        else
+                        {
+                            task.GetAwaiter().GetResult();
                         }
                     }
                 }
@@ -469,6 +479,7 @@ namespace GarteRen.WF.Controls.IO
                 {
                     Task task = source.EncryptExecute<RijndaelManaged>(destination, key, iv, progressHelper, bufferSize, cancellationToken, async);
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }
@@ -504,6 +515,7 @@ namespace GarteRen.WF.Controls.IO
                 {
                     Task task = source.EncryptExecute<RijndaelManaged>(destination, password, iv, progressHelper, bufferSize, cancellationToken, async);
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }
@@ -528,6 +540,7 @@ namespace GarteRen.WF.Controls.IO
                 {
                     Task task = source.DecryptExecute<RijndaelManaged>(destination, key, iv, progressHelper, bufferSize, cancellationToken, async);
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }
@@ -552,6 +565,7 @@ namespace GarteRen.WF.Controls.IO
                 {
                     Task task = source.DecryptExecute<RijndaelManaged>(destination, password, iv, progressHelper, bufferSize, cancellationToken, async);
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }
@@ -582,6 +596,7 @@ namespace GarteRen.WF.Controls.IO
 
             Task task = ArchiveFileExecute(fi, destinationFilePath, level, progressHelper, bufferSize, cancellationToken, async);
             if (async) await task;
+            else task.GetAwaiter().GetResult();
 
             return destinationFilePath;
         }
@@ -613,6 +628,7 @@ namespace GarteRen.WF.Controls.IO
                     Task task = archive.ArchiveFile(fi, level, progressHelper, bufferSize, cancellationToken, async);
 
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }
@@ -641,6 +657,7 @@ namespace GarteRen.WF.Controls.IO
 
             Task task = ArchiveExtractExecute(fi, destinationFolderPath, progressHelper, bufferSize, cancellationToken, async);
             if (async) await task;
+            else task.GetAwaiter().GetResult();
             return destinationFolderPath;
         }
 
@@ -670,6 +687,7 @@ namespace GarteRen.WF.Controls.IO
                     Task task = archive.ArchiveExtract(destinationFolderPath, progressHelper, bufferSize, cancellationToken, async);
 
                     if (async) await task;
+                    else task.GetAwaiter().GetResult();
                 }
             }
         }

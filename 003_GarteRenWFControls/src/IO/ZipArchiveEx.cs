@@ -1,8 +1,9 @@
 /*
  * Adds one file to a ZipArchive, or extracts every entry of an archive beneath a destination
  * folder. Both pass the byte copy to StreamEx.CopyToExecute along with the shared ProgressHelper,
- * buffer size and token, and await its task only when async is true. During extraction, counts are
- * updated for each entry and the helper's Cancel flag ends the loop between entries.
+ * buffer size and token, and await its task when async is true or wait on it otherwise. During
+ * extraction, counts are updated for each entry and the helper's Cancel flag ends the loop between
+ * entries.
  */
 using System;
 using System.IO;
@@ -33,6 +34,10 @@ namespace GarteRen.WF.Controls.IO
 						// Awaiting inside the using blocks keeps both streams open until the copy
 						// completes.
 						await copyTask;
+					}
+					else
+					{
+						copyTask.GetAwaiter().GetResult();
 					}
 				}
 			}
@@ -101,6 +106,10 @@ namespace GarteRen.WF.Controls.IO
 							if (async)
 							{
 								await copyTask;
+							}
+							else
+							{
+								copyTask.GetAwaiter().GetResult();
 							}
 						}
 					}

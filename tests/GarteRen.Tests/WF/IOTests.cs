@@ -52,6 +52,32 @@ namespace GarteRen.Tests.WF
         }
 
         [Fact]
+        public void FileEncryption_WrongPasswordFailsTheDecryption()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "GarteRen.Tests.Crypt");
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var plain = new FileInfo(Path.Combine(dir, "a.txt"));
+                File.WriteAllText(plain.FullName, "The quick brown fox jumps over the lazy dog.");
+                var cipher = new FileInfo(Path.Combine(dir, "a.bin"));
+                var back = new FileInfo(Path.Combine(dir, "b.txt"));
+                byte[] iv = new byte[16];
+
+                plain.EncryptRijndaelManaged(cipher, "password one", iv);
+                cipher.DecryptRijndaelManaged(back, "password one", iv);
+                Assert.Equal(File.ReadAllText(plain.FullName), File.ReadAllText(back.FullName));
+                // The padding check of the last block fails, and the caller is told so.
+                Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(
+                    () => cipher.DecryptRijndaelManaged(back, "password two", iv));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void StreamReader_ReadsLinesLazily()
         {
             var reader = new StreamReader(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("a\r\nb\nc")));
