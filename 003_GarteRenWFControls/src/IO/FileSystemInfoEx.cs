@@ -194,13 +194,25 @@ namespace GarteRen.WF.Controls.IO
             Shell32.SHGetFileInfo(path, 0u, ref sHFILEINFO, (uint)Marshal.SizeOf(sHFILEINFO), num);
             if (sHFILEINFO.hIcon != IntPtr.Zero)
             {
-                return Icon.FromHandle(sHFILEINFO.hIcon);
+                return TakeIcon(sHFILEINFO.hIcon);
             }
             if (File.Exists(path))
             {
                 return Icon.ExtractAssociatedIcon(path);
             }
             return null;
+        }
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+        private static Icon TakeIcon(IntPtr hIcon)
+        {
+            Icon icon;
+            using (Icon tmp = Icon.FromHandle(hIcon))
+            {
+                icon = (Icon)tmp.Clone();
+            }
+            DestroyIcon(hIcon);
+            return icon;
         }
         public static Icon GetIconAndTypeName(this FileSystemInfo fsi, IconSize size, out string typeName)
         {
@@ -209,7 +221,7 @@ namespace GarteRen.WF.Controls.IO
         public static Icon GetIconAndTypeName(string path, IconSize size, out string typeName)
         {
             SHFILEINFO sHFILEINFO = default(SHFILEINFO);
-            uint num = 256u;
+            uint num = 256u | 1024u;
             typeName = "";
             if (size == IconSize.Large)
             {
@@ -223,7 +235,7 @@ namespace GarteRen.WF.Controls.IO
             typeName = sHFILEINFO.szTypeName;
             if (sHFILEINFO.hIcon != IntPtr.Zero)
             {
-                return Icon.FromHandle(sHFILEINFO.hIcon);
+                return TakeIcon(sHFILEINFO.hIcon);
             }
             if (File.Exists(path))
             {
