@@ -129,10 +129,8 @@ namespace GarteRen.WF.Controls.IO.Packaging
 					//  Check if the file is a FMTID_DocSummaryInformation type 
 					//
 					string OLE32 = "OLE32";
-					if (EnvironmentEx.Is64BitProcess)
-						OLE32 = "OLE64";
 
-					hr = (int)NativeMethods.GetProcAddress(new System.Runtime.InteropServices.HandleRef(null, NativeMethods.GetModuleHandle(OLE32)), "StgOpenStorageEx");
+					hr = NativeMethods.GetProcAddress(new System.Runtime.InteropServices.HandleRef(null, NativeMethods.GetModuleHandle(OLE32)), "StgOpenStorageEx") != IntPtr.Zero ? 0 : -1;
 
 					if (NativeMethods.Succeeded(hr))
 					{
@@ -173,8 +171,7 @@ namespace GarteRen.WF.Controls.IO.Packaging
         {
             if (saveBeforeClose)
             {
-                if (this.Save())
-                    return; 
+                this.Save();
             }
 
             if (this._summaryProperties != null)
@@ -186,6 +183,11 @@ namespace GarteRen.WF.Controls.IO.Packaging
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(this._propertySetStorage);
             if(this._storage != null)   
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(this._storage);
+
+            this._summaryProperties = null;
+            this._customProperties = null;
+            this._propertySetStorage = null;
+            this._storage = null;
 
             this.Options = FileOpenOptions.Default;
             this.IsReadyOnly = false;
