@@ -194,6 +194,13 @@ namespace GarteRen.WF.Controls.IO.Packaging
                         catch
                         {
                         }
+                        finally
+                        {
+                            if (propertySpec.ulKind == NativeMethods.PRSPEC_LPWSTR)
+                            {
+                                Marshal.FreeBSTR(propertySpec.union.lpwstr);
+                            }
+                        }
                     }
                 }
                 else if (property.IsNew || property.IsModified)
@@ -221,6 +228,11 @@ namespace GarteRen.WF.Controls.IO.Packaging
                         {
                             property.OnSaveComplete();
                             savedItems++;
+                        }
+
+                        if (propertySpec.ulKind == NativeMethods.PRSPEC_LPWSTR)
+                        {
+                            Marshal.FreeBSTR(propertySpec.union.lpwstr);
                         }
                     }
                 }
@@ -293,6 +305,7 @@ namespace GarteRen.WF.Controls.IO.Packaging
         protected bool LoadProperties(NativeMethods.IPropertySetStorage propertySetStorage, ref Guid fmtid, bool isReadOnly, FileOpenOptions dwFlags)
         {
             NativeMethods.IPropertyStorage nps = null;
+            bool result = false;
 
             MFlags = dwFlags;
             MReadOnly = isReadOnly;
@@ -302,15 +315,15 @@ namespace GarteRen.WF.Controls.IO.Packaging
             {
                 if (fmtid == IdGuid.FMTID_UserDefinedProperties)
                 {
-                    LoadPropertySetList(nps, ref MCodePageUD, MUserDefinedProperties);
+                    result = LoadPropertySetList(nps, ref MCodePageUD, MUserDefinedProperties);
                 }
                 else if (fmtid == IdGuid.FMTID_SummaryInformation)
                 {
-                    LoadPropertySetList(nps, ref MCodePageSI, MSummaryInformationProperties);
+                    result = LoadPropertySetList(nps, ref MCodePageSI, MSummaryInformationProperties);
                 }
                 else if (fmtid == IdGuid.FMTID_DocSummaryInformation)
                 {
-                    LoadPropertySetList(nps, ref MCodePageDSI, MDocSummaryInformationProperties);
+                    result = LoadPropertySetList(nps, ref MCodePageDSI, MDocSummaryInformationProperties);
                 }
                 else
                 {
@@ -326,7 +339,7 @@ namespace GarteRen.WF.Controls.IO.Packaging
                 Marshal.ReleaseComObject(nps);
             }
 
-            return false;
+            return result;
         }
 
 
