@@ -219,15 +219,16 @@ namespace GarteRen.WF.Controls.IO.Packaging
         {
             get
             {
-                // Unlike the other accessors, reading and writing use different variant types
-                // here: the getter asks GetOrAdd for a VT_DATE entry when it has to create one.
-                DocProperty p = GetOrAdd((uint)NativeMethods.IdSummaryInformation.PIDSI_EDITTIME, VarEnum.VT_DATE, MSummaryInformationProperties);
+                // The getter asks GetOrAdd for a VT_FILETIME entry when it has to create one,
+                // the same type the setter leaves behind.
+                DocProperty p = GetOrAdd((uint)NativeMethods.IdSummaryInformation.PIDSI_EDITTIME, VarEnum.VT_FILETIME, MSummaryInformationProperties);
                 if (p == null)
                     return null;
-                // The stored date is turned into a file-time count, and that count is used
-                // directly as TimeSpan ticks. Both count 100-nanosecond units, so a count of
-                // 36,000,000,000 becomes a span of one hour.
-                return TimeSpan.FromTicks(p.Value.date.ToFileTime());
+                // A loaded entry holds a date, which is turned back into its file-time count; an
+                // entry made here holds the count itself. The count is used directly as TimeSpan
+                // ticks. Both count 100-nanosecond units, so a count of 36,000,000,000 becomes a
+                // span of one hour.
+                return TimeSpan.FromTicks(p.Value.VariantType == VarEnum.VT_FILETIME ? p.Value.llVal : p.Value.date.ToFileTime());
             }
             set
             {
