@@ -71,7 +71,7 @@ namespace GarteRen.WF.Controls.IO
         static void CopyToWork(this Stream source, Stream destination, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Copy);
-            CopyToExecute(source, destination, progressHelper, bufferSize, CancellationToken.None, false);
+            CopyToExecute(source, destination, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         static byte[] ToArrayWork(this Stream source, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
@@ -88,7 +88,7 @@ namespace GarteRen.WF.Controls.IO
         static void CompressWork(this Stream source, Stream destination, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Compress);
-            CompressExecute(source, destination, progressHelper, bufferSize, CancellationToken.None, false);
+            CompressExecute(source, destination, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         static byte[] DecompressWork(this Stream source, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
@@ -99,35 +99,35 @@ namespace GarteRen.WF.Controls.IO
         static void DecompressWork(this Stream source, Stream destination, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Decompress);
-            DecompressExecute(source, destination, progressHelper, bufferSize, CancellationToken.None, false);
+            DecompressExecute(source, destination, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         static void EncryptWork<T>(this Stream streamToEncrypt, Stream streamEncrypted, byte[] key, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState) where T : SymmetricAlgorithm, new()
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Encrypt);
-            EncryptExecute<T>(streamToEncrypt, streamEncrypted, key, iv, progressHelper, bufferSize, CancellationToken.None, false);
+            EncryptExecute<T>(streamToEncrypt, streamEncrypted, key, iv, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
         static void EncryptWork<T>(this Stream streamToEncrypt, Stream streamEncrypted, string password, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState) where T : SymmetricAlgorithm, new()
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Encrypt);
-            EncryptExecute<T>(streamToEncrypt, streamEncrypted, password, iv, progressHelper, bufferSize, CancellationToken.None, false);
+            EncryptExecute<T>(streamToEncrypt, streamEncrypted, password, iv, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         static void DecryptWork<T>(this Stream cipherStream, Stream decryptedStream, byte[] key, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState) where T : SymmetricAlgorithm, new()
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Dectypt);
-            DecryptExecute<T>(cipherStream, decryptedStream, key, iv, progressHelper, bufferSize, CancellationToken.None, false);
+            DecryptExecute<T>(cipherStream, decryptedStream, key, iv, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
         static void DecryptWork<T>(this Stream cipherStream, Stream decryptedStream, string password, byte[] iv, ProgressStreamChangedEventHandler progress, int bufferSize, object userState) where T : SymmetricAlgorithm, new()
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.Dectypt);
-            DecryptExecute<T>(cipherStream, decryptedStream, password, iv, progressHelper, bufferSize, CancellationToken.None, false);
+            DecryptExecute<T>(cipherStream, decryptedStream, password, iv, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         static void ArchiveExtractWork(this Stream archiveStream, String destinationFolderPath, ProgressStreamChangedEventHandler progress, int bufferSize, object userState)
         {
             ProgressHelper progressHelper = ProgressHelper.GetDefaultProgressHelper(progress, userState, StreamOperations.ArchiveExtract);
-            ArchiveExtractExecute(archiveStream, destinationFolderPath, progressHelper, bufferSize, CancellationToken.None, false);
+            ArchiveExtractExecute(archiveStream, destinationFolderPath, progressHelper, bufferSize, CancellationToken.None, false).GetAwaiter().GetResult();
         }
 
         #endregion
@@ -202,7 +202,6 @@ namespace GarteRen.WF.Controls.IO
 
                     if (progressHelper.Cancel)
                     {
-                        cancellationToken.WaitHandle.Dispose();
                         break;
                     }
 
@@ -229,6 +228,8 @@ namespace GarteRen.WF.Controls.IO
                 //wait for task end
                 if (async)
                     await task;
+                else
+                    task.GetAwaiter().GetResult();
 
                 return destination.ToArray();
             }
@@ -242,6 +243,8 @@ namespace GarteRen.WF.Controls.IO
                 //wait for task end
                 if (async)
                     await task;
+                else
+                    task.GetAwaiter().GetResult();
 
                 return destination.ToArray();
             }
@@ -254,6 +257,8 @@ namespace GarteRen.WF.Controls.IO
                 //wait for task end
                 if (async)
                     await task;
+                else
+                    task.GetAwaiter().GetResult();
             }
         }
 
@@ -265,6 +270,8 @@ namespace GarteRen.WF.Controls.IO
                 //wait for task end
                 if (async)
                     await task;
+                else
+                    task.GetAwaiter().GetResult();
 
                 return destination.ToArray();
             }
@@ -277,6 +284,8 @@ namespace GarteRen.WF.Controls.IO
                 //wait for task end
                 if (async)
                     await task;
+                else
+                    task.GetAwaiter().GetResult();
             }
 
             //update progress
@@ -314,6 +323,8 @@ namespace GarteRen.WF.Controls.IO
                         //wait end
                         if (async)
                             await task;
+                        else
+                            task.GetAwaiter().GetResult();
 
                         cs.FlushFinalBlock();
                     }
@@ -339,6 +350,8 @@ namespace GarteRen.WF.Controls.IO
             //wait end
             if (async)
                 await task;
+            else
+                task.GetAwaiter().GetResult();
         }
 
         internal  static async Task DecryptExecute<T>(this Stream cipherStream, Stream decryptedStream, byte[] key, byte[] iv, ProgressHelper progressHelper, int bufferSize, CancellationToken cancellationToken, bool async) where T : SymmetricAlgorithm, new()
@@ -374,6 +387,8 @@ namespace GarteRen.WF.Controls.IO
                         //wait for task end
                         if (async)
                             await task;
+                        else
+                            task.GetAwaiter().GetResult();
 
                         if (decryptedStream.CanSeek) decryptedStream.Position = 0;
                     }
@@ -415,6 +430,8 @@ namespace GarteRen.WF.Controls.IO
             //wait for task end
             if (async)
                 await task;
+            else
+                task.GetAwaiter().GetResult();
         }
 
         internal  static async Task ArchiveExtractExecute(this Stream archiveStream, String destinationFolderPath, ProgressHelper progressHelper, int bufferSize, CancellationToken cancellationToken, bool async)
@@ -425,6 +442,8 @@ namespace GarteRen.WF.Controls.IO
                 //wait for task end
                 if (async)
                     await task;
+                else
+                    task.GetAwaiter().GetResult();
             }
         }
 
