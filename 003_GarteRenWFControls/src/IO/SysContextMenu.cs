@@ -161,9 +161,10 @@ namespace GarteRen.WF.Controls.IO
 
             var commands = new List<MenuItemInfo>();
 
-            if (parentFolder.GetUIObjectOf(IntPtr.Zero, pidlChilds.Length, ref pidlChilds[0], ref IdGuid.IID_IContextMenu, IntPtr.Zero, out oMenu) != 0)
+            var hr = parentFolder.GetUIObjectOf(IntPtr.Zero, pidlChilds.Length, ref pidlChilds[0], ref IdGuid.IID_IContextMenu, IntPtr.Zero, out oMenu);
+            if (hr != 0)
             {
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
 
                 return commands;
             }
@@ -240,14 +241,15 @@ namespace GarteRen.WF.Controls.IO
             IContextMenu oContextMenu = null;
             IntPtr iMenuHandle = IntPtr.Zero;
 
-            if (parentFolder.GetUIObjectOf(IntPtr.Zero,
+            var hr = parentFolder.GetUIObjectOf(IntPtr.Zero,
                                                pidlChilds.Length,
                                                ref pidlChilds[0],
                                                ref IdGuid.IID_IContextMenu,
                                                IntPtr.Zero,
-                                               out oMenu) != 0)
+                                               out oMenu);
+            if (hr != 0)
             {
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return;
             }
 
@@ -306,9 +308,10 @@ namespace GarteRen.WF.Controls.IO
                     info.hwnd = handle;
                     info.lpVerb = (IntPtr)(0xffff & (idx - 1)); // IDM_FIRST = 1
                     info.nShow = 1;
-                    if ((int)oContextMenu.InvokeCommand(ref info) != (int)NM.HRESULT.S_OK)
+                    hr = oContextMenu.InvokeCommand(ref info);
+                    if (hr != (int)NM.HRESULT.S_OK)
                     {
-                        Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                        Marshal.ThrowExceptionForHR(hr);
                     }
                 }
         
@@ -329,14 +332,15 @@ namespace GarteRen.WF.Controls.IO
             IContextMenu oContextMenu = null;
             IntPtr iMenuHandle = IntPtr.Zero;
 
-            if (parentFolder.GetUIObjectOf(IntPtr.Zero,
+            var hr = parentFolder.GetUIObjectOf(IntPtr.Zero,
                                                pidlChilds.Length,
                                                ref pidlChilds[0],
                                                ref IdGuid.IID_IContextMenu,
                                                IntPtr.Zero,
-                                               out oMenu) != 0)
+                                               out oMenu);
+            if (hr != 0)
             {
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return;
             }
 
@@ -363,9 +367,10 @@ namespace GarteRen.WF.Controls.IO
                     info.hwnd = handle;
                     info.lpVerb = (IntPtr)(0xffff & (iCommandID - 1)); // IDM_FIRST = 1
                     info.nShow = 1;
-                    if ((int)oContextMenu.InvokeCommand(ref info) != (int)NM.HRESULT.S_OK)
+                    hr = oContextMenu.InvokeCommand(ref info);
+                    if (hr != (int)NM.HRESULT.S_OK)
                     {
-                        Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                        Marshal.ThrowExceptionForHR(hr);
                     }
                 }
             }
