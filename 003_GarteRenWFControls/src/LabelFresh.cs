@@ -22,7 +22,7 @@ namespace GarteRen.WF.Controls
 
         public LabelFresh()
         {
-            ID = new Guid();
+            ID = Guid.NewGuid();
             base.DoubleBuffered = DEFAULT_DOUBLE_BUFFERED;
             base.BackColor = VisualStyle.LABEL_COLOR_SILVER;
             base.Font = (Font)DEFAULT_FONT.Clone();

@@ -36,7 +36,7 @@ namespace GarteRen.WF.Controls
 		/// </summary>
 		public TableLayoutPanelFresh()
 		{
-			ID = Guid.Empty;
+			ID = Guid.NewGuid();
 
 			DoubleBuffered = DEFAULT_DOUBLE_BUFFERED;
 			BackColor = VisualStyle.BACK_COLOR_SILVER;
