@@ -118,6 +118,14 @@ namespace GarteRen.WF.Controls {
         /// Re-entrancy guard for RefreshAppearance.
         /// </summary>
         private Boolean _refreshAppearance;
+
+        /// <summary>
+        /// Font handle last sent to the header with Header_SetFont; zero when none is held.
+        /// </summary>
+        private IntPtr _headerHfont = IntPtr.Zero;
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         
         /// <summary>
         /// Bit flags shared between WmMouseLeave, which stores 2, and DrawColumnHeader, which ORs
@@ -187,7 +195,9 @@ namespace GarteRen.WF.Controls {
                 // Assigning the very instance already held is a no-op; any other instance, even an
                 // equal one, is cloned and triggers a repaint.
                 if (!ReferenceEquals(_font, value)) {
+                    System.Drawing.Font oldFont = _font;
                     _font = (System.Drawing.Font)value.Clone();
+                    oldFont.Dispose();
                     RefreshAppearance();
                 }
             }
@@ -445,6 +455,10 @@ namespace GarteRen.WF.Controls {
             // Detaches from the native window; after this, Handle is zero and IsHandleCreated is
             // false.
             ReleaseHandle();
+            if (_headerHfont != IntPtr.Zero) {
+                DeleteObject(_headerHfont);
+                _headerHfont = IntPtr.Zero;
+            }
         }
 
         private void _border_Changed(Object sender, EventArgs e) {
@@ -511,7 +525,10 @@ namespace GarteRen.WF.Controls {
         private void SetHeaderFont(System.Drawing.Font font) {
             IntPtr hfont = font.ToHfont();
             NativeMethods.SendMessage(
-                new HandleRef(this, hfont), (int)ListViewMessages.Header_SetFont, hfont, (IntPtr)0);
+                new HandleRef(this, Handle), (int)ListViewMessages.Header_SetFont, hfont, (IntPtr)0);
+            if (_headerHfont != IntPtr.Zero)
+                DeleteObject(_headerHfont);
+            _headerHfont = hfont;
         }
 
         /// <summary>
@@ -715,9 +732,12 @@ namespace GarteRen.WF.Controls {
             // The extra constant column covers the space between the last column and the right
             // edge of the header. Example: widths 100 and 80 with a 300-pixel header give
             // (0,0,100,35), (100,0,80,35) and a constant column of (180,0,120,35).
-            if (includeConstantColumn)
+            if (includeConstantColumn) {
+                if (rectangleColumns.Length == 0)
+                    rectangleColumns = new Rectangle[columnsCount + 1];
                 rectangleColumns[columnsCount] = new Rectangle(gap, 0,
                     ClientRectangle.Width - gap, height);
+            }
             return rectangleColumns;
         }
         
@@ -911,9 +931,9 @@ namespace GarteRen.WF.Controls {
         
         /// <summary>Method that resets the font to its original value.</summary>
         public void ResetFont() {
-            // A fresh clone is assigned, so the setter always treats it as a new instance and
-            // repaints.
-            Font = (System.Drawing.Font)DEFAULT_FONT.Clone();
+            // The shared default is assigned; the setter clones it, always treats it as a new
+            // instance and repaints.
+            Font = DEFAULT_FONT;
         }
 
         private Boolean ShouldSerializeHeight() {
