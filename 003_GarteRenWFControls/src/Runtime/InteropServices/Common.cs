@@ -32,15 +32,16 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
         {
             System.Runtime.InteropServices.ComTypes.FILETIME fileTime;
             GarteRen.WF.Controls.Win32.NativeMethods.SYSTEMTIME sysTime = default(GarteRen.WF.Controls.Win32.NativeMethods.SYSTEMTIME);
-            if (GarteRen.WF.Controls.Win32.NativeMethods.VariantTimeToSystemTime(dateTime.ToOADate(), out sysTime) && GarteRen.WF.Controls.Win32.NativeMethods.SystemTimeToFileTime(ref sysTime, out fileTime) && !GarteRen.WF.Controls.Win32.NativeMethods.LocalFileTimeToFileTime(ref fileTime, out utc))
+            if (GarteRen.WF.Controls.Win32.NativeMethods.VariantTimeToSystemTime(dateTime.ToOADate(), out sysTime) && GarteRen.WF.Controls.Win32.NativeMethods.SystemTimeToFileTime(ref sysTime, out fileTime) && GarteRen.WF.Controls.Win32.NativeMethods.LocalFileTimeToFileTime(ref fileTime, out utc))
             {
-                utc = fileTime;
                 return true;
             }
             return false;
         }
         internal static void CopyData<T>(IPropVariant source, ref T destination, VarEnum vt) where T : IPropVariant
         {
+            if (source.IsByRef)
+                destination.ByRef = source.ByRef;
             switch (vt)
             {
                 case VarEnum.VT_I1:
@@ -218,7 +219,7 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
             try
             {
                 clData = (GarteRen.WF.Controls.Win32.NativeMethods.CLIPDATA)Marshal.PtrToStructure(propVariantClipboard.pclipdata, typeof(GarteRen.WF.Controls.Win32.NativeMethods.CLIPDATA));
-                if (clData.pClipData == (IntPtr)3)
+                if (Marshal.ReadInt32(clData.pClipData) == 3)
                 {
                     uint offset = 12u;
                     IntPtr hMem = Marshal.AllocHGlobal((int)(clData.cbSize - offset));
@@ -229,8 +230,9 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
                         variantStdPicture.pdispVal = pDispMetafilePic;
                         return true;
                     }
+                    Marshal.FreeHGlobal(hMem);
                 }
-                else if (clData.pClipData == (IntPtr)8 || clData.pClipData == (IntPtr)2)
+                else if (Marshal.ReadInt32(clData.pClipData) == 8 || Marshal.ReadInt32(clData.pClipData) == 2)
                 {
                     IntPtr hBitmap;
                     GarteRen.WF.Controls.Win32.NativeMethods.BITMAP bm = new GarteRen.WF.Controls.Win32.NativeMethods.BITMAP();
@@ -347,10 +349,10 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
                 case VarEnum.VT_I1:
                     if (destination.IsByRef)
                     {
-                        destination.ByRef = BitConverterEx.ToIntPtr(Convert.ToChar(value));
+                        destination.ByRef = BitConverterEx.ToIntPtr(value is sbyte ? (char)(sbyte)value : Convert.ToChar(value));
                         return;
                     }
-                    destination.cVal = (sbyte)Convert.ToChar(value);
+                    destination.cVal = value is sbyte ? (sbyte)value : (sbyte)Convert.ToChar(value);
                     return;
                 case VarEnum.VT_I2:
                     if (destination.IsByRef)
@@ -395,18 +397,18 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
                 case VarEnum.VT_INT:
                     if (destination.IsByRef)
                     {
-                        destination.ByRef = (IntPtr)Marshal.ReadInt32(value, 0);
+                        destination.ByRef = BitConverterEx.ToIntPtr(Convert.ToInt32(value));
                         return;
                     }
-                    destination.intVal = (IntPtr)Marshal.ReadInt32(value, 0);
+                    destination.intVal = (IntPtr)Convert.ToInt32(value);
                     return;
                 case VarEnum.VT_UINT:
                     if (destination.IsByRef)
                     {
-                        destination.ByRef = (IntPtr)Marshal.ReadInt32(value, 0);
+                        destination.ByRef = BitConverterEx.ToIntPtr(Convert.ToUInt32(value));
                         return;
                     }
-                    destination.uintVal = (UIntPtr)(ulong)((long)Marshal.ReadInt32(value, 0));
+                    destination.uintVal = (UIntPtr)Convert.ToUInt32(value);
                     return;
                 case VarEnum.VT_BOOL:
                     if (destination.IsByRef)
