@@ -60,7 +60,7 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
             [FieldOffset(0)]
             internal IntPtr bstrVal;
             [FieldOffset(0)]
-            internal IntPtr blob;
+            internal Blob blob;
             [FieldOffset(0)]
             internal IntPtr pszVal;
             [FieldOffset(0)]
@@ -73,6 +73,13 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
             internal IntPtr parray;
             [FieldOffset(0)]
             internal IntPtr byref;
+        }
+
+        // BLOB: the length comes first and the pointer after it, so neither overwrites the other
+        struct Blob
+        {
+            internal uint cbSize;
+            internal IntPtr pBlobData;
         }
         #endregion TypeUnion
 
@@ -645,8 +652,8 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 
         public IntPtr blob
         {
-            get { return typeUnion.unionTypes.blob; }
-            set { typeUnion.unionTypes.blob = value; }
+            get { return typeUnion.unionTypes.blob.pBlobData; }
+            set { typeUnion.unionTypes.blob.pBlobData = value; }
 
         }
 
