@@ -17,18 +17,20 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
         static ShellExplorer()
         {
             ShellProvider.IShellFolder pShellFolder;
-            if (ShellProvider.Shell32.SHGetDesktopFolder(out pShellFolder) != 0)
+            int hr = ShellProvider.Shell32.SHGetDesktopFolder(out pShellFolder);
+            if (hr != 0)
             {
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return;
             }
 
             //Get Desktop PIDL - Must be release by CoTaskMemFree();
             IntPtr pidlDesktop = IntPtr.Zero;
-            if (ShellProvider.Shell32.SHGetSpecialFolderLocation(IntPtr.Zero, 0, ref pidlDesktop) != 0)
+            hr = ShellProvider.Shell32.SHGetSpecialFolderLocation(IntPtr.Zero, 0, ref pidlDesktop);
+            if (hr != 0)
             {
                 Marshal.ReleaseComObject(pShellFolder);
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return;
             }
 
@@ -125,17 +127,19 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 
             //Get requested PIDL - Must be release by ILFree();
             IntPtr pidlSpecialFolder = IntPtr.Zero;
-            if (ShellProvider.Shell32.SHGetSpecialFolderLocation(IntPtr.Zero, (int)specialFolder, ref pidlSpecialFolder) != 0)
+            int hr = ShellProvider.Shell32.SHGetSpecialFolderLocation(IntPtr.Zero, (int)specialFolder, ref pidlSpecialFolder);
+            if (hr != 0)
             {
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return null;
             }
 
             Object specialFolderObj;
-            if (_shellDesktop.ShellFolder.BindToObject(pidlSpecialFolder, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out specialFolderObj) != 0)
+            hr = _shellDesktop.ShellFolder.BindToObject(pidlSpecialFolder, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out specialFolderObj);
+            if (hr != 0)
             {
                 ShellProvider.Shell32.ILFree(pidlSpecialFolder);
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return null;
             }
 
@@ -198,10 +202,11 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
             }
 
             Object specialFolderObj;
-            if (_shellDesktop.ShellFolder.BindToObject(pidl2, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out specialFolderObj) != 0)
+            int hr = _shellDesktop.ShellFolder.BindToObject(pidl2, IntPtr.Zero, ref IdGuid.IID_IShellFolder, out specialFolderObj);
+            if (hr != 0)
             {
                 ShellProvider.Shell32.ILFree(pidl2);
-                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
+                Marshal.ThrowExceptionForHR(hr);
                 return;
             }
 
