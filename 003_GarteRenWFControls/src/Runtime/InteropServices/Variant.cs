@@ -50,8 +50,6 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 		{
 			VarEnum vt = this.VariantType;
 
-			typeUnion.unionTypes.byref = (IntPtr)0;
-
 			if ((vt & VarEnum.VT_BYREF) != 0)
 			{
 				// This works for LPWStr and other BYREF fields.
@@ -76,6 +74,8 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 			{
 				VariantType = VarEnum.VT_EMPTY;
 			}
+
+			typeUnion.unionTypes.byref = (IntPtr)0;
 		}
 
 		/// <summary>
@@ -178,7 +178,8 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 		}
 
 		/// <summary>
-		/// The tag is set before the value is stored, and the switch runs with VT_BYREF masked off.
+		/// The tag is set before the value is stored (and again after a decimal, which overwrites
+		/// it), and the switch runs with VT_BYREF masked off.
 		/// </summary>
 		public void CopyFromIndirect(object value, VarEnum varEnum)
 		{
@@ -238,6 +239,7 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 					else
 					{
 						decVal = Convert.ToDecimal(value);
+						this.VariantType = varEnum;
 					}
 					break;
 				default:
@@ -671,13 +673,16 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 		}
 
 		/// <summary>
-		/// Reads the full 16-byte overlay at offset 0, not the union payload.
+		/// Reads the full 16-byte overlay at offset 0, not the union payload; the tag, which sits
+		/// in the decimal's reserved word, is read as zero.
 		/// </summary>
 		public decimal decVal
 		{
 			get
 			{
-				return this._decimal;
+				Variant value = this;
+				value.typeUnion.vt = 0;
+				return value._decimal;
 			}
 			set
 			{
