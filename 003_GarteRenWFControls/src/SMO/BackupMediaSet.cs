@@ -41,7 +41,7 @@ namespace GarteRen.WF.Controls.SMO
         {
             for (int i = 0; i < dr.FieldCount; i++)
             {
-                switch (dr.GetName(i).ToLower())
+                switch (dr.GetName(i).ToLowerInvariant())
                 {
                     case "media_set_id":
                         MediaSetId = dr.IsDBNull(i) ? (int?)null : dr.GetInt32(i);

@@ -72,7 +72,7 @@ namespace GarteRen.WF.Controls.SMO
             {
                 // Lowercasing lets the reader's column names match the lowercase case labels
                 // whatever casing the source returns.
-                string name = dr.GetName(j).ToLower();
+                string name = dr.GetName(j).ToLowerInvariant();
                 switch (name)
                 {
                     case "name": Name = dr.IsDBNull(j) ? null : dr.GetString(j); break;

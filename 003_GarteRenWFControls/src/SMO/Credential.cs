@@ -62,7 +62,7 @@ namespace GarteRen.WF.Controls.SMO
         {
             for (int i = 0; i < dr.FieldCount; i++)
             {
-                switch (dr.GetName(i).ToLower())
+                switch (dr.GetName(i).ToLowerInvariant())
                 {
                     case "credential_id":
                         Id = dr.IsDBNull(i) ? null : (Nullable<Int32>)dr.GetInt32(i);

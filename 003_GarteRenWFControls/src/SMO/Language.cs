@@ -62,7 +62,7 @@ namespace GarteRen.WF.Controls.SMO
 		internal override void Fill(DbDataReader dr)
 		{
 			for (var i = 0; i < dr.FieldCount; i++)
-				switch (dr.GetName(i).ToLower())
+				switch (dr.GetName(i).ToLowerInvariant())
 				{
 					case "name": Name = dr.IsDBNull(i) ? (string)null : dr.GetString(i); break;
 					case "alias": Alias = dr.IsDBNull(i) ? (string)null : dr.GetString(i); break;

@@ -48,7 +48,7 @@ namespace GarteRen.WF.Controls.SMO
         {
             for (int i = 0; i < dr.FieldCount; i++)
             {
-                switch (dr.GetName(i).ToLower())
+                switch (dr.GetName(i).ToLowerInvariant())
                 {
                     case "name":
                         Name = dr.IsDBNull(i) ? null : dr.GetString(i);
