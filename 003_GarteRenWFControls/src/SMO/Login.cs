@@ -69,7 +69,7 @@ namespace GarteRen.WF.Controls.SMO
         {
             for (int i = 0; i < dr.FieldCount; i++)
             {
-                switch (dr.GetName(i).ToLower())
+                switch (dr.GetName(i).ToLowerInvariant())
                 {
                     case "name":
                         Name = dr.IsDBNull(i) ? null : dr.GetString(i);
@@ -1052,11 +1052,11 @@ namespace GarteRen.WF.Controls.SMO
             {
                 if (DenyWindowsLogin.Value)
                 {
-                    sb.AppendFormat("DENY CONNECT SQL TO " + SqlSmoObject.MakeSqlBraket(Name));
+                    sb.Append("DENY CONNECT SQL TO " + SqlSmoObject.MakeSqlBraket(Name));
                 }
                 else
                 {
-                    sb.AppendFormat("GRANT CONNECT SQL TO " + SqlSmoObject.MakeSqlBraket(Name));
+                    sb.Append("GRANT CONNECT SQL TO " + SqlSmoObject.MakeSqlBraket(Name));
                 }
                 IncludeExists(sb, includeExists, false);
 
