@@ -146,7 +146,7 @@ namespace GarteRen.WF.Controls.SMO
         {
             for (int index = 0; index < dr.FieldCount; index++)
             {
-                switch (dr.GetName(index).ToLower())
+                switch (dr.GetName(index).ToLowerInvariant())
                 {
                     case "buildclrversionstring":
                         BuildClrVersionString = (dr.IsDBNull(index)) ? (String)null : dr.GetString(index);
@@ -542,10 +542,10 @@ namespace GarteRen.WF.Controls.SMO
                 return ExecuteNonQuery(Connection, commandText, null);
         }
 
-        public System.Threading.Tasks.Task<Int32> ExecuteNonQueryAsync(string commandText, System.Threading.CancellationToken cancellationToken)
+        public async System.Threading.Tasks.Task<Int32> ExecuteNonQueryAsync(string commandText, System.Threading.CancellationToken cancellationToken)
         {
             using (new DatabaseContextChanger(this, Connection.Database))
-                return ExecuteNonQueryAsync(Connection, commandText, (DbTransaction)null, cancellationToken);
+                return await ExecuteNonQueryAsync(Connection, commandText, (DbTransaction)null, cancellationToken);
         }
 
         #endregion
@@ -558,10 +558,10 @@ namespace GarteRen.WF.Controls.SMO
                 return ExecuteScalar(Connection, commandText, null);
         }
 
-        public System.Threading.Tasks.Task<object> ExecuteScalarAsync(string commandText, System.Threading.CancellationToken cancellationToken)
+        public async System.Threading.Tasks.Task<object> ExecuteScalarAsync(string commandText, System.Threading.CancellationToken cancellationToken)
         {
             using (new DatabaseContextChanger(this, Connection.Database))
-                return ExecuteScalarAsync(Connection, commandText, null, cancellationToken);
+                return await ExecuteScalarAsync(Connection, commandText, null, cancellationToken);
         }
 
         #endregion
