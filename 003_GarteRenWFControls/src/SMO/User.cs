@@ -307,7 +307,7 @@ namespace GarteRen.WF.Controls.SMO
         {
             for (int currentField = 0; currentField < dr.FieldCount; currentField++)
             {
-                switch (dr.GetName(currentField).ToLower())
+                switch (dr.GetName(currentField).ToLowerInvariant())
                 {
                     case "name":
                         Name = (dr.IsDBNull(currentField)) ? null : dr.GetString(currentField);
@@ -507,7 +507,7 @@ namespace GarteRen.WF.Controls.SMO
                 else
                 {
                     // sp_grantdbaccess deprecated
-                    script.AppendFormat(ci, "EXEC dbo.sp_grantdbaccess @loginame = {0}", SqlSmoObject.MakeSqlString(this.LoginName));
+                    script.AppendFormat(ci, "EXEC dbo.sp_grantdbaccess @loginame = {0}", SqlSmoObject.MakeSqlString(this.Name));
                 }
             }
             else
@@ -557,7 +557,7 @@ namespace GarteRen.WF.Controls.SMO
                 if (UserTypes.NoLogin == ut)
                 {
                     // For SQL Server object specified
-                    if (this.IsSystemObject.GetValueOrDefault(false))
+                    if (!this.IsSystemObject.GetValueOrDefault(false))
                     {
                         script.Append(extType);
                     }
@@ -599,7 +599,7 @@ namespace GarteRen.WF.Controls.SMO
                 {
                     if (ObjectEx.NullToEmpty(DefaultSchema) != ObjectEx.NullToEmpty(Copy.DefaultSchema))
                     {
-                        script.AppendFormat(ci, "ALTER USER {0} WITH DEFAULT_SCHEMA = {1}", SqlSmoObject.MakeSqlBraket(this.Name), SqlSmoObject.MakeSqlString(this.DefaultSchema));
+                        script.AppendFormat(ci, "ALTER USER {0} WITH DEFAULT_SCHEMA = {1}", SqlSmoObject.MakeSqlBraket(this.Name), SqlSmoObject.MakeSqlBraket(this.DefaultSchema));
                     }
                 }
                 else
@@ -610,8 +610,8 @@ namespace GarteRen.WF.Controls.SMO
                     if (loginType == LoginTypes.WindowsGroup && this.ServerVersion.Major >= 11)
                     {
                         loginType = LoginType;
-                        LoginTypes? copyLoginType = Copy.LoginType;
-                        if (!(loginType == copyLoginType))
+                        string copyDefaultSchema = Copy.DefaultSchema;
+                        if (!string.IsNullOrEmpty(copyDefaultSchema))
                         {
                             script.AppendFormat(ci, "ALTER USER {0} WITH DEFAULT_SCHEMA = NULL", SqlSmoObject.MakeSqlBraket(this.Name));
                         }
@@ -654,7 +654,10 @@ namespace GarteRen.WF.Controls.SMO
         private string ScriptRename(string name, string newName, bool includeExists)
         {
             StringBuilder script = new StringBuilder();
+            string currentName = Name;
+            Name = name;
             IncludeExists(script, includeExists, false);
+            Name = currentName;
             script.AppendFormat(CultureInfo.InvariantCulture, "ALTER USER {0} WITH NAME = {1}",
                 SqlSmoObject.MakeSqlBraket(name),
                 SqlSmoObject.MakeSqlBraket(newName));
