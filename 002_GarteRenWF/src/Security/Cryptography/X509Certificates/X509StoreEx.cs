@@ -87,9 +87,9 @@ namespace GarteRen.WF.Security.Cryptography.X509Certificates
         /// <seealso cref="CAPIUnsafe"/>
         public static bool RemoveStore(StoreName storeName, StoreLocation storeLocation)
         {
-            // The enum is passed as its name, e.g. StoreName.My becomes "My", and removal stays
-            // limited to empty stores.
-            return RemoveStore(storeName.ToString(), storeLocation, false);
+            // CertificateAuthority is mapped to "CA"; every other value is passed as its name, e.g.
+            // StoreName.My becomes "My", and removal stays limited to empty stores.
+            return RemoveStore(storeName == StoreName.CertificateAuthority ? "CA" : storeName.ToString(), storeLocation, false);
         }
         /// <summary>
         /// Removes a store by it's StoreName and StoreLocation.
@@ -105,11 +105,12 @@ namespace GarteRen.WF.Security.Cryptography.X509Certificates
             return RemoveStore(storeName, storeLocation, false);
         }
         /// <summary>
-        /// Converts the enum to its name text and passes the flag unchanged to the string overload.
+        /// Converts the enum to its store name ("CA" for CertificateAuthority, else its name text) and
+        /// passes the flag unchanged to the string overload.
         /// </summary>
         public static bool RemoveStore(StoreName storeName, StoreLocation storeLocation, bool removeAllCertificates)
         {
-            return RemoveStore(storeName.ToString(), storeLocation, removeAllCertificates);
+            return RemoveStore(storeName == StoreName.CertificateAuthority ? "CA" : storeName.ToString(), storeLocation, removeAllCertificates);
         }
         /// <summary>
         /// Removes a store by it's StoreName and StoreLocation.

@@ -49,7 +49,7 @@ namespace GarteRen.WF.Controls.Security.Cryptography.X509Certificates
 
         public static bool RemoveStore(StoreName storeName, StoreLocation storeLocation)
         {
-            return RemoveStore(storeName.ToString(), storeLocation);
+            return RemoveStore((storeName == StoreName.CertificateAuthority) ? "CA" : storeName.ToString(), storeLocation);
         }
 
         public static bool RemoveStore(string storeName, StoreLocation storeLocation)
@@ -59,7 +59,7 @@ namespace GarteRen.WF.Controls.Security.Cryptography.X509Certificates
 
         public static bool RemoveStore(StoreName storeName, StoreLocation storeLocation, bool removeAllCertificates)
         {
-            return RemoveStore(storeName.ToString(), storeLocation, removeAllCertificates);
+            return RemoveStore((storeName == StoreName.CertificateAuthority) ? "CA" : storeName.ToString(), storeLocation, removeAllCertificates);
         }
 
         public static bool RemoveStore(string storeName, StoreLocation storeLocation, bool removeAllCertificates)
