@@ -44,6 +44,7 @@ namespace GarteRen.WF.Controls.SqlServer.Server.Smo
                     {
                         Assembly.LoadFile(smoDir); // Microsoft.SqlServer.Smo
                         isLoaded = true;
+                        break;
                     }
                     catch
                     {
@@ -77,7 +78,7 @@ namespace GarteRen.WF.Controls.SqlServer.Server.Smo
             }
             else
             {
-                string[] dirs = GetSmoDirs(@"C:\Program Files\");
+                string[] dirs = GetSmoDirs(@"C:\Program Files\Microsoft SQL Server\");
 
                 foreach (string dir in dirs)
                 {
