@@ -661,7 +661,7 @@ namespace GarteRen.WF.Controls
 
         internal string GetStringLanguage<T>(System.Linq.Expressions.Expression<Func<T>> property, Languages language)
         {
-            var culture = this.GetCultureInfo(language);
+            var culture = language != Languages.Neutral ? this.GetCultureInfo(language) : CultureInfo.InvariantCulture;
 
             if (language != Languages.Neutral)
             {
