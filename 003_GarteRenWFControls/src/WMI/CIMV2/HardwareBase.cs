@@ -47,9 +47,12 @@ namespace GarteRen.WF.Controls.WMI.CIMV2
                 ObjectQuery query2 = new ObjectQuery(query);
                 using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query2))
                 {
-                    foreach (ManagementObject obj2 in searcher.Get())
+                    using (ManagementObjectCollection results = searcher.Get())
                     {
-                        this._managementObjects.Add(obj2);
+                        foreach (ManagementObject obj2 in results)
+                        {
+                            this._managementObjects.Add(obj2);
+                        }
                     }
                 }
             }
@@ -61,10 +64,6 @@ namespace GarteRen.WF.Controls.WMI.CIMV2
             }
             catch (Exception)
             {
-            }
-            finally
-            {
-                this._options = null;
             }
         }
     }
