@@ -25,7 +25,9 @@ namespace GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement
         protected static T[] GetNetworkProtocols<T>(ManagementObjectSearcher managementObjectSearcher) where T: NetworkProtocol
         {
             List<T> list = new List<T>();
-            foreach (ManagementObject obj2 in managementObjectSearcher.Get())
+            using (ManagementObjectCollection results = managementObjectSearcher.Get())
+            foreach (ManagementObject obj2 in results)
+            using (obj2)
             {
                 T item = (T) Activator.CreateInstance(typeof(T), true);
                 foreach (PropertyData data in obj2.Properties)
@@ -105,8 +107,10 @@ namespace GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement
                 ManagementScope scope = new ManagementScope(new ManagementPath(string.Format("\\\\{0}\\root\\Microsoft\\SqlServer", machineName)), options);
                 ObjectQuery query = new ObjectQuery("SELECT * FROM __Namespace WHERE Name LIKE 'ComputerManagement%'");
                 using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query))
+                using (ManagementObjectCollection results = searcher.Get())
                 {
-                    foreach (ManagementObject obj2 in searcher.Get())
+                    foreach (ManagementObject obj2 in results)
+                    using (obj2)
                     {
                         string queryString = string.Format("SELECT * FROM {0}", typeof(T).Name);
                         ManagementScope managementScope = new ManagementScope(new ManagementPath(string.Format("\\\\{0}\\{1}\\{2}", obj2.Path.Server, obj2.Path.NamespacePath, obj2.GetPropertyValue("Name"))), options);
@@ -122,15 +126,19 @@ namespace GarteRen.WF.Controls.WMI.Microsoft.SQLServer.ComputerManagement
                             string protocolName = "";
                             string version = "";
                             using (ManagementObjectSearcher searcher3 = new ManagementObjectSearcher(managementScope, query4))
+                            using (ManagementObjectCollection results3 = searcher3.Get())
                             {
-                                foreach (ManagementObject obj3 in searcher3.Get())
+                                foreach (ManagementObject obj3 in results3)
                                 {
-                                    fileName = Path.GetFileNameWithoutExtension(obj3.GetPropertyValue("FileName").ToString().ToLower());
-                                    protocolName = obj3.GetPropertyValue("ProtocolName").ToString().ToLower();
-                                    version = obj3.GetPropertyValue("Version").ToString();
-                                    list.Where<T>(item => (((ClientNetworkProtocol) (object) item).DLL.ToLower() == fileName) && (item.Name.ToLower() == protocolName)).ToList<T>().ForEach(delegate (T item) {
-                                        ((ClientNetworkProtocol) (object) item).Version = new Version(version);
-                                    });
+                                    using (obj3)
+                                    {
+                                        fileName = Path.GetFileNameWithoutExtension(obj3.GetPropertyValue("FileName").ToString().ToLower());
+                                        protocolName = obj3.GetPropertyValue("ProtocolName").ToString().ToLower();
+                                        version = obj3.GetPropertyValue("Version").ToString();
+                                        list.Where<T>(item => (((ClientNetworkProtocol) (object) item).DLL.ToLower() == fileName) && (item.Name.ToLower() == protocolName)).ToList<T>().ForEach(delegate (T item) {
+                                            ((ClientNetworkProtocol) (object) item).Version = new Version(version);
+                                        });
+                                    }
                                 }
                             }
                         }
