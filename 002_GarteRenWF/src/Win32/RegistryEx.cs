@@ -155,7 +155,7 @@ namespace GarteRen.WF.Win32
                 // A missing value yields the empty-array default. The cast expects a multi-string
                 // value.
                 string[] InstanceNames = (string[])RegistryEx.GetRegistryValue(Registry.LocalMachine.ToString() + @"\SOFTWARE\Microsoft\Microsoft SQL Server", "InstalledInstances", new string[] { }, true);
-                if (InstanceNames.Length > 0)
+                if (InstanceNames != null && InstanceNames.Length > 0)
                 {
                     return new List<string>(InstanceNames);
                 }

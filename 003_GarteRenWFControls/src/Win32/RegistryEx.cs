@@ -221,7 +221,7 @@ namespace GarteRen.WF.Controls.Win32
             {
                 var instances = (string[])GetRegistryValue(Registry.LocalMachine.ToString() + "\\SOFTWARE\\Microsoft\\Microsoft SQL Server",
                         "InstalledInstances", new string[0], true);
-                if (instances.Length > 0)
+                if (instances != null && instances.Length > 0)
                 {
                     return new List<string>(instances);
                 }
