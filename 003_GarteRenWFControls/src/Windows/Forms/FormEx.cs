@@ -25,7 +25,7 @@ namespace GarteRen.WF.Controls.Windows.Forms
             if (f.WindowState == FormWindowState.Normal)
             {
                 System.Drawing.Rectangle mbr = Screen.FromHandle(f.Handle).WorkingArea;   // monitor
-                f.Location = new System.Drawing.Point((mbr.Width - f.Width) / 2, (mbr.Height - f.Height) / 2);
+                f.Location = new System.Drawing.Point(mbr.X + (mbr.Width - f.Width) / 2, mbr.Y + (mbr.Height - f.Height) / 2);
             }
         }
         public static void ToWorkingArea(this Form f)
@@ -81,7 +81,7 @@ namespace GarteRen.WF.Controls.Windows.Forms
             if (f.WindowState == FormWindowState.Normal)
             {
                 Screen mbr = Screen.FromHandle(f.Handle);
-                f.Location = new System.Drawing.Point(mbr.Bounds.Width, mbr.Bounds.Height);
+                f.Location = new System.Drawing.Point(mbr.Bounds.X + mbr.Bounds.Width, mbr.Bounds.Y + mbr.Bounds.Height);
             }
         }
         public static void CorectWindowPosition(this Form f)
