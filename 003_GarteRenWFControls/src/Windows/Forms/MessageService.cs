@@ -218,6 +218,8 @@ namespace GarteRen.WF.Windows.Forms
                     if (message == null)
                         message = _resourcesExceptionManager.GetString(ResourceName);
                 }
+                else
+                    message = null;
 
                 if ((message == null) || (message == ""))
                 {
@@ -460,7 +462,7 @@ namespace GarteRen.WF.Windows.Forms
 
                 if (String.IsNullOrEmpty(caption))
                     caption = ResourcesLanguage.GetString(ResourcesLanguage.Error);
-                icon = MessageBoxIcon.Warning;
+                icon = MessageBoxIcon.Error;
             }
             Show(new MessageArgs(owner, message, caption, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1, autoCloseInterval));
         }
