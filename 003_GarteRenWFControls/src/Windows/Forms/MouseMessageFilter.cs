@@ -153,10 +153,15 @@ namespace GarteRen.WF.Controls.Windows.Forms
 		private void WmMouseMove(ref Message m)
 		{
 			if (OnGlobalMouseMove != null) {
+                Point point = new Point(Win32.NativeMethods.Util.SignedLOWORD(m.LParam),
+                    Win32.NativeMethods.Util.SignedHIWORD(m.LParam));
+                if (m.Msg == NativeMethods.WM_NCMOUSEMOVE) {
+                    point = PointToClient(point, m.HWnd);
+                }
 				OnGlobalMouseMove(m.HWnd, new MouseEventArgs(Control.MouseButtons,
                     0,
-                    Win32.NativeMethods.Util.SignedLOWORD(m.LParam),
-                    Win32.NativeMethods.Util.SignedHIWORD(m.LParam),
+                    point.X,
+                    point.Y,
                     0));
 			}
 		}
