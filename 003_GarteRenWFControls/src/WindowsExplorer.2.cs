@@ -122,8 +122,8 @@ namespace GarteRen.WF.Controls
             finally
             {
                 BackgroundWorker worker = (BackgroundWorker)sender;
-                worker.DoWork -= new DoWorkEventHandler(this.bwLoadIconTreeView_DoWork);
-                worker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.bwLoadIconTreeView_RunWorkerCompleted);
+                worker.DoWork -= new DoWorkEventHandler(this.bwCheckSubfoldersTreeView_DoWork);
+                worker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.bwChekSubfoldersTreeView_RunWorkerCompleted);
                 worker.Dispose();
                 GC.Collect();
             }
@@ -191,16 +191,23 @@ namespace GarteRen.WF.Controls
             }
             if ((result == -1) && !this.IsDisposed)
             {
-                if (info.IsFile && this._mainThreadExtensions.Contains(key))
+                try
                 {
-                    base.Invoke(new Action(() =>
+                    if (info.IsFile && this._mainThreadExtensions.Contains(key))
+                    {
+                        base.Invoke(new Action(() =>
+                        {
+                            result = this._listViewIconManager.GetIconIndex(info.FullPath, info.IsFile);
+                        }));
+                    }
+                    else
                     {
                         result = this._listViewIconManager.GetIconIndex(info.FullPath, info.IsFile);
-                    }));
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    result = this._listViewIconManager.GetIconIndex(info.FullPath, info.IsFile);
+                    result = -1;
                 }
             }
             e.Result = new object[] { info, arguments[1], result };
