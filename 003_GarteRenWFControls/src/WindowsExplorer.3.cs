@@ -541,7 +541,7 @@ namespace GarteRen.WF.Controls
 
                 // _contextMenuNavigation_Opening can determine the availability.
                 CmsNavigationOpening(new CancelEventArgs(false));
-                e.CancelEdit = !this.tsmiNavigationRename.Available;
+                e.CancelEdit |= !this.tsmiNavigationRename.Available;
             }
             catch (Exception ex) { MessageService.ShowError(this, ex, MethodInfo.GetCurrentMethod()); }
         }
