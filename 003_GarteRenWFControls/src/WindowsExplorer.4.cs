@@ -535,7 +535,7 @@ namespace GarteRen.WF.Controls
 			{
 				if (this._columnHeaderAttributesText != value)
 				{
-					this.lvf.Columns["lvcAttributes"].Text = value;
+					this.lvcAttributes.Text = value;
 					this._columnHeaderAttributesText = value;
 				}
 			}
