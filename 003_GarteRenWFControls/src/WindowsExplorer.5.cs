@@ -366,7 +366,7 @@ namespace GarteRen.WF.Controls
                             else
                             {
                                 DragEventKeyState keyState = ConvertEx.DragDropEffectsToDragEventKeyState(dropEffect);
-                                TransferElements(pathes.Cast<string>().ToArray(), destinationFullDirPath, (int)keyState, true);
+                                TransferElements(pathes.Cast<string>().ToArray(), destinationFullDirPath, (int)keyState, false);
                             }
                         }
                     });
@@ -399,7 +399,7 @@ namespace GarteRen.WF.Controls
             if (pathes.Count > 0)
             {
                 byte[] bytes = new byte[] { (byte)copyOrMove, 0, 0, 0 };
-                using (MemoryStream memoryStream = new MemoryStream())
+                MemoryStream memoryStream = new MemoryStream();
                 {
                     memoryStream.Write(bytes, 0, bytes.Length);
                     result = new DataObject();
