@@ -296,11 +296,11 @@ namespace GarteRen.WF.Controls {
                     }
                     CheckGroupNameUnidentified(keyExtension, item);
                     groupHeader = string.Format("{0} ({1})", _listViewIconManager.TypeNames[keyExtension], groupElement.Count());
-                    groups2.Add(groupHeader, keyExtension);
-                    groups.Add(groupHeader, groupElement.Select(_ => _.Id).ToArray());
+                    groups2.Add(groupHeader + "\0" + keyExtension, keyExtension);
+                    groups.Add(groupHeader + "\0" + keyExtension, groupElement.Select(_ => _.Id).ToArray());
                 }
                 foreach (var item2 in groups2) {
-                    var group = new ListViewGroup(item2.Key, HorizontalAlignment.Left);
+                    var group = new ListViewGroup(item2.Key.Substring(0, item2.Key.Length - item2.Value.Length - 1), HorizontalAlignment.Left);
                     group.Name = item2.Value;
                     lvf.AddVirtualGroup(group);
                 }
@@ -410,10 +410,12 @@ namespace GarteRen.WF.Controls {
                                 //a esta carpeta no es detectado como folder
                                 if (shellItem.IsLink) {
                                     if (shellParentItem.CSIDL == EnvironmentEx.SpecialFolder.RecycleBinFolder) {
+                                        shellItem.Dispose();
                                         continue;
                                     }
                                     pathLink = FileSystemInfoEx.GetLinkTargetPathToDirectory(path);
                                     if (String.IsNullOrEmpty(pathLink)) {
+                                        shellItem.Dispose();
                                         continue;
                                     }
                                     path = pathLink;
@@ -427,10 +429,11 @@ namespace GarteRen.WF.Controls {
                                 //Verificar los tipos correctamente y manejando enlaces
                                 var type = GetItemType(path);
                                 switch (type) {
-                                    case ExplorerItemTypes.None: continue;
-                                    case ExplorerItemTypes.MediaDevice: continue;
+                                    case ExplorerItemTypes.None: shellItem.Dispose(); continue;
+                                    case ExplorerItemTypes.MediaDevice: shellItem.Dispose(); continue;
                                 }
                                 if (type == ExplorerItemTypes.UsbDevice || type == ExplorerItemTypes.ShareFtp) {
+                                    shellItem.Dispose();
                                     continue;
                                 }
                                 if (type == ExplorerItemTypes.Computer
@@ -476,8 +479,14 @@ namespace GarteRen.WF.Controls {
                                         nodes.Add(node);
                                         node = null;
                                         shellItem = null;
+                                        for (int j = i + 1; j < count; j++) {
+                                            shellItems[j].Dispose();
+                                        }
                                         break;
                                     } else {
+                                        if (node.Tag != null) {
+                                            shellItem.Dispose();
+                                        }
                                         continue;
                                     }
                                 }
@@ -506,7 +515,7 @@ namespace GarteRen.WF.Controls {
                             .Where(item => !item.IsFile || item.IsLink)
                             .ToList();
                         if (onlyExpand) {
-                            fdis.RemoveAll(item => item.FullPath.ToLower() == onlyThisName);
+                            fdis.RemoveAll(item => item.FullPath.ToLower() != onlyThisName);
                         }
                         AddNodes(parentNode, fdis);
                         fdis.Clear();
@@ -596,7 +605,7 @@ namespace GarteRen.WF.Controls {
             while (position < count) {
                 ranges.Add(new Range(position, partCountThisOnly));
                 position += partCount;
-                partCountThisOnly = position + partCount < count ? position + partCount : count;
+                partCountThisOnly = position + partCount < count ? partCount : count - position;
             }
             return ranges;
         }
