@@ -256,7 +256,7 @@ namespace GarteRen.WF.Controls.Runtime.Serialization
         }
         public static T Deserialize<T, TSerializer>(string filePath) where TSerializer : XmlObjectSerializer
         {
-            using (Stream s = new FileStream(filePath, FileMode.Open))
+            using (Stream s = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 return Deserialize<T, TSerializer>(s);
             }
@@ -370,7 +370,7 @@ namespace GarteRen.WF.Controls.Runtime.Serialization
         public static T Deserialize<T>(string filePath)
         {
             BinaryFormatter bf = new BinaryFormatter();
-            using (Stream s = new FileStream(filePath, FileMode.Open))
+            using (Stream s = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 return ((T)bf.Deserialize(s));
             }

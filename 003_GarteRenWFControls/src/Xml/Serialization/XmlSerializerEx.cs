@@ -119,7 +119,7 @@ namespace GarteRen.WF.Controls.Xml.Serialization
         {
             XmlSerializer serializer = new XmlSerializer(typeof(T));
 
-            using (Stream stream = new FileStream(filePath, FileMode.Open))
+            using (Stream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 return (T)serializer.Deserialize(stream);
             }
