@@ -28,6 +28,21 @@ namespace GarteRen.Tests.WF
         }
 
         [Fact]
+        public void ServerVersion_WithoutBuildOrRevision_ConvertsToVersion()
+        {
+            Assert.Equal(new Version(9, 0), (Version)new ServerVersion("9.0"));
+            Assert.Equal(new Version(10, 50, 1600), (Version)new ServerVersion("10.50.1600"));
+        }
+
+        [Fact]
+        public void ServerInstanceInfo_WithoutAName_IsMade()
+        {
+            var info = new ServerInstanceInfo(new SqlConnectionStringBuilder());
+            Assert.Equal("", info.ServerName);
+            Assert.Equal("", info.InstanceName);
+        }
+
+        [Fact]
         public void ServerInstanceInfo_NamesOfTheLocalMachineMeanTheSame()
         {
             string machine = Environment.MachineName;
