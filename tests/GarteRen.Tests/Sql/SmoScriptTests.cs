@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using GarteRen.WF.Controls.SMO;
@@ -55,6 +56,62 @@ namespace GarteRen.Tests.Sql
                     "DROP USER [new]]login]",
                     "USE [master]"
                 }, altered);
+            }
+        }
+
+        [Fact]
+        public void Login_Scripts_Deny_And_Grant_Connect_For_A_Name_With_Braces()
+        {
+            using (var server = new Server(new OpenConnection()))
+            using (var login = new Login(server, @"DOMAIN\{x}") { LoginType = LoginTypes.WindowsUser, DefaultDatabase = "master", Language = "us_english", DenyWindowsLogin = true })
+            {
+                string[] created = Flatten(login.GetScripts(false, null, null, LoginCreateOptions.None, false, ScriptFormatOptions.None));
+                Assert.Contains("USE [master]\r\nDENY CONNECT SQL TO [DOMAIN\\{x}]\r\nUSE [master]", created);
+            }
+        }
+
+        [Fact]
+        public void User_Scripts_A_User_Without_Login_Then_Its_Rename_And_Default_Schema()
+        {
+            using (var server = new Server(new OpenConnection()))
+            using (var database = new Database(server, "Sales"))
+            using (var user = new User(database, "app") { UserType = UserTypes.NoLogin })
+            {
+                Assert.Equal(new[] { "USE [Sales]", "CREATE USER [app] WITHOUT LOGIN", "USE [master]" },
+                    Flatten(user.GetScripts(false, false, ScriptFormatOptions.None)));
+
+                // As loaded from the server, then renamed and given a default schema: each guard
+                // asks for the name the user has when its statement runs.
+                user.CreateCopy();
+                user.Name = "app2";
+                user.DefaultSchema = "sales";
+                Assert.Equal(new[]
+                {
+                    "USE [Sales]",
+                    "IF  EXISTS (SELECT * FROM sys.database_principals WHERE name = N'app')\r\nALTER USER [app] WITH NAME = [app2]",
+                    "IF  EXISTS (SELECT * FROM sys.database_principals WHERE name = N'app2')\r\nALTER USER [app2] WITH DEFAULT_SCHEMA = [sales]",
+                    "USE [master]"
+                }, Flatten(user.GetScripts(true, true, ScriptFormatOptions.None)));
+            }
+        }
+
+        [Fact]
+        public void Database_Reads_Its_Columns_Under_A_Turkish_Culture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
+            try
+            {
+                using (var server = new Server(new OpenConnection()))
+                using (var database = new Database(server, null))
+                {
+                    database.Fill(Row("Name", "Sales", "ID", 5, "IsSystemObject", false));
+                    Assert.Equal(new object[] { "Sales", 5, false }, new object[] { database.Name, database.Id, database.IsSystemObject });
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
