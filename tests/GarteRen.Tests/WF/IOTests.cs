@@ -52,6 +52,32 @@ namespace GarteRen.Tests.WF
         }
 
         [Fact]
+        public void FileEncryption_WrongPasswordFailsTheDecryption()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "GarteRen.Tests.Crypt");
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var plain = new FileInfo(Path.Combine(dir, "a.txt"));
+                File.WriteAllText(plain.FullName, "The quick brown fox jumps over the lazy dog.");
+                var cipher = new FileInfo(Path.Combine(dir, "a.bin"));
+                var back = new FileInfo(Path.Combine(dir, "b.txt"));
+                byte[] iv = new byte[16];
+
+                plain.EncryptRijndaelManaged(cipher, "password one", iv);
+                cipher.DecryptRijndaelManaged(back, "password one", iv);
+                Assert.Equal(File.ReadAllText(plain.FullName), File.ReadAllText(back.FullName));
+                // The padding check of the last block fails, and the caller is told so.
+                Assert.ThrowsAny<System.Security.Cryptography.CryptographicException>(
+                    () => cipher.DecryptRijndaelManaged(back, "password two", iv));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void StreamReader_ReadsLinesLazily()
         {
             var reader = new StreamReader(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("a\r\nb\nc")));
@@ -90,6 +116,24 @@ namespace GarteRen.Tests.WF
             SerializerHelper.RenameNamespace(plain.Elements(), "Item", "Old.Ns", "Thing", "New.Ns");
             Assert.Equal("Thing", plain.Root.Name);
             Assert.Equal("Other", plain.Root.Elements().Single().Name);
+        }
+
+        [Fact]
+        public void Serializer_RenamesTheNamespaceDeclarationAndOnlyTheExactArrayName()
+        {
+            XDocument doc = XDocument.Parse(
+                "<ArrayOfItemNote xmlns='http://schemas.datacontract.org/2004/07/Old.Ns' " +
+                "xmlns:i='http://www.w3.org/2001/XMLSchema-instance'><ItemNote i:nil='true'/></ArrayOfItemNote>");
+            SerializerHelper.RenameNamespace(doc.Elements(), "Item", "Old.Ns", "Thing", "New.Ns");
+            XNamespace ns = "http://schemas.datacontract.org/2004/07/New.Ns";
+            XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
+            // An array of another class keeps its name; the declaration follows the elements.
+            Assert.Equal(ns + "ArrayOfItemNote", doc.Root.Name);
+            Assert.Equal(ns.NamespaceName, doc.Root.Attribute("xmlns").Value);
+            // Other attributes keep their values.
+            Assert.Equal(xsi.NamespaceName, doc.Root.Attribute(XNamespace.Xmlns + "i").Value);
+            Assert.Equal("true", (string)doc.Root.Elements().Single().Attribute(xsi + "nil"));
+            Assert.Equal(ns + "ArrayOfItemNote", XDocument.Parse(doc.ToString()).Root.Name);
         }
     }
 }
