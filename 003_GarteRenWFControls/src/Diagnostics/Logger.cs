@@ -37,24 +37,23 @@ namespace GarteRen.WF.Controls.Diagnostics
         static Logger()
         {
             // ustawianie daty
-            DateTime d = DateTime.Now;
+            DateTime now = DateTime.Now;
             // informacja źródłowa
-            String s = Assembly.GetExecutingAssembly().Location;
-            String s1 = System.IO.Path.GetDirectoryName(s);
+            String assemblyPath = Assembly.GetExecutingAssembly().Location;
+            String assemblyDirectory = System.IO.Path.GetDirectoryName(assemblyPath);
 
             // The assembly's file name keeps its extension and becomes the prefix of the log name.
-            String s2 = System.IO.Path.GetFileName(s).Trim();            
+            String assemblyFileName = System.IO.Path.GetFileName(assemblyPath).Trim();            
 
             // The logs folder sits beside the assembly and is created when missing.
-            String s3 = System.IO.Path.Combine(s1, "logs");
-            bool l = Directory.Exists(s3);
-            if (!l) Directory.CreateDirectory(s3);
+            String logsDirectory = System.IO.Path.Combine(assemblyDirectory, "logs");
+            if (!Directory.Exists(logsDirectory)) Directory.CreateDirectory(logsDirectory);
             // The date is taken once, at initialization, so a process running past midnight keeps
             // writing to the first day's file. Month and day are not zero-padded, so month 3, day
             // 5 end the name in _3_5.txt.
-            String s4 = String.Format("{0}_{1}_{2}_{3}.txt", s2, d.Year, d.Month, d.Day);
+            String logFileName = String.Format("{0}_{1}_{2}_{3}.txt", assemblyFileName, now.Year, now.Month, now.Day);
             // finisz
-            _logFilePath = Path.Combine(s3, s4);
+            _logFilePath = Path.Combine(logsDirectory, logFileName);
         }
         #endregion
 

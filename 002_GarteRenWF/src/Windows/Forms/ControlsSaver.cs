@@ -189,12 +189,12 @@ namespace GarteRen.WF.Windows.Forms {
             VerifyObjectDisposedException();
             // Always builds a non-null list, even when the array is null or empty. An empty list
             // still routes to the variant that checks exclusions.
-            List<Control> l = new List<Control>();
+            List<Control> ignoredControls = new List<Control>();
             if (ignoreControls != null && ignoreControls.Length > 0)
             {
-                l.AddRange(ignoreControls);
+                ignoredControls.AddRange(ignoreControls);
             }
-            Disabled(controls, l, (List<Type>)null);
+            Disabled(controls, ignoredControls, (List<Type>)null);
         }
         /// <summary> 
         /// Metodo que guarda el estado de los controles y desactiva la colección de controles 
@@ -218,12 +218,12 @@ namespace GarteRen.WF.Windows.Forms {
             VerifyObjectDisposedException();
             // Same conversion as the Control[] overload: a null or empty array becomes an empty,
             // non-null List<Type>.
-            List<Type> l = new List<Type>();
+            List<Type> ignoredTypes = new List<Type>();
             if (ignoreTypeControls != null && ignoreTypeControls.Length > 0)
             {
-                l.AddRange(ignoreTypeControls);
+                ignoredTypes.AddRange(ignoreTypeControls);
             }
-            Disabled(controls, (List<Control>)null, l);
+            Disabled(controls, (List<Control>)null, ignoredTypes);
         }
         /// <summary> 
         /// Metodo que guarda el estado de los controles y desactiva la colección de controles 
@@ -237,17 +237,17 @@ namespace GarteRen.WF.Windows.Forms {
             VerifyObjectDisposedException();
             // Both arrays become non-null lists, so this overload always reaches the four-argument
             // ChangeEnabled walk.
-            List<Control> l = new List<Control>();
+            List<Control> ignoredControls = new List<Control>();
             if (ignoreControls != null && ignoreControls.Length > 0)
             {
-                l.AddRange(ignoreControls);
+                ignoredControls.AddRange(ignoreControls);
             }
-            List<Type> l1 = new List<Type>();
+            List<Type> ignoredTypes = new List<Type>();
             if (ignoreTypeControls != null && ignoreTypeControls.Length > 0)
             {
-                l1.AddRange(ignoreTypeControls);
+                ignoredTypes.AddRange(ignoreTypeControls);
             }
-            Disabled(controls, l, l1);
+            Disabled(controls, ignoredControls, ignoredTypes);
         }
         /// <summary> 
         /// Metodo que guarda el estado de los controles y desactiva la colección de controles 
