@@ -88,9 +88,7 @@ namespace GarteRen.WF.WMI.CIMV2
             {
                 // A missing row, a null ProcessorId or a failed query all end in the catch and
                 // return an empty string.
-                var value = GetProperties(deviceId)["ProcessorId"].Value.ToString().Trim();
-
-                return value;
+                return GetProperties(deviceId)["ProcessorId"].Value.ToString().Trim();
             }
             catch(Exception)
             {
