@@ -133,11 +133,11 @@ namespace GarteRen.WF.Controls
             this.tsbScript.Text = _btnScriptText;
 
             this.scUserMapping.SplitterDistance = 70;
-            this.dgvServerRoles.ColumnHeadersHeight = 35;
-            this.dgvServerRoles.RowTemplate.Height = 25;
-            this.dgvUsersMapped.ColumnHeadersHeight = 35;
-            this.dgvUsersMapped.RowTemplate.Height = 25;
-            this.dgvDatabaseRoles.ColumnHeadersHeight = 35;
+            this.dgvServerRoles.ColumnHeadersHeight = DEFAULT_DGV_COLUMN_HEADERS_HEIGHT;
+            this.dgvServerRoles.RowTemplate.Height = DEFAULT_DGV_ROW_TEMPLATE_HEIGHT;
+            this.dgvUsersMapped.ColumnHeadersHeight = DEFAULT_DGV_COLUMN_HEADERS_HEIGHT;
+            this.dgvUsersMapped.RowTemplate.Height = DEFAULT_DGV_ROW_TEMPLATE_HEIGHT;
+            this.dgvDatabaseRoles.ColumnHeadersHeight = DEFAULT_DGV_COLUMN_HEADERS_HEIGHT;
             this.dgvDatabaseRoles.RowTemplate.Height = 25;
 
             Lock(!this.DesignMode);

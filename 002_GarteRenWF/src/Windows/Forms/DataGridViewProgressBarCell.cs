@@ -22,7 +22,7 @@ namespace GarteRen.WF.Windows.Forms
         internal const DataGridViewContentAlignment DATAGRIDVIEWPROGRESSBARCELL_defaultCellStyleAlignment = DataGridViewContentAlignment.MiddleCenter;
         internal const bool DATAGRIDVIEWPROGRESSBARCELL_defaultValueTextVisible = true;
 
-        private int _minimum = 0;
+        private int _minimum = DATAGRIDVIEWPROGRESSBARCELL_defaultMinimum;
         private int _maximum = DATAGRIDVIEWPROGRESSBARCELL_defaultMaximum;
         private bool _valueTextVisible = DATAGRIDVIEWPROGRESSBARCELL_defaultValueTextVisible;
 

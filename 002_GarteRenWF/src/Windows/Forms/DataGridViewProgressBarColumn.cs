@@ -55,12 +55,12 @@ namespace GarteRen.WF.Windows.Forms
         /// </summary>
         private bool ShouldSerializeMaximum()
         {
-            return !(this.Maximum.Equals(100));
+            return !(this.Maximum.Equals(DataGridViewProgressBarCell.DATAGRIDVIEWPROGRESSBARCELL_defaultMaximum));
         }
 
         private bool ShouldSerializeMinimum()
         {
-            return !(this.Minimum.Equals(0));
+            return !(this.Minimum.Equals(DataGridViewProgressBarCell.DATAGRIDVIEWPROGRESSBARCELL_defaultMinimum));
         }
 
         /// <summary>
