@@ -154,7 +154,7 @@ namespace GarteRen.WF.Controls.IO
         public static void ArchiveEntries(FileSystemInfo[] fsi, string destinationFilePath)
         {
             ArchiveEntriesWork(fsi, destinationFilePath, CompressionLevel.Optimal, 
-                null, 8192, null);
+                null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
 
@@ -167,7 +167,7 @@ namespace GarteRen.WF.Controls.IO
         public static void ArchiveEntries(FileSystemInfo[] fsi, string destinationFilePath,
             ProgressStreamChangedEventHandler progress)
         {
-            ArchiveEntriesWork(fsi, destinationFilePath, CompressionLevel.Optimal, progress, 8192, null);
+            ArchiveEntriesWork(fsi, destinationFilePath, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace GarteRen.WF.Controls.IO
         public static async Task ArchiveEntriesAsync(FileSystemInfo[] fsi, string destinationFilePath)
         {
             await ArchiveEntriesAsyncWork(fsi, destinationFilePath, CompressionLevel.Optimal,
-                null, 8192, null, CancellationToken.None);
+                null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null, CancellationToken.None);
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace GarteRen.WF.Controls.IO
             ProgressStreamChangedEventHandler progress)
         {
             await ArchiveEntriesAsyncWork(fsi, destinationFilePath, CompressionLevel.Optimal,
-                progress, 8192, null, CancellationToken.None);
+                progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null, CancellationToken.None);
         }
 
         /// <summary>

@@ -306,11 +306,11 @@ namespace GarteRen.WF.Controls.IO
  
         public static void CopyTo(this DirectoryInfo di, string destinationDirectory, bool continueError)
         {
-            CopyToWork(di, destinationDirectory, continueError, null, 8192, null);
+            CopyToWork(di, destinationDirectory, continueError, null, StreamEx.COPY_DATA_BUFFER_SIZE, null);
         }
         public static void CopyTo(this DirectoryInfo di, string destinationDirectory, bool continueError, ProgressStreamChangedEventHandler progress)
         {
-            CopyToWork(di, destinationDirectory, continueError, progress, 8192, null);
+            CopyToWork(di, destinationDirectory, continueError, progress, StreamEx.COPY_DATA_BUFFER_SIZE, null);
         }
         public static void CopyTo(this DirectoryInfo di, string destinationDirectory, bool continueError, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -319,15 +319,15 @@ namespace GarteRen.WF.Controls.IO
 
         public static string ArchiveFolder(this DirectoryInfo di)
         {
-            return ArchiveFolderWork(di, CompressionLevel.Optimal, null, 8192, null);
+            return ArchiveFolderWork(di, CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static string ArchiveFolder(this DirectoryInfo di, CompressionLevel level)
         {
-            return ArchiveFolderWork(di, level, null, 8192, null);
+            return ArchiveFolderWork(di, level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static string ArchiveFolder(this DirectoryInfo di, ProgressStreamChangedEventHandler progress)
         {
-            return ArchiveFolderWork(di, CompressionLevel.Optimal, progress, 8192, null);
+            return ArchiveFolderWork(di, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static string ArchiveFolder(this DirectoryInfo di, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -335,7 +335,7 @@ namespace GarteRen.WF.Controls.IO
         }
         public static string ArchiveFolder(this DirectoryInfo di, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            return ArchiveFolderWork(di, level, progress, 8192, null);
+            return ArchiveFolderWork(di, level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static string ArchiveFolder(this DirectoryInfo di, CompressionLevel level, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -343,11 +343,11 @@ namespace GarteRen.WF.Controls.IO
         }
         public static void ArchiveFolder(this DirectoryInfo di, string destinationFilePath)
         {
-            ArchiveFolderWork(di, destinationFilePath, CompressionLevel.Optimal, null, 8192, null);
+            ArchiveFolderWork(di, destinationFilePath, CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static void ArchiveFolder(this DirectoryInfo di, string destinationFilePath, ProgressStreamChangedEventHandler progress)
         {
-            ArchiveFolderWork(di, destinationFilePath, CompressionLevel.Optimal, progress, 8192, null);
+            ArchiveFolderWork(di, destinationFilePath, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static void ArchiveFolder(this DirectoryInfo di, string destinationFilePath, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -355,11 +355,11 @@ namespace GarteRen.WF.Controls.IO
         }
         public static void ArchiveFolder(this DirectoryInfo di, string destinationFilePath, CompressionLevel level)
         {
-            ArchiveFolderWork(di, destinationFilePath, level, null, 8192, null);
+            ArchiveFolderWork(di, destinationFilePath, level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static void ArchiveFolder(this DirectoryInfo di, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            ArchiveFolderWork(di, destinationFilePath, level, progress, 8192, null);
+            ArchiveFolderWork(di, destinationFilePath, level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
         public static void ArchiveFolder(this DirectoryInfo di, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -627,11 +627,11 @@ namespace GarteRen.WF.Controls.IO
         
         public static async Task CopyToAsync(this DirectoryInfo di, string destinationDirectory, bool continueError)
         {
-            await CopyToAsyncWork(di, destinationDirectory, continueError, null, 8192, CancellationToken.None, null);
+            await CopyToAsyncWork(di, destinationDirectory, continueError, null, StreamEx.COPY_DATA_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task CopyToAsync(this DirectoryInfo di, string destinationDirectory, bool continueError, ProgressStreamChangedEventHandler progress)
         {
-            await CopyToAsyncWork(di, destinationDirectory, continueError, progress, 8192, CancellationToken.None, null);
+            await CopyToAsyncWork(di, destinationDirectory, continueError, progress, StreamEx.COPY_DATA_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task CopyToAsync(this DirectoryInfo di, string destinationDirectory, bool continueError, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -640,15 +640,15 @@ namespace GarteRen.WF.Controls.IO
 
         public static async Task<string> ArchiveFolderAsync(this DirectoryInfo di)
         {
-            return await ArchiveFolderAsyncWork(di, CompressionLevel.Optimal, null, 8192, CancellationToken.None, null);
+            return await ArchiveFolderAsyncWork(di, CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task<string> ArchiveFolderAsync(this DirectoryInfo di, CompressionLevel level)
         {
-            return await ArchiveFolderAsyncWork(di, level, null, 8192, CancellationToken.None, null);
+            return await ArchiveFolderAsyncWork(di, level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task<string> ArchiveFolderAsync(this DirectoryInfo di, ProgressStreamChangedEventHandler progress)
         {
-            return await ArchiveFolderAsyncWork(di, CompressionLevel.Optimal, progress, 8192, CancellationToken.None, null);
+            return await ArchiveFolderAsyncWork(di, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task<string> ArchiveFolderAsync(this DirectoryInfo di, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -656,7 +656,7 @@ namespace GarteRen.WF.Controls.IO
         }
         public static async Task<string> ArchiveFolderAsync(this DirectoryInfo di, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            return await ArchiveFolderAsyncWork(di, level, progress, 8192, CancellationToken.None, null);
+            return await ArchiveFolderAsyncWork(di, level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task<string> ArchiveFolderAsync(this DirectoryInfo di, CompressionLevel level, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -664,11 +664,11 @@ namespace GarteRen.WF.Controls.IO
         }
         public static async Task ArchiveFolderAsync(this DirectoryInfo di, string destinationFilePath)
         {
-            await ArchiveFolderAsyncWork(di, destinationFilePath, CompressionLevel.Optimal, null, 8192, CancellationToken.None, null);
+            await ArchiveFolderAsyncWork(di, destinationFilePath, CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task ArchiveFolderAsync(this DirectoryInfo di, string destinationFilePath, ProgressStreamChangedEventHandler progress)
         {
-            await ArchiveFolderAsyncWork(di, destinationFilePath, CompressionLevel.Optimal, progress, 8192, CancellationToken.None, null);
+            await ArchiveFolderAsyncWork(di, destinationFilePath, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task ArchiveFolderAsync(this DirectoryInfo di, string destinationFilePath, ProgressStreamChangedEventHandler progress, int bufferSize)
         {
@@ -676,11 +676,11 @@ namespace GarteRen.WF.Controls.IO
         }
         public static async Task ArchiveFolderAsync(this DirectoryInfo di, string destinationFilePath, CompressionLevel level)
         {
-            await ArchiveFolderAsyncWork(di, destinationFilePath, level, null, 8192, CancellationToken.None, null);
+            await ArchiveFolderAsyncWork(di, destinationFilePath, level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task ArchiveFolderAsync(this DirectoryInfo di, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            await ArchiveFolderAsyncWork(di, destinationFilePath, level, progress, 8192, CancellationToken.None, null);
+            await ArchiveFolderAsyncWork(di, destinationFilePath, level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
         public static async Task ArchiveFolderAsync(this DirectoryInfo di, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress, int bufferSize)
         {

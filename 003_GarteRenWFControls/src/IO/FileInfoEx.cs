@@ -26,7 +26,7 @@ namespace GarteRen.WF.Controls.IO
         [SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", MessageId = "int")]
         private static int GetBufferSize(CompressionMode mode)
         {
-            return (mode == CompressionMode.Compress ? 8192 : 65536);
+            return (mode == CompressionMode.Compress ? StreamEx.COMPERSS_BUFFER_SIZE : StreamEx.DECOMPERSS_BUFFER_SIZE);
         }
 
         #endregion SecureContainer helpers
@@ -707,7 +707,7 @@ namespace GarteRen.WF.Controls.IO
             // Create a new non-conflicting full file path name
             string destinationFilePath = PathEx.GenerateSequentialFileName(fi.FullName);
 
-            CopyToWork(fi, destinationFilePath, progress, 8192, null);
+            CopyToWork(fi, destinationFilePath, progress, StreamEx.COPY_DATA_BUFFER_SIZE, null);
             return destinationFilePath;
         }
 
@@ -737,7 +737,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void CopyTo(this FileInfo fi, string destinationFilePath, ProgressStreamChangedEventHandler progress)
         {
-            CopyToWork(fi, destinationFilePath, progress, 8192, null);
+            CopyToWork(fi, destinationFilePath, progress, StreamEx.COPY_DATA_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -761,7 +761,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static byte[] ToArray(this FileInfo fi)
         {
-            return fi.ToArrayWork(null, 8192, null);
+            return fi.ToArrayWork(null, StreamEx.COPY_DATA_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -773,7 +773,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static byte[] ToArray(this FileInfo fi, ProgressStreamChangedEventHandler progress)
         {
-            return fi.ToArrayWork(progress, 8192, null);
+            return fi.ToArrayWork(progress, StreamEx.COPY_DATA_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1148,7 +1148,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static string ArchiveFile(this FileInfo fi)
         {
-            return fi.ArchiveFileWork(CompressionLevel.Optimal, null, 8192, null);
+            return fi.ArchiveFileWork(CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1160,7 +1160,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static string ArchiveFile(this FileInfo fi, CompressionLevel level)
         {
-            return fi.ArchiveFileWork(level, null, 8192, null);
+            return fi.ArchiveFileWork(level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1172,7 +1172,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static string ArchiveFile(this FileInfo fi, ProgressStreamChangedEventHandler progress)
         {
-            return fi.ArchiveFileWork(CompressionLevel.Optimal, progress, 8192, null);
+            return fi.ArchiveFileWork(CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1198,7 +1198,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static string ArchiveFile(this FileInfo fi, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            return fi.ArchiveFileWork(level, progress, 8192, null);
+            return fi.ArchiveFileWork(level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1223,7 +1223,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void ArchiveFile(this FileInfo fi, string destinationFilePath)
         {
-            fi.ArchiveFileWork(destinationFilePath, CompressionLevel.Optimal, null, 8192, null);
+            fi.ArchiveFileWork(destinationFilePath, CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1235,7 +1235,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void ArchiveFile(this FileInfo fi, string destinationFilePath, ProgressStreamChangedEventHandler progress)
         {
-            fi.ArchiveFileWork(destinationFilePath, CompressionLevel.Optimal, progress, 8192, null);
+            fi.ArchiveFileWork(destinationFilePath, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1260,7 +1260,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void ArchiveFile(this FileInfo fi, string destinationFilePath, CompressionLevel level)
         {
-            fi.ArchiveFileWork(destinationFilePath, level, null, 8192, null);
+            fi.ArchiveFileWork(destinationFilePath, level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1273,7 +1273,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void ArchiveFile(this FileInfo fi, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            fi.ArchiveFileWork(destinationFilePath, level, progress, 8192, null);
+            fi.ArchiveFileWork(destinationFilePath, level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1298,7 +1298,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static string ArchiveExtract(this FileInfo fi)
         {
-            return fi.ArchiveExtractWork(null, 65536, null);
+            return fi.ArchiveExtractWork(null, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1310,7 +1310,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static string ArchiveExtract(this FileInfo fi, ProgressStreamChangedEventHandler progress)
         {
-            return fi.ArchiveExtractWork(progress, 65536, null);
+            return fi.ArchiveExtractWork(progress, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1334,7 +1334,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void ArchiveExtract(this FileInfo fi, string destinationFolderPath)
         {
-            fi.ArchiveExtractWork(destinationFolderPath, null, 65536, null);
+            fi.ArchiveExtractWork(destinationFolderPath, null, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1346,7 +1346,7 @@ namespace GarteRen.WF.Controls.IO
         /// <exception cref="System.ObjectDisposedException">Object was disposed with buffered operations pending.</exception>
         public static void ArchiveExtract(this FileInfo fi, string destinationFolderPath, ProgressStreamChangedEventHandler progress)
         {
-            fi.ArchiveExtractWork(destinationFolderPath, progress, 65536, null);
+            fi.ArchiveExtractWork(destinationFolderPath, progress, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, null);
         }
 
         /// <summary>
@@ -1724,7 +1724,7 @@ namespace GarteRen.WF.Controls.IO
             // Create a new non-conflicting full file path name
             string destinationFilePath = PathEx.GenerateSequentialFileName(fi.FullName);
 
-            await CopyToAsyncWork(fi, destinationFilePath, progress, 8192, CancellationToken.None, null);
+            await CopyToAsyncWork(fi, destinationFilePath, progress, StreamEx.COPY_DATA_BUFFER_SIZE, CancellationToken.None, null);
             return destinationFilePath;
         }
 
@@ -1752,7 +1752,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="progress">The event object to report the progress to.</param>
         public static async Task CopyToAsync(this FileInfo fi, string destinationFilePath, ProgressStreamChangedEventHandler progress)
         {
-            await CopyToAsyncWork(fi, destinationFilePath, progress, 8192, CancellationToken.None, null);
+            await CopyToAsyncWork(fi, destinationFilePath, progress, StreamEx.COPY_DATA_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -1774,7 +1774,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns a contents of the specified file as a byte array.</returns>
         public static async Task<byte[]> ToArrayAsync(this FileInfo fi)
         {
-            return await fi.ToArrayAsyncWork(null, 8192, CancellationToken.None, null);
+            return await fi.ToArrayAsyncWork(null, StreamEx.COPY_DATA_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -1785,7 +1785,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns a contents of the specified file as a byte array.</returns>
         public static async Task<byte[]> ToArrayAsync(this FileInfo fi, ProgressStreamChangedEventHandler progress)
         {
-            return await fi.ToArrayAsyncWork(progress, 8192, CancellationToken.None, null);
+            return await fi.ToArrayAsyncWork(progress, StreamEx.COPY_DATA_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2158,7 +2158,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns the full archive file path as a string.</returns>
         public static async Task<string> ArchiveFileAsync(this FileInfo fi)
         {
-            return await fi.ArchiveFileAsyncWork(CompressionLevel.Optimal, null, 8192, CancellationToken.None, null);
+            return await fi.ArchiveFileAsyncWork(CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2169,7 +2169,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns the full archive file path as a string.</returns>
         public static async Task<string> ArchiveFileAsync(this FileInfo fi, CompressionLevel level)
         {
-            return await fi.ArchiveFileAsyncWork(level, null, 8192, CancellationToken.None, null);
+            return await fi.ArchiveFileAsyncWork(level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2180,7 +2180,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns the full archive file path as a string.</returns>
         public static async Task<string> ArchiveFileAsync(this FileInfo fi, ProgressStreamChangedEventHandler progress)
         {
-            return await fi.ArchiveFileAsyncWork(CompressionLevel.Optimal, progress, 8192, CancellationToken.None, null);
+            return await fi.ArchiveFileAsyncWork(CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2204,7 +2204,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns the full archive file path as a string.</returns>
         public static async Task<string> ArchiveFileAsync(this FileInfo fi, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            return await fi.ArchiveFileAsyncWork(level, progress, 8192, CancellationToken.None, null);
+            return await fi.ArchiveFileAsyncWork(level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2227,7 +2227,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="destinationFilePath">The destination file path.</param>
         public static async Task ArchiveFileAsync(this FileInfo fi, string destinationFilePath)
         {
-            await fi.ArchiveFileAsyncWork(destinationFilePath, CompressionLevel.Optimal, null, 8192, CancellationToken.None, null);
+            await fi.ArchiveFileAsyncWork(destinationFilePath, CompressionLevel.Optimal, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2238,7 +2238,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="progress">The event object to report the progress to.</param>
         public static async Task ArchiveFileAsync(this FileInfo fi, string destinationFilePath, ProgressStreamChangedEventHandler progress)
         {
-            await fi.ArchiveFileAsyncWork(destinationFilePath, CompressionLevel.Optimal, progress, 8192, CancellationToken.None, null);
+            await fi.ArchiveFileAsyncWork(destinationFilePath, CompressionLevel.Optimal, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2261,7 +2261,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="level">The compression level.</param>
         public static async Task ArchiveFileAsync(this FileInfo fi, string destinationFilePath, CompressionLevel level)
         {
-            await fi.ArchiveFileAsyncWork(destinationFilePath, level, null, 8192, CancellationToken.None, null);
+            await fi.ArchiveFileAsyncWork(destinationFilePath, level, null, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2273,7 +2273,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="progress">The event object to report the progress to.</param>
         public static async Task ArchiveFileAsync(this FileInfo fi, string destinationFilePath, CompressionLevel level, ProgressStreamChangedEventHandler progress)
         {
-            await fi.ArchiveFileAsyncWork(destinationFilePath, level, progress, 8192, CancellationToken.None, null);
+            await fi.ArchiveFileAsyncWork(destinationFilePath, level, progress, ZipArchiveEx.ARCHIVE_CREATE_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2296,7 +2296,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns the extracted folder full path as a string.</returns>
         public static async Task<string> ArchiveExtractAsync(this FileInfo fi)
         {
-            return await fi.ArchiveExtractAsyncWork(null, 65536, CancellationToken.None, null);
+            return await fi.ArchiveExtractAsyncWork(null, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2307,7 +2307,7 @@ namespace GarteRen.WF.Controls.IO
         /// <returns>Returns the extracted folder full path as a string.</returns>
         public static async Task<string> ArchiveExtractAsync(this FileInfo fi, ProgressStreamChangedEventHandler progress)
         {
-            return await fi.ArchiveExtractAsyncWork(progress, 65536, CancellationToken.None, null);
+            return await fi.ArchiveExtractAsyncWork(progress, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2329,7 +2329,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="destinationFolderPath">The destination folder where the archival files will be extracted to.</param>
         public static async Task ArchiveExtractAsync(this FileInfo fi, string destinationFolderPath)
         {
-            await fi.ArchiveExtractAsyncWork(destinationFolderPath, null, 65536, CancellationToken.None, null);
+            await fi.ArchiveExtractAsyncWork(destinationFolderPath, null, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
@@ -2340,7 +2340,7 @@ namespace GarteRen.WF.Controls.IO
         /// <param name="progress">The event object to report the progress to.</param>
         public static async Task ArchiveExtractAsync(this FileInfo fi, string destinationFolderPath, ProgressStreamChangedEventHandler progress)
         {
-            await fi.ArchiveExtractAsyncWork(destinationFolderPath, progress, 65536, CancellationToken.None, null);
+            await fi.ArchiveExtractAsyncWork(destinationFolderPath, progress, ZipArchiveEx.ARCHIVE_EXTRACT_BUFFER_SIZE, CancellationToken.None, null);
         }
 
         /// <summary>
