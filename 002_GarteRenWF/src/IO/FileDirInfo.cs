@@ -90,7 +90,7 @@ namespace GarteRen.WF.IO
                         name = name.Substring(0, pos).TrimEnd();
                     }
                 }
-                // Name now returns this trimmed value, so the network computer test compares it:
+                // Name returns this trimmed value, so the network computer test compares it:
                 // Name "SRV" and path "\\srv" match case-insensitively.
                 _name = name;
 
