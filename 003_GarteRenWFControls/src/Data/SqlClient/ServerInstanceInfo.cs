@@ -89,8 +89,7 @@ namespace GarteRen.WF.Controls.Data.SqlClient
                 regKey = string.Format(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\MSSQLServer\MSSQLServer\CurrentVersion");
             else
                 regKey = string.Format(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Microsoft SQL Server\{0}\MSSQLServer\CurrentVersion", localInstanceName);
-            string version = (string)RegistryEx.GetRegistryValue(regKey, value, null, true);
-            return version;
+            return (string)RegistryEx.GetRegistryValue(regKey, value, null, true);
         }
 
         public static ServerInstanceInfo[] GetLocalServers()

@@ -37,8 +37,7 @@ namespace GarteRen.WF.Controls.SqlServer.Server.Smo
                 _enumAvailableSqlServers = _smoApplicationType.GetMethod("EnumAvailableSqlServers", new Type[] { typeof(bool) });
             }
 
-            DataTable result = (DataTable)_enumAvailableSqlServers.Invoke(null, new object[] { localOnly });
-            return result;
+            return (DataTable)_enumAvailableSqlServers.Invoke(null, new object[] { localOnly });
         }
 
         #endregion
