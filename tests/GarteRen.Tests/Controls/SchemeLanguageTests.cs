@@ -109,35 +109,14 @@ namespace GarteRen.Tests.Controls
                 Assert.Equal(border.ToArgb(), bitmap.GetPixel(20, 0).ToArgb());
                 Assert.NotEqual(border.ToArgb(), bitmap.GetPixel(39, 5).ToArgb());
                 Assert.NotEqual(border.ToArgb(), bitmap.GetPixel(20, 39).ToArgb());
-            }
-        }
 
-        [Fact]
-        public void Border_Runs_Along_The_Control_Edges_When_Only_A_Part_Is_Repainted()
-        {
-            using (Form form = new Form())
-            using (Bitmap bitmap = new Bitmap(40, 40))
-            {
-                LineDouble line = new LineDouble { Size = new Size(40, 40) };
-                line.Border.Visible = true;
-                line.Border.Sides = BorderSides.Left | BorderSides.Top;
-                form.Controls.Add(line);
-
-                DemoWarning.Run(() =>
+                // A repaint of the middle only, as when a window uncovers that part, still runs along the edges.
+                using (Graphics g = Graphics.FromImage(bitmap))
+                using (PaintEventArgs e = new PaintEventArgs(g, new Rectangle(10, 10, 20, 20)))
                 {
-                    form.Show();
-                    line.Scheme = Schemes.Blue;
-                    Application.DoEvents();
-                    // A repaint of the middle only, as when a window uncovers that part.
-                    using (Graphics g = Graphics.FromImage(bitmap))
-                    using (PaintEventArgs e = new PaintEventArgs(g, new Rectangle(10, 10, 20, 20)))
-                    {
-                        g.Clear(Color.White);
-                        typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(line, new object[] { e });
-                    }
-                });
-
-                Color border = VisualStyle.GetBorderColor(Schemes.Blue, Color.Empty);
+                    g.Clear(Color.White);
+                    DemoWarning.Run(() => typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(line, new object[] { e }));
+                }
                 Assert.Equal(border.ToArgb(), bitmap.GetPixel(0, 5).ToArgb());
                 Assert.NotEqual(border.ToArgb(), bitmap.GetPixel(10, 15).ToArgb());
             }

@@ -116,16 +116,11 @@ namespace GarteRen.Tests.WF
             SerializerHelper.RenameNamespace(plain.Elements(), "Item", "Old.Ns", "Thing", "New.Ns");
             Assert.Equal("Thing", plain.Root.Name);
             Assert.Equal("Other", plain.Root.Elements().Single().Name);
-        }
 
-        [Fact]
-        public void Serializer_RenamesTheNamespaceDeclarationAndOnlyTheExactArrayName()
-        {
-            XDocument doc = XDocument.Parse(
+            doc = XDocument.Parse(
                 "<ArrayOfItemNote xmlns='http://schemas.datacontract.org/2004/07/Old.Ns' " +
                 "xmlns:i='http://www.w3.org/2001/XMLSchema-instance'><ItemNote i:nil='true'/></ArrayOfItemNote>");
             SerializerHelper.RenameNamespace(doc.Elements(), "Item", "Old.Ns", "Thing", "New.Ns");
-            XNamespace ns = "http://schemas.datacontract.org/2004/07/New.Ns";
             XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
             // An array of another class keeps its name; the declaration follows the elements.
             Assert.Equal(ns + "ArrayOfItemNote", doc.Root.Name);
