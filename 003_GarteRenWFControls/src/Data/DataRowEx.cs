@@ -8,9 +8,9 @@ namespace GarteRen.WF.Controls.Data
     {
         #region Public Methods
 
-        public static bool GetValue<T>(this DataRow row, string columnName, out T outValue) where T : new()
+        public static bool GetValue<T>(this DataRow row, string columnName, out T outValue)
         {
-            outValue = new T();
+            outValue = default(T);
             try
             {
                 outValue = row.GetValue<T>(columnName);
@@ -22,7 +22,7 @@ namespace GarteRen.WF.Controls.Data
             return false;
         }
 
-        public static T GetValue<T>(this DataRow row, string columnName) where T : new()
+        public static T GetValue<T>(this DataRow row, string columnName)
         {
             object value = row[columnName];
             switch (TypesEx.GetCSharpType(typeof(T)))
@@ -69,7 +69,7 @@ namespace GarteRen.WF.Controls.Data
                 case CSharpTypes.SystemString:
                     if(value.IsNull())
                     {
-                        return new T();
+                        return default(T);
                     }
                     return (T)(object)Convert.ToString(value);
 
@@ -93,119 +93,119 @@ namespace GarteRen.WF.Controls.Data
                     {
                         goto case CSharpTypes.SystemBoolean;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullByte:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemByte;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullChar:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemChar;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullDateTime:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemDateTime;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullDateTimeOffset:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemDateTimeOffset;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullDecimal:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemDecimal;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullDouble:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemDouble;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullGuid:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemGuid;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullInt16:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemInt16;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullInt32:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemInt32;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullInt64:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemInt64;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullSByte:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemSByte;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullSingle:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemSingle;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullTimeSpan:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemTimeSpan;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullUInt16:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemUInt16;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullUInt32:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemUInt32;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SystemNullUInt64:
                     if (!value.IsNull())
                     {
                         goto case CSharpTypes.SystemUInt64;
                     }
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.SqlBinary:
                 case CSharpTypes.SqlBoolean:
@@ -225,12 +225,12 @@ namespace GarteRen.WF.Controls.Data
                 case CSharpTypes.SqlXml:
                     if (value.IsNull())
                     {
-                        return new T();
+                        return default(T);
                     }
                     return (T)(object)ConvertEx.ToSqlTypes(value);
 
                 case CSharpTypes.OtherDBNull:
-                    return new T();
+                    return default(T);
 
                 case CSharpTypes.OtherEnum:
                     return (T)Enum.Parse(typeof(T), value.ToString(), ignoreCase: true);

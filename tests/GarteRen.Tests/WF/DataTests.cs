@@ -36,6 +36,9 @@ namespace GarteRen.Tests.WF
             Assert.Equal(new SqlInt32(42), row.GetValue<SqlInt32>("Int"));
             Assert.Equal(new SqlString("green"), row.GetValue<SqlString>("Text"));
             Assert.True(row.GetValue<SqlInt32>("Null").IsNull);
+            // Text reads as a string, and a null cell as null.
+            Assert.Equal("42", row.GetValue<string>("Int"));
+            Assert.Null(row.GetValue<string>("Null"));
             // DBNull cannot become an int: the throwing form throws, the out form answers false.
             Assert.Throws<InvalidCastException>(() => row.GetValue<int>("Null"));
             int value;
