@@ -1,8 +1,11 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using GarteRen.WF.Controls.IO;
+using GarteRen.WF.Controls.Runtime.InteropServices;
 using GarteRen.WF.IO;
 using GarteRen.WF.Net;
 using GarteRen.WF.Runtime.Serialization;
@@ -98,6 +101,22 @@ namespace GarteRen.Tests.WF
             Assert.Equal("192.168.10.20", ip.ToString());
             DnsEx.GetHostIP4("169.254.10.20", out ip, false);
             Assert.Null(ip);
+        }
+
+        [Fact]
+        public void Variants_HandOnAByReferenceValueAsTheirOwnPointer()
+        {
+            // A property is written through a fresh PropVariant made from its Variant, and read back
+            // the other way (PropertiesBase).
+            IntPtr pointer = new IntPtr(0x1000);
+            Variant variant = new Variant { VariantType = VarEnum.VT_I8 | VarEnum.VT_BYREF, ByRef = pointer };
+            PropVariant propVariant = new PropVariant();
+            variant.ToPropVariant(ref propVariant);
+            Assert.Equal(VarEnum.VT_I8 | VarEnum.VT_BYREF, propVariant.VariantType);
+            Assert.Equal(pointer, propVariant.ByRef);
+            Variant back = new Variant();
+            propVariant.ToVariant(ref back);
+            Assert.Equal(pointer, back.ByRef);
         }
 
         [Fact]

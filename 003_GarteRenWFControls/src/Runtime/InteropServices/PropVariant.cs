@@ -134,7 +134,7 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 
             if (IsByRef)
             {
-                Marshal.WriteIntPtr(variant.ByRef, this.ByRef);
+                variant.ByRef = this.ByRef;
             }
 
             switch (vt)

@@ -89,16 +89,16 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
 
 		/// <summary>
 		/// The switch runs on the tag with VT_BYREF masked off. For a by-reference variant the
-		/// stored pointer is written into the memory that propVariant.ByRef addresses, and only the
-		/// tag is set, with VT_BYREF added back. For example, 0x4014 (VT_I8 | VT_BYREF) switches as
-		/// VT_I8 and leaves propVariant tagged 0x4014. Tags without a case here are delegated to
+		/// stored pointer becomes propVariant's own ByRef pointer, and only the tag is set, with
+		/// VT_BYREF added back. For example, 0x4014 (VT_I8 | VT_BYREF) switches as VT_I8 and leaves
+		/// propVariant tagged 0x4014. Tags without a case here are delegated to
 		/// Common.CopyData.
 		/// </summary>
 		internal void ToPropVariant(ref PropVariant propVariant)
 		{
 			VarEnum vt = (VariantType & (~VarEnum.VT_BYREF));
 			if (IsByRef)
-				Marshal.WriteIntPtr(propVariant.ByRef, ByRef);
+				propVariant.ByRef = ByRef;
 
 			switch (vt)
 			{
