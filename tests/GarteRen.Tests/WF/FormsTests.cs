@@ -41,7 +41,8 @@ namespace GarteRen.Tests.WF
                 // bound the context to the thread that made the first control).
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 bool ran = false;
-                var work = FormEx.BeginInvoke(form, () => ran = true);
+                // The action runs on the form's thread, where it may use the form's controls.
+                var work = FormEx.BeginInvoke(form, () => ran = !form.InvokeRequired);
                 for (int i = 0; i < 500 && !work.IsCompleted; i++)
                     GarteRen.WF.Threading.ThreadEx.Wait(10);
                 Assert.True(work.IsCompleted && ran);

@@ -210,8 +210,8 @@ namespace GarteRen.WF.Windows.Forms
         }
 
         /// <summary>
-        /// The action runs in the worker's DoWork on a pool thread, not on f's thread, and f is not
-        /// used. The returned task completes through RunWorkerCompleted.
+        /// The worker's DoWork hands the action to f's thread through Invoke, so the action may use
+        /// f's controls. The returned task completes through RunWorkerCompleted.
         /// </summary>
         public static Task BeginInvoke(this Form f, Action a)
         {
@@ -237,7 +237,7 @@ namespace GarteRen.WF.Windows.Forms
                 // BackgroundWorker reports the exception through RunWorkerCompleted's e.Error.
                 bw.DoWork += delegate(object sender, DoWorkEventArgs e)
                     {
-                        ((Action)e.Argument).Invoke();
+                        f.Invoke((Action)e.Argument);
                         ((BackgroundWorker)sender).Dispose();
                     };
 

@@ -197,7 +197,7 @@ namespace GarteRen.WF.Controls.Windows.Forms
                 bw.DoWork += new System.ComponentModel.DoWorkEventHandler(delegate(Object sender, System.ComponentModel.DoWorkEventArgs e)
                 {
                     Action action = (Action)e.Argument;
-                    action();
+                    f.Invoke(action);
                     ((System.ComponentModel.BackgroundWorker)sender).Dispose();
                 });
                 bw.RunWorkerAsync(a);
