@@ -3,9 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Xml.Linq;
 using GarteRen.WF.Controls.IO;
 using GarteRen.WF.Controls.Runtime.InteropServices;
+using GarteRen.WF.Controls.Runtime.Serialization;
 using GarteRen.WF.IO;
 using GarteRen.WF.Net;
 using GarteRen.WF.Runtime.Serialization;
@@ -148,6 +150,30 @@ namespace GarteRen.Tests.WF
             Assert.Equal(xsi.NamespaceName, doc.Root.Attribute(XNamespace.Xmlns + "i").Value);
             Assert.Equal("true", (string)doc.Root.Elements().Single().Attribute(xsi + "nil"));
             Assert.Equal(ns + "ArrayOfItemNote", XDocument.Parse(doc.ToString()).Root.Name);
+
+            // MapTo copies an object through that rename to a class of the same shape.
+            New.Thing thing = Serializer.MapTo<Old.Item, New.Thing>(SerializationTypes.NetDataContract, new Old.Item { Name = "x" });
+            Assert.Equal("x", thing.Name);
         }
+    }
+}
+
+namespace GarteRen.Tests.WF.Old
+{
+    [DataContract]
+    public class Item
+    {
+        [DataMember]
+        public string Name { get; set; }
+    }
+}
+
+namespace GarteRen.Tests.WF.New
+{
+    [DataContract]
+    public class Thing
+    {
+        [DataMember]
+        public string Name { get; set; }
     }
 }

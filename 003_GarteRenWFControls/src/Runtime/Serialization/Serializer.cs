@@ -85,9 +85,13 @@ namespace GarteRen.WF.Controls.Runtime.Serialization
                         NetDataContractSerializer serNetD1 = new NetDataContractSerializer(new StreamingContext(StreamingContextStates.All));
                         destinationNetDSerializer = new NetDataContractSerializer(new StreamingContext(StreamingContextStates.All));
                         serNetD1.WriteObject(destination, source);
-                        destination.Position = 0;
-                        retValue = destinationNetDSerializer.ReadObject(destination);
-                        return ((TDestination)retValue);
+                        if (sourceType.Equals(destinationType))
+                        {
+                            destination.Position = 0;
+                            retValue = destinationNetDSerializer.ReadObject(destination);
+                            return ((TDestination)retValue);
+                        }
+                        break;
                     default:
                         throw new NotSupportedException();
 
@@ -106,6 +110,17 @@ namespace GarteRen.WF.Controls.Runtime.Serialization
 
                 case SerializationTypes.DataContract:
                     retValue = destinationDCSerializer.ReadObject(retDoc.CreateReader());
+                    break;
+
+                case SerializationTypes.NetDataContract:
+                    // The reader makes the type that z:Type and z:Assembly name, so they name the destination.
+                    XNamespace z = "http://schemas.microsoft.com/2003/10/Serialization/";
+                    foreach (XElement element in retDoc.Descendants().Where(e => (string)e.Attribute(z + "Type") == sourceType.FullName))
+                    {
+                        element.SetAttributeValue(z + "Type", destinationType.FullName);
+                        element.SetAttributeValue(z + "Assembly", destinationType.Assembly.FullName);
+                    }
+                    retValue = destinationNetDSerializer.ReadObject(retDoc.CreateReader());
                     break;
                 default:
                     throw new NotSupportedException();
