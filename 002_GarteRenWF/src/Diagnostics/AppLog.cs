@@ -9,6 +9,7 @@
 using System;
 using System.Diagnostics;
 using System.Reflection;
+using System.Security;
 using GarteRen.WF.Text;
 using System.Security.Principal;
 
@@ -263,15 +264,26 @@ namespace GarteRen.WF.Diagnostics
 		/// <summary>
 		/// An entry whose ID equals DiagnosticEventID is written only when WriteDiagnostic is set,
 		/// and a suppressed entry never reaches the listener. A listener sees the message first,
-		/// and the entry is saved only if the listener sets SaveWindowsEvent, which starts false.
+		/// and the entry is saved only if the listener sets SaveWindowsEvent, which starts false. An
+		/// entry for a source that is not registered is saved only when running as administrator.
 		/// </summary>
 		public void WriteEntry(String source, String message, EventLogEntryType type, Int16 eventID, Int16 category, Byte[] rawData)
 		{
-			if (CanInteractiveLog)
+			try
 			{
-				if (eventID == _writerOptions.DiagnosticEventID)
+				if (CanInteractiveLog)
 				{
-					if (_writerOptions.WriteDiagnostic)
+					if (eventID == _writerOptions.DiagnosticEventID)
+					{
+						if (_writerOptions.WriteDiagnostic)
+						{
+							if (InteractiveLog(message).SaveWindowsEvent)
+							{
+								EventLog.WriteEntry(source, message, type, eventID, category, rawData);
+							}
+						}
+					}
+					else
 					{
 						if (InteractiveLog(message).SaveWindowsEvent)
 						{
@@ -279,27 +291,25 @@ namespace GarteRen.WF.Diagnostics
 						}
 					}
 				}
-				else
+				else 
 				{
-					if (InteractiveLog(message).SaveWindowsEvent)
+					if (eventID == _writerOptions.DiagnosticEventID)
+					{
+						if (_writerOptions.WriteDiagnostic)
+						{
+							EventLog.WriteEntry(source, message, type, eventID, category, rawData);
+						}
+					}
+					else
 					{
 						EventLog.WriteEntry(source, message, type, eventID, category, rawData);
 					}
 				}
 			}
-			else 
+			catch (SecurityException)
 			{
-				if (eventID == _writerOptions.DiagnosticEventID)
-				{
-					if (_writerOptions.WriteDiagnostic)
-					{
-						EventLog.WriteEntry(source, message, type, eventID, category, rawData);
-					}
-				}
-				else
-				{
-					EventLog.WriteEntry(source, message, type, eventID, category, rawData);
-				}
+				// Writing to a source that was never registered tries to register it, which needs an
+				// administrator; for anyone else the entry is not saved, and the caller goes on.
 			}
 		}
 
