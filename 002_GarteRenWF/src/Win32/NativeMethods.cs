@@ -236,6 +236,13 @@ namespace GarteRen.WF.Win32
         #region gdi32
         [DllImport("gdi32.dll", ExactSpelling = true)]
         internal static extern IntPtr CreateBitmapIndirect([In] ref BITMAP lpbm);
+
+        [DllImport("gdi32.dll", ExactSpelling = true)]
+        internal static extern IntPtr SetMetaFileBitsEx(uint cbBuffer, IntPtr lpData);
+
+        [DllImport("gdi32.dll", ExactSpelling = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        internal static extern bool DeleteMetaFile(IntPtr hmf);
         #endregion
 
         #region user32

@@ -199,19 +199,25 @@ namespace GarteRen.WF.Runtime.InteropServices
                 int clipFmt = Marshal.ReadInt32(clipData.pClipData);
                 if (clipFmt == 3 /* CF_METAFILEPICT */)
                 {
+                    // pClipData holds cbSize less the four bytes of ulClipFmt: the format, the mapping
+                    // mode, the extent (x, y) and a reserved word, then the metafile's bits.
                     uint headerLen = 4 + 4 + 4;
+                    uint bitsLen = clipData.cbSize - 4 - headerLen;
                     IntPtr emfPtr = Marshal.AllocHGlobal((int)(clipData.cbSize - headerLen));
+                    NativeMethods.MoveMemory(emfPtr, (IntPtr)((long)clipData.pClipData + headerLen), bitsLen);
+                    IntPtr hmf = NativeMethods.SetMetaFileBitsEx(bitsLen, emfPtr);
+                    Marshal.FreeHGlobal(emfPtr);
                     NativeMethods.IDispatch pdispPic;
-                    if (NativeMethods.OleCreatePictureIndirect(
-                        NativeMethods.PICTDESC.CreateWinMetafilePICTDESC(emfPtr, 3000, 4000),
+                    if (hmf != IntPtr.Zero && NativeMethods.OleCreatePictureIndirect(
+                        NativeMethods.PICTDESC.CreateWinMetafilePICTDESC(hmf, Marshal.ReadInt16(clipData.pClipData, 6), Marshal.ReadInt16(clipData.pClipData, 8)),
                         ref IdGuid.IID_IDispatch, true, out pdispPic))
                     {
                         variantStdPicture.VariantType = VarEnum.VT_DISPATCH;
                         variantStdPicture.pdispVal = pdispPic;
                         return true;
                     }
-                    // The picture owns the block (fOwn) only when it was created.
-                    Marshal.FreeHGlobal(emfPtr);
+                    // The picture owns the metafile (fOwn) only when it was created.
+                    NativeMethods.DeleteMetaFile(hmf);
                 }
                 else if (clipFmt == 8 /* CF_DIB */ || clipFmt == 2 /* CF_BITMAP */)
                 {

@@ -221,16 +221,22 @@ namespace GarteRen.WF.Controls.Runtime.InteropServices
                 clData = (GarteRen.WF.Controls.Win32.NativeMethods.CLIPDATA)Marshal.PtrToStructure(propVariantClipboard.pclipdata, typeof(GarteRen.WF.Controls.Win32.NativeMethods.CLIPDATA));
                 if (Marshal.ReadInt32(clData.pClipData) == 3)
                 {
+                    // pClipData holds cbSize less the four bytes of ulClipFmt: the format, the mapping
+                    // mode, the extent (x, y) and a reserved word, then the metafile's bits.
                     uint offset = 12u;
+                    uint bitsLen = clData.cbSize - 4 - offset;
                     IntPtr hMem = Marshal.AllocHGlobal((int)(clData.cbSize - offset));
+                    GarteRen.WF.Controls.Win32.NativeMethods.MoveMemory(hMem, clData.pClipData + (int)offset, bitsLen);
+                    IntPtr hMetafile = GarteRen.WF.Controls.Win32.NativeMethods.SetMetaFileBitsEx(bitsLen, hMem);
+                    Marshal.FreeHGlobal(hMem);
                     GarteRen.WF.Controls.Win32.NativeMethods.IDispatch pDispMetafilePic;
-                    if (GarteRen.WF.Controls.Win32.NativeMethods.OleCreatePictureIndirect(GarteRen.WF.Controls.Win32.NativeMethods.PICTDESC.CreateWinMetafilePICTDESC(hMem, 3000, 4000), ref IdGuid.IID_IDispatch, true, out pDispMetafilePic))
+                    if (hMetafile != IntPtr.Zero && GarteRen.WF.Controls.Win32.NativeMethods.OleCreatePictureIndirect(GarteRen.WF.Controls.Win32.NativeMethods.PICTDESC.CreateWinMetafilePICTDESC(hMetafile, Marshal.ReadInt16(clData.pClipData, 6), Marshal.ReadInt16(clData.pClipData, 8)), ref IdGuid.IID_IDispatch, true, out pDispMetafilePic))
                     {
                         variantStdPicture.VariantType = VarEnum.VT_DISPATCH;
                         variantStdPicture.pdispVal = pDispMetafilePic;
                         return true;
                     }
-                    Marshal.FreeHGlobal(hMem);
+                    GarteRen.WF.Controls.Win32.NativeMethods.DeleteMetaFile(hMetafile);
                 }
                 else if (Marshal.ReadInt32(clData.pClipData) == 8 || Marshal.ReadInt32(clData.pClipData) == 2)
                 {
