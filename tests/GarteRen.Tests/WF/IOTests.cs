@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -152,8 +153,14 @@ namespace GarteRen.Tests.WF
             Assert.Equal(ns + "ArrayOfItemNote", XDocument.Parse(doc.ToString()).Root.Name);
 
             // MapTo copies an object through that rename to a class of the same shape.
-            New.Thing thing = Serializer.MapTo<Old.Item, New.Thing>(SerializationTypes.NetDataContract, new Old.Item { Name = "x" });
-            Assert.Equal("x", thing.Name);
+            // Elements of other namespaces, such as a list's items, keep theirs.
+            Old.Item item = new Old.Item { Name = "x", Tags = new List<string> { "a", "b" } };
+            foreach (SerializationTypes type in new[] { SerializationTypes.DataContract, SerializationTypes.NetDataContract })
+            {
+                New.Thing thing = Serializer.MapTo<Old.Item, New.Thing>(type, item);
+                Assert.Equal("x", thing.Name);
+                Assert.Equal(item.Tags, thing.Tags);
+            }
         }
     }
 }
@@ -165,6 +172,9 @@ namespace GarteRen.Tests.WF.Old
     {
         [DataMember]
         public string Name { get; set; }
+
+        [DataMember]
+        public List<string> Tags { get; set; }
     }
 }
 
@@ -175,5 +185,8 @@ namespace GarteRen.Tests.WF.New
     {
         [DataMember]
         public string Name { get; set; }
+
+        [DataMember]
+        public List<string> Tags { get; set; }
     }
 }

@@ -22,7 +22,7 @@ namespace GarteRen.WF.Runtime.Serialization
                 if (element.Name.NamespaceName.Length > 0)
                 {
                     int periodIndex = element.Name.NamespaceName.LastIndexOf("/");
-                    if (periodIndex > -1)
+                    if (periodIndex > -1 && element.Name.NamespaceName.Substring(periodIndex + 1) == sourceClassNamespace)
                     {
                         destinationElementNamespace = element.Name.NamespaceName.Substring(0, periodIndex + 1) + destinationClassNamespace;
                         if (element.Name.LocalName == "ArrayOf" + sourceClassName)
